@@ -112,7 +112,7 @@ namespace TreeControl
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            for (int i = 0; i < 5; i++) this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "0.ico");
             this.imageList1.Images.SetKeyName(1, "1.ico");
@@ -198,7 +198,7 @@ namespace TreeControl
         {
             try
             {
-                string currPath = GetPathFromNode(node);
+                string currPath = node.Tag.ToString();
 
                 string err_md = "";
                 TcpClient tcpc_md = TranClient.ConnectNet(propara.CenterServiceIP, propara.CenterRemoteServicePort);
