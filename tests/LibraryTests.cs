@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -52,6 +54,29 @@ namespace Tests
             string s = zaltaTo.HandSwitch.TranProtocol.tranProContentProcess("[SWCMD]", "f", "1.2.3.4[1*sp*1]6000", "[ExecFun]", "f", "GetHostSystemRes");
             Assert.Equal("[SWCMD]".PadRight(40) + "f1.2.3.4[1*sp*1]6000[c*sp*c]" + "[ExecFun]".PadRight(40) + "fGetHostSystemRes", s);
             Assert.Equal("-1", zaltaTo.HandSwitch.TranProtocol.FormatTitleInfo(new string('t', 41), "x"));
+        }
+    
+        [Fact]
+        public void ReconnectUsesTheDefaultPortAndStopsForAStoppedTask()
+        {
+            // No [LOCAL] port in this folder's config\system.ini, so 6000 is dialled.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 6000);
+            try { listener.Start(); } catch (SocketException) { listener = null; }
+            try
+            {
+                TolerantSystem.TolerantSystem.ModifyTaskState("t1", "u1", "start");
+                TcpClient tcp = new TcpClient();
+                Assert.Equal(1, new TolerantSystem.TolerantCall().ReConnect(ref tcp, 1, "127.0.0.1", "t1", "u1"));
+                Assert.Equal("start", TolerantSystem.TolerantSystem.GetTaskState("t1", "u1"));
+
+                TolerantSystem.TolerantSystem.ModifyTaskState("t1", "u1", "stop");
+                tcp = new TcpClient();
+                Assert.Equal(2, new TolerantSystem.TolerantCall().ReConnect(ref tcp, 1, "127.0.0.1", "t1", "u1"));
+            }
+            finally
+            {
+                if (listener != null) listener.Stop();
+            }
         }
     }
 }

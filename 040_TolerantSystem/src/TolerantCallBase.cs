@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using LogProcessCenter;
-using IniFile;
 
 namespace TolerantSystem 
 {
@@ -40,9 +39,10 @@ namespace TolerantSystem
     
 				try 
 				{
-					// The port comes from section LOCAL, key port. If the read throws, 6000 is
-					// kept.
+					// The port comes from section LOCAL, key port. A missing file or key reads as
+					// "", and then 6000 is kept.
 					port=  iniF.IniReadValue("LOCAL","port").Trim();
+					if (port == "") port = "6000";
 				}
 				catch
 				{
@@ -129,6 +129,7 @@ namespace TolerantSystem
 				try 
 				{
 					port=  iniF.IniReadValue("LOCAL","port").Trim();
+					if (port == "") port = "6000";
 				}
 				catch
 				{

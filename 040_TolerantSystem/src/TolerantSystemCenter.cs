@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using LogProcessCenter;
-using IniFile;
 
 namespace TolerantSystem 
 {

@@ -1,5 +1,4 @@
 using System;
-using GetLocalData;
 using System.Collections;
 using zaltaToseparate;
 

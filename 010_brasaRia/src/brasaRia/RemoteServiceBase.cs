@@ -10,7 +10,6 @@ using System.Collections;
 using System.Net.Sockets;
 using System.Net;
 using zaltaToseparate;
-using IniFile;
 using DataStore;
 using System.Data;
 using System.Data.SqlClient;

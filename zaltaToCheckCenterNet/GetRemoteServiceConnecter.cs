@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using brasaRia;
+
+namespace zaltaToCheckCenterNet
+{
+    /// <summary>
+    /// 取得中心(或主机)上 tcp://ip:port/RemoteService 的远程对象
+    /// </summary>
+    public class GetRemoteServiceConnecter
+    {
+        public RemoteService GetRemoteService(string ip, string port, ref string error)
+        {
+            RemoteService remote = null;
+            try
+            {
+                lock (typeof(GetRemoteServiceConnecter))
+                {
+                    if (ChannelServices.GetChannel("tcp") == null)
+                        ChannelServices.RegisterChannel(new TcpClientChannel(), false);
+                }
+                remote = (RemoteService)Activator.GetObject(typeof(RemoteService), "tcp://" + ip.Trim() + ":" + port.Trim() + "/RemoteService");
+            }
+            catch (Exception ee)
+            {
+                error = ee.Message;
+            }
+            return remote;
+        }
+    }
+}
