@@ -262,7 +262,7 @@ namespace zaltaTo.EventLogM
             try
             {
                 string time1 = DateTime.Now.ToString("yyyy-MM-dd");
-                string savePath = "c:\\export" + "-" + time1 + "-" + "zaltaTo.log";
+                string savePath = Application.StartupPath + "\\export" + "-" + time1 + "-" + "zaltaTo.log";
                 System.IO.File.Delete(savePath);
                 StreamWriter Fileatext = File.AppendText(savePath);
                 for (int i = 0; i < lv.Items.Count; i++)
