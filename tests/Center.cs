@@ -21,6 +21,8 @@ namespace Tests
 
         public Center()
         {
+            if (Listens(RmPort))
+                throw new InvalidOperationException("port " + RmPort + " is taken: stop the center left running there");
             Copy(Path.GetFullPath(Path.Combine(Bin, "..", "..", "..", "out", "center")), Root);
             string ini = "[CENTER]\r\nip=127.0.0.1\r\nport=" + Port + "\r\nrmport=" + RmPort + "\r\n";
             File.WriteAllText(Path.Combine(Root, "config", "system.ini"), ini);
@@ -29,6 +31,7 @@ namespace Tests
             ProcessStartInfo si = new ProcessStartInfo("mono", "\"" + Path.Combine(Root, "CenterService.exe") + "\"");
             si.UseShellExecute = false;
             si.RedirectStandardOutput = true;
+            si.RedirectStandardError = true;
             si.EnvironmentVariables["MONO_IOMAP"] = "all";
             process = Process.Start(si);
             for (int i = 0; i < 100 && !Listens(RmPort); i++)

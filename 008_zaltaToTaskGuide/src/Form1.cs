@@ -171,8 +171,6 @@ namespace zaltaTo.TaskGuide
                 
                 Close(); return;
             }
-           
-            this.Visible = false;
 
             if (com_standard.Text.Trim() == "")
             {
@@ -183,6 +181,7 @@ namespace zaltaTo.TaskGuide
             {
                 MessageBox.Show("请添加任务名称!", "信息提示"); return;
             }
+            this.Invoke((MethodInvoker)delegate { this.Visible = false; });
             error = "";
              RemoteService _remoteobj =
                 Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP ,
@@ -297,7 +296,7 @@ namespace zaltaTo.TaskGuide
                         {
                             if (ggg2[0].Trim() == "upstep" && ggg2[2].Trim() == "edit")
                             {
-                                ii--;
+                                if (ii > 0) ii--; else ggg = "";
                             }
                         }
                     }
@@ -454,9 +453,10 @@ namespace zaltaTo.TaskGuide
                 Process p = new System.Diagnostics.Process();
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.FileName = ExecFile;
+                p.StartInfo.FileName = Path.GetFullPath(ExecFile);
                 p.StartInfo.CreateNoWindow = false;
-                p.StartInfo.Arguments = Arguments;
+                // Mono reads the arguments with shell rules, which drop an unquoted "\".
+                p.StartInfo.Arguments = Type.GetType("Mono.Runtime") != null ? Arguments.Replace("\\", "\\\\") : Arguments;
                 p.Start();
                 p.WaitForExit();
                 string output = p.StandardOutput.ReadToEnd();

@@ -174,6 +174,10 @@ namespace DelFileFromDir
             string masteriprelev=Program.UiParaOuterXml.GetAttribute("MasterIp.relev");
             SetCtlValue(combox_master, masteripinit, masteriprelev);
             //
+            string portinit = Program.UiParaOuterXml.GetAttribute("Port.init");
+            string portrelev = Program.UiParaOuterXml.GetAttribute("Port.relev");
+            SetCtlValue(txt_port, portinit, portrelev);
+            //
             string tmppathinit = Program.UiParaOuterXml.GetAttribute("TmpDir.init");
             string tmppathrelev = Program.UiParaOuterXml.GetAttribute("TmpDir.relev");
             // CheckAppTaskTmp reads the current text of combox_master and txt_port, so it uses
@@ -181,10 +185,6 @@ namespace DelFileFromDir
             CheckAppTaskTmp(ref tmppathinit);
             CheckAppTaskTmp(ref tmppathrelev);
             SetCtlValue(txt_path, tmppathinit, tmppathrelev);
-            //
-            string portinit = Program.UiParaOuterXml.GetAttribute("Port.init");
-            string portrelev = Program.UiParaOuterXml.GetAttribute("Port.relev");
-            SetCtlValue(txt_port, portinit, portrelev);
             //
             string fileslistinit = Program.UiParaOuterXml.GetAttribute("DetailFiles.init");
             string filelistrelev = Program.UiParaOuterXml.GetAttribute("DetailFiles.relev");

@@ -317,7 +317,7 @@ namespace SavePath
             if (txt_remotepath.Text.Trim() != "" && _remoteobj != null)
             {
                 string strError = "";
-                String strSource =_remoteobj.GetDirList(txt_remotepath.Text,ref strError);
+                String strSource =Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref strError).GetDirList(txt_remotepath.Text,ref strError);
                 // Empty entries are dropped, so an empty listing counts as an empty folder and no
                 // prompt is shown.
                 String[] strSourceList = strSource.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
@@ -336,7 +336,7 @@ namespace SavePath
                 }
                 else
                 {
-                    String strSource1 = _remoteobj.GetDirList(txt_remotepath.Text, ref strError);
+                    String strSource1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref strError).GetDirList(txt_remotepath.Text, ref strError);
                     String[] strSourceList1 = strSource1.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     if (strSourceList1.Length > 0)
                     {

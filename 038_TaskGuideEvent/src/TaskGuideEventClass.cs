@@ -57,9 +57,8 @@ namespace TaskGuideEvent
                             case "system.windows.forms.textbox":
                                 TextBox ctl = (TextBox)ht[ctllist[i].Trim()];
                                 KeyList += ctl.Name + "[*1sp1*]";
-                                // An empty Text adds an empty value; the later split with
-                                // RemoveEmptyEntries drops it, so names and values lose alignment
-                                // and the pair can land on the wrong attribute or throw.
+                                // An empty Text adds an empty value, which the split below keeps,
+                                // so names and values stay aligned.
                                 KeyValueList += ctl.Text + "[*1sp1*]";
                                 break;
                             case "system.windows.forms.combobox":
@@ -97,8 +96,7 @@ namespace TaskGuideEvent
                                 for (int k = 0; k < chklistbox.Items.Count; k++)
                                 {
                                     // Only checked items are stored; with none checked the value
-                                    // is empty and has the same alignment problem as an empty text
-                                    // box.
+                                    // is empty, as for an empty text box.
                                     if (chklistbox.GetItemChecked(k))
                                         checkvalue += chklistbox.Items[k].ToString() + "[1*sp*1]";
                                 }
@@ -121,7 +119,7 @@ namespace TaskGuideEvent
                 // The new "fun" element is added under the root "para" of the file
                 // Data\User\<userid>\Task\<taskid>.zaltaTo.Task.Para inside the server root; each
                 // control becomes one attribute.
-                remoteservice.CreateNodeValue(System.IO.Path.Combine(serverpath, "Data\\User\\" + userid + "\\Task\\" + taskid + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", KeyList.Split(new string[] { "[*1sp1*]" }, StringSplitOptions.RemoveEmptyEntries), KeyValueList.Split(new string[] { "[*1sp1*]" }, StringSplitOptions.RemoveEmptyEntries), ref error);
+                remoteservice.CreateNodeValue(System.IO.Path.Combine(serverpath, "Data\\User\\" + userid + "\\Task\\" + taskid + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", KeyList.Remove(KeyList.Length - 8).Split(new string[] { "[*1sp1*]" }, StringSplitOptions.None), KeyValueList.Remove(KeyValueList.Length - 8).Split(new string[] { "[*1sp1*]" }, StringSplitOptions.None), ref error);
 
                 // Failures are reported through error rather than thrown, so the form closes only
                 // when error comes back empty.

@@ -6,14 +6,12 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using zaltaTo;
-using zaltaTo.sPackageM;
 using System.Xml;
 using System.Net.Sockets;
-using Tran_Pro;
 using LogProcessCenter;
 using zaltaTo.LicenseM;
-using zaltaTo.YwDetailM;
 using brasaRia;
+using XmlOpClass = zaltaTo.LicenseM.XmlOpClass;
 
 namespace cloudPlatform
 {
@@ -540,9 +538,9 @@ namespace cloudPlatform
             // GetFullPath throws on names with invalid path characters. In the download methods
             // that exception ends the whole loop through their catch, and they return false.
             string full = Path.GetFullPath(path);
-            // The trailing backslash keeps a sibling such as "...\TaskOld\a" from passing as
+            // The trailing separator keeps a sibling such as "...\TaskOld\a" from passing as
             // inside "...\Task". The comparison ignores case because Windows paths do.
-            string root = Path.GetFullPath(baseFolder).TrimEnd('\\') + "\\";
+            string root = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 

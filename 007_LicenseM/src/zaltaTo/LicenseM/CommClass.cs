@@ -64,9 +64,9 @@ namespace zaltaTo.LicenseM
             if (OpFlag == "new")
             {
                 result = remoteservice.CreateUser(UserId, ref error);
-                if (error.Trim() != "")
+                if (error.Trim() != "" || result != "[su:]")
                 {
-                    MessageBox.Show(error, "信息提示");
+                    MessageBox.Show(error + result, "信息提示");
                     return;
                 }
                 String newUserPath = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + UserId);
@@ -88,9 +88,9 @@ namespace zaltaTo.LicenseM
             if (OpFlag == "edit")
             {
                 result = remoteservice.EditUser(UserId, NewUserId, ref error);
-                if (error.Trim() != "")
+                if (error.Trim() != "" || result != "[su:]")
                 {
-                    MessageBox.Show(error, "信息提示");
+                    MessageBox.Show(error + result, "信息提示");
                     return;
                 }
                 tn.Name = "user*" + NewUserId;
@@ -101,9 +101,9 @@ namespace zaltaTo.LicenseM
             if (OpFlag == "del")
             {
                 result = remoteservice.DelUser(UserId, ref error);
-                if (error.Trim() != "")
+                if (error.Trim() != "" || result != "[su:]")
                 {
-                    MessageBox.Show(error, "信息提示");
+                    MessageBox.Show(error + result, "信息提示");
                 }
                 else
                     tn.Remove();

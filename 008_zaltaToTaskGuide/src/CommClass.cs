@@ -1,0 +1,6 @@
+namespace zaltaTo.TaskGuide
+{
+    public class CommClass
+    {
+    }
+}

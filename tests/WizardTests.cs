@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>TaskGuide and the step programs SavePath and DelFileFromDir.</summary>
+    [Collection("center")]
+    public class WizardTests
+    {
+        private Center center;
+
+        public WizardTests(Center center)
+        {
+            this.center = center;
+        }
+
+        /// <summary>A new task's para file, as TaskGuide copies it in, and its path.</summary>
+        private string NewTask(string task)
+        {
+            string e = "", para = center.At("Data\\User\\Admin\\Task\\" + task + ".zaltaTo.Task.Para");
+            center.Remote.CopyFile(center.At("Config\\telroRo.Para"), para, true, ref e);
+            return para;
+        }
+
+        private string Saved(string para, string id, string attribute)
+        {
+            string e = "";
+            return center.Remote.GetattributeValue(para, "/para/fun[@Id=\"{0}\"]", new string[] { id }, attribute, ref e);
+        }
+
+        [Fact]
+        public void SavePathSavesItsNodeWhenStartedAsTaskGuideStartsIt()
+        {
+            string para = NewTask("saved");
+            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "/srv/backup", "SaveRoot", "0");
+            Assert.Equal("complete", Steps.Run("SavePath.exe", Steps.Args(center, "start", "saved", "1", ui)));
+            Assert.Equal("/srv/backup", Saved(para, "1", "RemoteDir"));
+            Assert.Equal(Center.Port, Saved(para, "1", "Port"));
+        }
+
+        [Fact]
+        public void SavePathRefusesAnEmptySavePathAndSavesNothing()
+        {
+            string para = NewTask("nopath");
+            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "", "SaveRoot", "0");
+            Assert.True(Steps.Refused("SavePath.exe", Steps.Args(center, "start", "nopath", "1", ui)));
+            Assert.DoesNotContain("<fun", File.ReadAllText(para));
+        }
+
+        [Fact]
+        public void DelFileFromDirAsksTheHostForItsTaskFolder()
+        {
+            string para = NewTask("cleanup");
+            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "TmpDir", "AppTaskTmp", "Deltype", "1", "DetailFiles", "", "FileType", "*.tmp", "SubDir", "0", "BkDelFile", "0");
+            Assert.Equal("complete", Steps.Run("DelFileFromDir.exe", Steps.Args(center, "start", "cleanup", "2", ui)));
+            string dir = center.Root + "/Data/User/Admin/Task/cleanup";
+            Assert.Equal(dir, Saved(para, "2", "TmpDir"));
+            Assert.True(Directory.Exists(dir));
+        }
+
+        [Fact]
+        public void TheWizardRunsAHiddenStepAndGoesBackOneStepOnUpstep()
+        {
+            // A visible step that answers "upstep" the first time and "complete" the next, and
+            // writes down the arguments it got.
+            string script = Path.Combine(Center.Bin, "bin", "step.sh");
+            Directory.CreateDirectory(Path.GetDirectoryName(script));
+            File.Delete(script + ".up");
+            File.Delete(script + ".args");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" >> \"$0.args\"\nif [ -f \"$0.up\" ]; then printf complete; else touch \"$0.up\"; printf 'upstep[1*sp*1]step.sh[1*sp*1]edit'; fi\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            File.WriteAllText(Path.Combine(center.Root, "Config", "funLibrary"), File.ReadAllText(Path.Combine(center.Root, "Config", "funLibrary")).Replace("</module>", "<mod Id=\"Script\" ExecFile=\"step.sh\" Para=\"Dir\" /></module>"));
+            File.WriteAllText(Path.Combine(center.Root, "Config", "scripted"), "<config Id=\"0\" Img=\"test\" Engine=\"scripted\">"
+                + "<fun Id=\"1\" Mod=\"SavePath\" ExeDisplay=\"false\" ParaInitValue=\"127.0.0.1[1*sp*1]" + Center.Port + "[1*sp*1]/srv/hidden[1*sp*1]0\" />"
+                + "<fun Id=\"2\" Mod=\"Script\" ExeDisplay=\"true\" ParaInitValue=\"D:\\data\" /></config>");
+            string sp = Path.Combine(center.Root, "Data", "User", "Admin", "sPackage", "sPackage");
+            File.WriteAllText(sp, File.ReadAllText(sp).Replace("</config>", "<sp Name=\"scripted\" Img=\"test\">aaa</sp></config>"));
+
+            zaltaToProPara.ProParaClass para = new zaltaToProPara.ProParaClass();
+            para.CenterServiceIP = "127.0.0.1";
+            para.CenterServicePort = Center.Port;
+            para.CenterRemoteServicePort = Center.RmPort;
+            para.CenterAppRootPath = center.Root;
+            para.UserId = "Admin";
+            para.RunFlag = "start";
+            para.TaskName = "scripted";
+            zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(para, true);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                guide.Show();
+                Steps.Find(guide, "txt_name").Text = "looped";
+                typeof(zaltaTo.TaskGuide.Form1).GetMethod("btn_Next_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(guide, new object[] { null, null });
+                Dialogs.Until(() => guide.IsDisposed);
+                // The last message is the missing bin\TaskFinish.exe.
+                Assert.Contains("TaskFinish.exe", dialogs.All);
+            }
+            string[] runs = File.ReadAllLines(script + ".args");
+            Assert.Equal(2, runs.Length);
+            Assert.Contains("Dir.init=[mark]D:\\data[mark]", runs[1]);
+            Assert.Equal("/srv/hidden", Saved(center.At("Data\\User\\Admin\\Task\\looped.zaltaTo.Task.Para"), "1", "RemoteDir"));
+        }
+
+        [Fact]
+        public void TaskGuideEventSavesEveryControlIncludingAnEmptyOne()
+        {
+            string para = NewTask("event");
+            Hashtable ht = new Hashtable();
+            string[] names = { "Host", "Dir", "Port" }, texts = { "h1", "", Center.Port };
+            for (int i = 0; i < 3; i++)
+            {
+                TextBox box = new TextBox();
+                box.Name = names[i];
+                box.Text = texts[i];
+                ht[names[i]] = box;
+            }
+            ht["mainform"] = new Form();
+            ParaStruct.funInterfSubPara sub = new ParaStruct.funInterfSubPara();
+            sub.HtObject = ht;
+            sub.FunID = "5";
+            sub.Userid = "Admin";
+            sub.TaskID = "event";
+            sub.Para = "Host,Dir,Port";
+            sub.ArrayObject = "127.0.0.1[2*sp*2]" + Center.RmPort + "[2*sp*2]" + center.Root;
+            ParaStruct.funInterfPara objpara = new ParaStruct.funInterfPara();
+            objpara.Para = sub;
+            using (new Dialogs())
+                new TaskGuideEvent.TaskGuideEventClass().GetCtlValue(objpara);
+            Assert.Equal("h1", Saved(para, "5", "Host"));
+            Assert.Equal("", Saved(para, "5", "Dir"));
+            Assert.Equal(Center.Port, Saved(para, "5", "Port"));
+        }
+    }
+}
