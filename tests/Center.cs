@@ -64,6 +64,21 @@ namespace Tests
             return Root + "\\" + relative;
         }
 
+        /// <summary>A new task's para file, as TaskGuide copies it in; its path.</summary>
+        public string NewTask(string task)
+        {
+            string e = "", para = At("Data\\User\\Admin\\Task\\" + task + ".zaltaTo.Task.Para");
+            Remote.CopyFile(At("Config\\telroRo.Para"), para, true, ref e);
+            return para;
+        }
+
+        /// <summary>An attribute of the fun node with this Id in a para file.</summary>
+        public string Saved(string para, string id, string attribute)
+        {
+            string e = "";
+            return Remote.GetattributeValue(para, "/para/fun[@Id=\"{0}\"]", new string[] { id }, attribute, ref e);
+        }
+
         public void Dispose()
         {
             try { process.Kill(); } catch { }

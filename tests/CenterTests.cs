@@ -70,6 +70,7 @@ namespace Tests
             Assert.Equal("", e);
             Assert.Equal("", center.Remote.FindstctlDataBlock("step", info, "5", ref e));
             Assert.NotEqual("", e);
+            Directory.Delete(dir, true);
         }
 
         [Fact]

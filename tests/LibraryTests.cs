@@ -44,6 +44,9 @@ namespace Tests
                 foreach (string ql in Directory.GetFiles(save, "*.ql"))
                     all += File.ReadAllText(ql) + "\n";
             }
+            Directory.Delete(mon, true);
+            Directory.Delete(save, true);
+            Directory.Delete(save + ".rxjt", true);
             Assert.Contains("[*create*]f" + f, all);
             Assert.Contains("[*delete*]f" + f, all);
         }

@@ -44,16 +44,25 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the program as Run does. A refused entry shows its message and waits there, so a
-        /// program that has neither answered nor ended after a while has refused; it is stopped.
+        /// Starts the programs as Run does, each with its entry. A refused entry shows its message
+        /// and waits there, so each program that has neither answered nor ended after a while has
+        /// refused; they are stopped. Returns whether all refused.
         /// </summary>
-        public static bool Refused(string exe, string args)
+        public static bool Refused(params string[] exeAndArgs)
         {
-            Process p = Start(exe, args);
-            bool ended = p.WaitForExit(6000);
-            if (!ended)
-                p.Kill();
-            return !ended && p.StandardOutput.ReadToEnd() == "";
+            Process[] started = new Process[exeAndArgs.Length / 2];
+            for (int i = 0; i < started.Length; i++)
+                started[i] = Start(exeAndArgs[2 * i], exeAndArgs[2 * i + 1]);
+            System.Threading.Thread.Sleep(8000);
+            bool all = true;
+            foreach (Process p in started)
+            {
+                all &= !p.HasExited;
+                if (!p.HasExited)
+                    p.Kill();
+                all &= p.StandardOutput.ReadToEnd() == "";
+            }
+            return all;
         }
 
         public static Control Find(Control form, string name)

@@ -18,47 +18,24 @@ namespace Tests
             this.center = center;
         }
 
-        /// <summary>A new task's para file, as TaskGuide copies it in, and its path.</summary>
-        private string NewTask(string task)
-        {
-            string e = "", para = center.At("Data\\User\\Admin\\Task\\" + task + ".zaltaTo.Task.Para");
-            center.Remote.CopyFile(center.At("Config\\telroRo.Para"), para, true, ref e);
-            return para;
-        }
-
-        private string Saved(string para, string id, string attribute)
-        {
-            string e = "";
-            return center.Remote.GetattributeValue(para, "/para/fun[@Id=\"{0}\"]", new string[] { id }, attribute, ref e);
-        }
-
         [Fact]
         public void SavePathSavesItsNodeWhenStartedAsTaskGuideStartsIt()
         {
-            string para = NewTask("saved");
+            string para = center.NewTask("saved");
             string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "/srv/backup", "SaveRoot", "0");
             Assert.Equal("complete", Steps.Run("SavePath.exe", Steps.Args(center, "start", "saved", "1", ui)));
-            Assert.Equal("/srv/backup", Saved(para, "1", "RemoteDir"));
-            Assert.Equal(Center.Port, Saved(para, "1", "Port"));
-        }
-
-        [Fact]
-        public void SavePathRefusesAnEmptySavePathAndSavesNothing()
-        {
-            string para = NewTask("nopath");
-            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "", "SaveRoot", "0");
-            Assert.True(Steps.Refused("SavePath.exe", Steps.Args(center, "start", "nopath", "1", ui)));
-            Assert.DoesNotContain("<fun", File.ReadAllText(para));
+            Assert.Equal("/srv/backup", center.Saved(para, "1", "RemoteDir"));
+            Assert.Equal(Center.Port, center.Saved(para, "1", "Port"));
         }
 
         [Fact]
         public void DelFileFromDirAsksTheHostForItsTaskFolder()
         {
-            string para = NewTask("cleanup");
+            string para = center.NewTask("cleanup");
             string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "TmpDir", "AppTaskTmp", "Deltype", "1", "DetailFiles", "", "FileType", "*.tmp", "SubDir", "0", "BkDelFile", "0");
             Assert.Equal("complete", Steps.Run("DelFileFromDir.exe", Steps.Args(center, "start", "cleanup", "2", ui)));
             string dir = center.Root + "/Data/User/Admin/Task/cleanup";
-            Assert.Equal(dir, Saved(para, "2", "TmpDir"));
+            Assert.Equal(dir, center.Saved(para, "2", "TmpDir"));
             Assert.True(Directory.Exists(dir));
         }
 
@@ -101,13 +78,13 @@ namespace Tests
             string[] runs = File.ReadAllLines(script + ".args");
             Assert.Equal(2, runs.Length);
             Assert.Contains("Dir.init=[mark]D:\\data[mark]", runs[1]);
-            Assert.Equal("/srv/hidden", Saved(center.At("Data\\User\\Admin\\Task\\looped.zaltaTo.Task.Para"), "1", "RemoteDir"));
+            Assert.Equal("/srv/hidden", center.Saved(center.At("Data\\User\\Admin\\Task\\looped.zaltaTo.Task.Para"), "1", "RemoteDir"));
         }
 
         [Fact]
         public void TaskGuideEventSavesEveryControlIncludingAnEmptyOne()
         {
-            string para = NewTask("event");
+            string para = center.NewTask("event");
             Hashtable ht = new Hashtable();
             string[] names = { "Host", "Dir", "Port" }, texts = { "h1", "", Center.Port };
             for (int i = 0; i < 3; i++)
@@ -129,9 +106,9 @@ namespace Tests
             objpara.Para = sub;
             using (new Dialogs())
                 new TaskGuideEvent.TaskGuideEventClass().GetCtlValue(objpara);
-            Assert.Equal("h1", Saved(para, "5", "Host"));
-            Assert.Equal("", Saved(para, "5", "Dir"));
-            Assert.Equal(Center.Port, Saved(para, "5", "Port"));
+            Assert.Equal("h1", center.Saved(para, "5", "Host"));
+            Assert.Equal("", center.Saved(para, "5", "Dir"));
+            Assert.Equal(Center.Port, center.Saved(para, "5", "Port"));
         }
     }
 }

@@ -374,6 +374,7 @@ namespace SendFiles
             this.pic_exit.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pic_exit.TabIndex = 27;
             this.pic_exit.TabStop = false;
+            this.pic_exit.Click += new System.EventHandler(this.btn_Cancel_Click);
             // 
             // lab_exit
             // 
@@ -386,6 +387,7 @@ namespace SendFiles
             this.lab_exit.Size = new System.Drawing.Size(29, 12);
             this.lab_exit.TabIndex = 26;
             this.lab_exit.Text = "退出";
+            this.lab_exit.Click += new System.EventHandler(this.btn_Cancel_Click);
             // 
             // pic_logo
             // 

@@ -328,7 +328,7 @@ namespace WinOsServiceOp
         {
             // Written as "upstep", separator, this exe's name, separator, "edit". Each exit path
             // writes its own word to standard output before closing.
-            Console.Write("upstep" + zaltaToseparate.zaltaToseparate.system_sp + "WinOsServiceOp.exe" + zaltaToseparate.zaltaToseparate.system_sp + "edit");
+            Console.Write("upstep" + zaltaToseparate.zaltaToseparate.system_sp1 + "WinOsServiceOp.exe" + zaltaToseparate.zaltaToseparate.system_sp1 + "edit");
             Close();
         }
 

@@ -644,6 +644,7 @@ namespace HeartbeatToSwitch
             RelevValue = Program.UiParaOuterXml.GetAttribute("Autoswich.relev");
 
             SetCtlValue(combox_swichtype, InitValValue, RelevValue);
+            checkBox1.Checked = (combox_swichtype.Text == "自动切换");
 
             ////文件修改模式
             if (Program.propara.RunFlag == "edit")
@@ -659,6 +660,7 @@ namespace HeartbeatToSwitch
                     txt_zwym.Text = XmlEle.GetAttribute("SubnetMask").Trim();
                     combox_heart.Text = XmlEle.GetAttribute("HeartBeat").Trim();
                     combox_swichtype.Text = XmlEle.GetAttribute("Autoswich").Trim();
+                    checkBox1.Checked = (combox_swichtype.Text == "自动切换");
                 }
             }
 

@@ -583,22 +583,22 @@ namespace MonitorDir
 					this.txt_port.Text=funelement.GetAttribute("Port").Trim();
 
 					string savelist=funelement.GetAttribute("SaveList").Trim();
-					if(savelist.Trim()=="1")this.checkbox_savelist.Checked =true;
+					this.checkbox_savelist.Checked =(savelist.Trim()=="1");
 
 					string subdir=funelement.GetAttribute("SubDir").Trim();
-					if(subdir.Trim()=="1")this.checkbox_subdir.Checked =true;
+					this.checkbox_subdir.Checked =(subdir.Trim()=="1");
 
 					string create=funelement.GetAttribute("Create").Trim();
-					if(create.Trim()=="1")this.checkbox_create.Checked =true;
+					this.checkbox_create.Checked =(create.Trim()=="1");
 
 					string change=funelement.GetAttribute("Change").Trim();
-					if(change.Trim()=="1")this.checkBox_change.Checked =true;
+					this.checkBox_change.Checked =(change.Trim()=="1");
 					
 					string rename=funelement.GetAttribute("Rename").Trim();
-					if(rename.Trim()=="1")this.checkBox_rename.Checked =true;
+					this.checkBox_rename.Checked =(rename.Trim()=="1");
 
 					string del=funelement.GetAttribute("Del").Trim();
-					if(del.Trim()=="1")this.checkBox_del.Checked =true;
+					this.checkBox_del.Checked =(del.Trim()=="1");
 					
 					string[] alllist=funelement.GetAttribute("SourceDir").Trim().Split(new string[]{zaltaToseparate.zaltaToseparate.userapp_sp1},StringSplitOptions.RemoveEmptyEntries);
 					// The list already holds the defaults from SetListCtlValue, so it is cleared

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The step programs, started as TaskGuide starts a hidden step: a new run saves the values
+    /// given, and an edit run reads the saved node back and saves it again rather than the
+    /// values given then.
+    /// </summary>
+    [Collection("center")]
+    public class StepTests
+    {
+        private Center center;
+
+        public StepTests(Center center)
+        {
+            this.center = center;
+        }
+
+        private void SavesAndEditKeeps(string exe, string[] first, string[] then)
+        {
+            string task = Path.GetFileNameWithoutExtension(exe), para = center.NewTask(task);
+            Assert.Equal("complete", Steps.Run(exe, Steps.Args(center, "start", task, "3", Steps.UiPara(first))));
+            Assert.Equal("edit", Steps.Run(exe, Steps.Args(center, "edit", task, "3", Steps.UiPara(then))));
+            Assert.Single(Regex.Matches(File.ReadAllText(para), "<fun "));
+            for (int i = 0; i < first.Length; i += 2)
+                if (first[i + 1] != "AppTaskTmp")
+                    Assert.Equal(first[i + 1], center.Saved(para, "3", first[i]));
+        }
+
+        [Fact]
+        public void SendFilesSavesTheFilesAndBothHosts()
+        {
+            SavesAndEditKeeps("EvneDor.exe",
+                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.2", "Port", Center.Port, "SourceFile", "a.txt[1*appsp*1]b.txt[1*appsp*1]", "RemoteDir", "/srv/in", "SaveRoot", "1", "SourceDir", "/srv/out" },
+                new[] { "MasterIp", "127.0.0.9", "RemoteIp", "127.0.0.9", "Port", Center.Port, "SourceFile", "c.txt", "RemoteDir", "/x", "SaveRoot", "0", "SourceDir", "/y" });
+        }
+
+        [Fact]
+        public void CheckFilesSizeSavesTheSourceNamesAndThePath()
+        {
+            SavesAndEditKeeps("CheckFilesSizeCreateQs.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceFileNames", "db1", "SavePath", "/srv/qs" },
+                new[] { "MasterIp", "127.0.0.9", "Port", "1", "SourceFileNames", "db9", "SavePath", "/x" });
+        }
+
+        [Fact]
+        public void DriverMonitorSavesItsFoldersAndFindsTheTaskFolderOnTheHost()
+        {
+            string dir = center.Root + "/Data/User/Admin/Task/DriverMonitorDirForLinux";
+            SavesAndEditKeeps("DriverMonitorDirForLinux.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv/a[1*appsp*1]", "SavePath", "AppTaskTmp", "OpType", "start" },
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/x", "SavePath", "/y", "OpType", "stop" });
+            Assert.Equal(dir, center.Saved(center.At("Data\\User\\Admin\\Task\\DriverMonitorDirForLinux.zaltaTo.Task.Para"), "3", "SavePath"));
+            Assert.True(Directory.Exists(dir));
+        }
+
+        [Fact]
+        public void WinOsServiceOpSavesTheServicesAndTheOperation()
+        {
+            SavesAndEditKeeps("WinOsServiceOp.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "ServiceList", "svc1[1*appsp*1]svc2[1*appsp*1]", "Optype", "stop", "Do", "1" },
+                new[] { "MasterIp", "127.0.0.9", "Port", "1", "ServiceList", "svc9", "Optype", "start", "Do", "0" });
+        }
+
+        [Fact]
+        public void HeartbeatKeepsAutomaticSwitchingThroughAnEdit()
+        {
+            SavesAndEditKeeps("HeartbeatToSwitch.exe",
+                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.255.255.0", "HeartBeat", "3", "Autoswich", "自动切换" },
+                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.0.0.0", "HeartBeat", "5", "Autoswich", "不切换IP" });
+        }
+
+        [Fact]
+        public void MonitorDirKeepsAnUnsetEventThroughAnEdit()
+        {
+            SavesAndEditKeeps("MonitorDir.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv/m[1*appsp*1]", "SaveList", "0", "SubDir", "1", "Create", "0", "Change", "1", "Rename", "0", "Del", "1", "Optype", "start" },
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/x", "SaveList", "1", "SubDir", "1", "Create", "1", "Change", "1", "Rename", "1", "Del", "1", "Optype", "stop" });
+        }
+
+        [Fact]
+        public void EachStepRefusesAMissingValueAndSavesNothing()
+        {
+            string task = "refused", para = center.NewTask(task);
+            Assert.True(Steps.Refused(
+                "SavePath.exe", Steps.Args(center, "start", task, "1", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "")),
+                "EvneDor.exe", Steps.Args(center, "start", task, "2", Steps.UiPara("MasterIp", "", "RemoteIp", "127.0.0.1", "Port", Center.Port, "SourceFile", "a.txt", "RemoteDir", "/srv", "SourceDir", "/srv")),
+                "CheckFilesSizeCreateQs.exe", Steps.Args(center, "start", task, "3", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceFileNames", "", "SavePath", "/srv")),
+                "DriverMonitorDirForLinux.exe", Steps.Args(center, "start", task, "4", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "", "SavePath", "/srv", "OpType", "start")),
+                "WinOsServiceOp.exe", Steps.Args(center, "start", task, "5", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "ServiceList", "svc", "Optype", "", "Do", "1")),
+                "HeartbeatToSwitch.exe", Steps.Args(center, "start", task, "6", Steps.UiPara("MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "", "HeartBeat", "3")),
+                "MonitorDir.exe", Steps.Args(center, "start", task, "7", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv", "Optype", ""))));
+            Assert.DoesNotContain("<fun", File.ReadAllText(para));
+        }
+    }
+}
