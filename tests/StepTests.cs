@@ -83,6 +83,43 @@ namespace Tests
         }
 
         [Fact]
+        public void MssqlParaSavesTheConnection()
+        {
+            SavesAndEditKeeps("MssqlPara.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "Instance", "SQL1", "User", "sa", "Pwd", "secret" },
+                new[] { "MasterIp", "127.0.0.9", "Port", "1", "Instance", "", "User", "u", "Pwd", "p" });
+        }
+
+        [Fact]
+        public void MssqlOpSavesTheChosenDatabasesAndTheirFiles()
+        {
+            string files = "db1[2*appsp*2]/data/db1.mdf[2*appsp*2]/data/db1_log.ldf[2*appsp*2][1*appsp*1]";
+            SavesAndEditKeeps("MssqlOp.exe",
+                new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "User", "sa", "Pwd", "secret", "Dblist", "db1[1*appsp*1]", "Optype", "sync", "SourceDir", "/data", "SourceFileNames", files, "SavePath", "/srv/db" },
+                new[] { "MasterIp", "127.0.0.9", "Port", "1", "User", "u", "Pwd", "p", "Dblist", "db9", "Optype", "x", "SourceDir", "/x", "SourceFileNames", "", "SavePath", "/y" });
+        }
+
+        [Fact]
+        public void RemoteMssqlDbCheckOnlyAnswers()
+        {
+            Assert.Equal("complete", Steps.Run("RemoteMssqlDbCheck.exe", Steps.Args(center, "start", "check", "4", Steps.UiPara())));
+            Assert.Equal("edit", Steps.Run("RemoteMssqlDbCheck.exe", Steps.Args(center, "edit", "check", "4", Steps.UiPara())));
+        }
+
+        [Fact]
+        public void SqlServerChecksReportTheDriversErrorWhereNoServerListens()
+        {
+            string e = "";
+            Assert.Empty(center.Remote.GetMssqlDbFieldValueList("127.0.0.1,1", "master", "sa", "x", "SELECT name FROM sysdatabases", "name", ref e));
+            Assert.NotEqual("", e);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Assert.Empty(new MssqlPara.Form1().GetSQLServerDBList("127.0.0.1,1", "sa", "x"));
+                Assert.Equal(e, dialogs.All);
+            }
+        }
+
+        [Fact]
         public void EachStepRefusesAMissingValueAndSavesNothing()
         {
             string task = "refused", para = center.NewTask(task);
@@ -93,7 +130,9 @@ namespace Tests
                 "DriverMonitorDirForLinux.exe", Steps.Args(center, "start", task, "4", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "", "SavePath", "/srv", "OpType", "start")),
                 "WinOsServiceOp.exe", Steps.Args(center, "start", task, "5", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "ServiceList", "svc", "Optype", "", "Do", "1")),
                 "HeartbeatToSwitch.exe", Steps.Args(center, "start", task, "6", Steps.UiPara("MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "", "HeartBeat", "3")),
-                "MonitorDir.exe", Steps.Args(center, "start", task, "7", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv", "Optype", ""))));
+                "MonitorDir.exe", Steps.Args(center, "start", task, "7", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv", "Optype", "")),
+                "MssqlPara.exe", Steps.Args(center, "start", task, "8", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "User", "", "Pwd", "p")),
+                "MssqlOp.exe", Steps.Args(center, "start", task, "9", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "User", "sa", "Pwd", ""))));
             Assert.DoesNotContain("<fun", File.ReadAllText(para));
         }
     }

@@ -102,4 +102,29 @@ error = ex.Message;
 }
 return result;
 }
+//直接连接的调用:连接串放在 master_conn,出错时抛出异常
+public static string master_conn
+{
+get { return connstr; }
+set { connstr = value; }
+}
+public local()
+{
+}
+public ArrayList GetMasterFieldValueList(string Sql, string Field)
+{
+string error = "";
+ArrayList result = GetFieldValueList(Sql, Field, ref error);
+if (error != "")
+throw new Exception(error);
+return result;
+}
+public int ENQCC(string sql)
+{
+string error = "";
+int result = ENQ(sql, ref error);
+if (error != "")
+throw new Exception(error);
+return result;
+}
 }

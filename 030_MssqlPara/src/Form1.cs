@@ -157,6 +157,8 @@ namespace MssqlPara
             string InstanceInitValue = Program.UiParaOuterXml.GetAttribute("Instance.init");
             string InstanceRelevValue = Program.UiParaOuterXml.GetAttribute("Instance.relev");
             SetCtlValue(txt_instance, InstanceInitValue, InstanceRelevValue);
+            if (txt_instance.Text.Trim() != "")
+                checkBox1.Checked = true;
             string UserInitValue = Program.UiParaOuterXml.GetAttribute("User.init");
             string UserRelevValue = Program.UiParaOuterXml.GetAttribute("User.relev");
             SetCtlValue(txt_user, UserInitValue, UserRelevValue);

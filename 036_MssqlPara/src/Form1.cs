@@ -81,7 +81,7 @@ namespace MssqlPara
             }
 
             string error = "";
-            _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, out error);
+            _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
 
             MasterIp = Program.UiParaOuterXml.GetAttribute("MasterIp.relev");
             RemoteIp = Program.UiParaOuterXml.GetAttribute("RemoteIp.relev");
@@ -113,8 +113,8 @@ namespace MssqlPara
                 string error = "";
                 string tarfilepath = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task");
                 string sDecfile = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para");
-                _remoteobj.DelFile(tarfilepath, out error);
-                _remoteobj.DelFile(sDecfile, out error);
+                _remoteobj.DelFile(tarfilepath, ref error);
+                _remoteobj.DelFile(sDecfile, ref error);
             }
              Console.Write("cancel");         
              this.Close();
@@ -148,14 +148,10 @@ namespace MssqlPara
             }
             else
             {
-                dbserver = RemoteIp.Trim();
+                dbserver = RemoteIp.Trim() + (Instance.Trim() == "" ? "" : "\\" + Instance.Trim());
                 if (Port.Trim() == "")
                 {
                     MessageBox.Show("请填写端口号!", "信息提示");
-                }
-                else if (Instance.Trim() == "")
-                {
-                    MessageBox.Show("请填写连接实例名!", "信息提示");
                 }
                 else if (User.Trim() == "")
                 {
@@ -318,14 +314,10 @@ namespace MssqlPara
             }
             else
             {
-                masterip = MasterIp.Trim();
+                masterip = MasterIp.Trim() + (Instance.Trim() == "" ? "" : "\\" + Instance.Trim());
                 if (Port.Trim() == "")
                 {
                     MessageBox.Show("请填写端口号!", "信息提示");
-                }
-                else if (Instance.Trim() == "")
-                {
-                    MessageBox.Show("请填写连接实例名!", "信息提示");
                 }
                 else if (User.Trim() == "")
                 {
@@ -370,14 +362,10 @@ namespace MssqlPara
             }
             else
             {
-                remoteip = RemoteIp.Trim();
+                remoteip = RemoteIp.Trim() + (Instance.Trim() == "" ? "" : "\\" + Instance.Trim());
                 if (Port.Trim() == "")
                 {
                     MessageBox.Show("请填写端口号!", "信息提示");
-                }
-                else if (Instance.Trim() == "")
-                {
-                    MessageBox.Show("请填写连接实例名!", "信息提示");
                 }
                 else if (User.Trim() == "")
                 {
