@@ -12,11 +12,12 @@ namespace Tests
 {
     /// <summary>
     /// Closes the message boxes that the code under test shows, on any thread, and keeps their
-    /// texts.
+    /// texts; a folder picker (RemoteDirForm) that opens returns Pick.
     /// </summary>
     public class Dialogs : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
+        public string Pick;
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
         public Dialogs()
@@ -32,6 +33,11 @@ namespace Tests
                     {
                         lock (Texts)
                             Texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+                    else if (f is RemoteDirForm && Pick != null)
+                    {
+                        ((RemoteDirForm)f).pathlist.Add(Pick);
                         f.Close();
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Tests
@@ -38,9 +39,9 @@ namespace Tests
         public static string Run(string exe, string args)
         {
             Process p = Start(exe, args);
-            string reply = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return reply;
+            if (!p.WaitForExit(60000))
+                p.Kill();
+            return p.StandardOutput.ReadToEnd();
         }
 
         /// <summary>
@@ -63,6 +64,59 @@ namespace Tests
                 all &= p.StandardOutput.ReadToEnd() == "";
             }
             return all;
+        }
+
+        /// <summary>
+        /// Runs the step program's Main in this process with its window shown and hands the form
+        /// to drive once it is up, as a user would work it; returns the program's answer.
+        /// </summary>
+        public static string RunShown(string exe, string args, Action<Form> drive)
+        {
+            Assembly program = Assembly.Load(exe);
+            TextWriter stdout = Console.Out;
+            StringWriter reply = new StringWriter();
+            Exception failed = null;
+            Timer timer = new Timer();
+            timer.Interval = 300;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Assembly == program && f.Visible)
+                    {
+                        timer.Stop();
+                        try { drive(f); }
+                        catch (Exception ex) { failed = ex; }
+                        if (!f.IsDisposed)
+                            f.Close();
+                        return;
+                    }
+            };
+            Console.SetOut(reply);
+            timer.Start();
+            try
+            {
+                program.EntryPoint.Invoke(null, new object[] { new string[] { args.Replace("[1*sp*1]false", "[1*sp*1]true") } });
+            }
+            finally
+            {
+                timer.Dispose();
+                Console.SetOut(stdout);
+            }
+            if (failed != null)
+                throw failed;
+            return reply.ToString();
+        }
+
+        /// <summary>Calls a handler of the form, as its button or list does.</summary>
+        public static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        public static T Field<T>(Form form, string name)
+        {
+            FieldInfo field = form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            return field == null ? default(T) : (T)field.GetValue(form);
         }
 
         public static Control Find(Control form, string name)

@@ -8,7 +8,6 @@ using zaltaToProPara;
 using System.Net.Sockets;
 using System.Collections;
 using zaltaToimg;
-using zaltaTo.zaltaToCheckCenterNet;
 using LogProcessCenter;
 
 
@@ -604,6 +603,7 @@ namespace WinBackupSetRead
             }
 
 
+            checkedListBox1.Items.Clear();
             RemoteDirForm dform = new RemoteDirForm();
             dform.ip = combox_master.Text.Trim();
             dform.port = txt_port.Text.Trim();
@@ -785,7 +785,7 @@ namespace WinBackupSetRead
 
                     DbHt[Path.GetFileName(SourceDir)] = txt_path.Text.Trim();
                 }
-
+                checkedListBox1.Items.Add(Path.GetFileName(SourceDir), Display);
             }
             else
             {

@@ -64,8 +64,7 @@ namespace WinBackupSetRead
             for (int i = 0; i < checkedListBox1.CheckedItems.Count; i++)
             {
                 SourceFileNames = checkedListBox1.CheckedItems[i].ToString();
-                // DbType keeps its initial value "all" unless a backup set was browsed in this
-                // session, so an edit run that never browses always takes this branch.
+                // DbType is "all" for an "all" backup set, browsed or reloaded in edit mode.
                 if (DbType.Trim() == "all")
                 {
                     txt_DataFullFiles.Text = DbHt[checkedListBox1.CheckedItems[i].ToString()].ToString();
@@ -191,6 +190,7 @@ namespace WinBackupSetRead
 
             string SaveIncrCount_init = Program.UiParaOuterXml.GetAttribute("SaveIncrCount.init");
             string SaveIncrCount_relev = Program.UiParaOuterXml.GetAttribute("SaveIncrCount.relev");
+            comboBox1.Items.Add(SaveIncrCount_relev.Trim() != "" ? SaveIncrCount_relev.Trim() : SaveIncrCount_init.Trim());
             SetCtlValue(comboBox1, SaveIncrCount_init, SaveIncrCount_relev);
 
             string DataFullFiles_init = Program.UiParaOuterXml.GetAttribute("DataFullFiles.init");
@@ -231,6 +231,7 @@ namespace WinBackupSetRead
                     txt_SourceDir.Text = _fun.GetAttribute("SourceDir").Trim();
                     txt_DataFullFiles.Text = _fun.GetAttribute("DataFullFiles").Trim();
                     txt_DataIncrDir.Text = _fun.GetAttribute("DataIncrDir").Trim();
+                    comboBox1.Items.Add(_fun.GetAttribute("SaveIncrCount").Trim());
                     comboBox1.Text = _fun.GetAttribute("SaveIncrCount").Trim();
 
                     string SourceFileNames = _fun.GetAttribute("SourceFileNames").Trim();
@@ -242,6 +243,7 @@ namespace WinBackupSetRead
                     // Saved names are added checked; names from the UI parameters above are added
                     // unchecked.
                     Dbhtload(SourceFileNames, txt_SourceDir.Text.Trim(), true);
+                    if (SourceFileNames != "all") DbType = "";
                 }
             }
             if (Program.ExeDisplay == "false")
@@ -449,6 +451,7 @@ namespace WinBackupSetRead
             }
 
             //遍历备份集列表
+            checkedListBox1.Items.Clear();
             RemoteDirForm rdf = new RemoteDirForm();
             rdf.ip = combox_master.Text.Trim();
             rdf.port = Program.propara.CenterRemoteServicePort;
@@ -579,7 +582,7 @@ namespace WinBackupSetRead
 
         /// <summary>
         /// Same as the two-argument overload, and also adds each listed name to checkedListBox1
-        /// with Display as its checked state. In "all" mode it adds no item.
+        /// with Display as its checked state; in "all" mode that is the source folder's name.
         /// </summary>
         private void Dbhtload(string SourceFileNames, string SourceDir, bool Display)
         {
@@ -597,6 +600,7 @@ namespace WinBackupSetRead
                 {
                     DbHt[Path.GetFileName(SourceDir)] = txt_path.Text.Trim();
                 }
+                checkedListBox1.Items.Add(Path.GetFileName(SourceDir), Display);
             }
             else
             {

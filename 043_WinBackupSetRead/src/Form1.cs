@@ -165,6 +165,7 @@ namespace WinBackupSetRead
                int ctlcc = 3;
                string ctlcount = iniini.IniReadValue("info", "numcount");
                if (ctlcount.Trim() != "") ctlcc = Convert.ToInt32(ctlcount.Trim());
+               txt_DataIncrFiles.Text = "";
                for( int i=0;i<checkedListBox1.CheckedItems.Count;i++ )
                {
                    txt_DataIncrFiles.Text = (txt_DataIncrFiles.Text + Path.Combine(txt_path.Text.Trim(), checkedListBox1.CheckedItems[i].ToString() + ".info"))+zaltaToseparate.zaltaToseparate.userapp_sp1+Path.Combine(txt_path.Text.Trim(), "stw" + checkedListBox1.CheckedItems[i].ToString())+zaltaToseparate.zaltaToseparate.userapp_sp1;
@@ -187,6 +188,7 @@ namespace WinBackupSetRead
            txt_DataIncrFiles.Text = (txt_DataIncrFiles.Text + Path.Combine(txt_path.Text.Trim(), "BakIndexFile"));
            string iscopyall = "";
            string SourceFileNames = "";
+           txt_DataFullFiles.Text = "";
            for (int i = 0; i < checkedListBox1.CheckedItems.Count; i++)
            {
                SourceFileNames = SourceFileNames + checkedListBox1.CheckedItems[i].ToString() + zaltaToseparate.zaltaToseparate.userapp_sp1;
@@ -351,6 +353,8 @@ namespace WinBackupSetRead
                     txt_DataFullFiles.Text = node.GetAttribute("DataFullFiles").Trim();
                     txt_DataIncrFiles.Text = node.GetAttribute("DataIncrFiles").Trim();
                     txt_stepxs.Text = node.GetAttribute("SaveIncrCount").Trim();
+                    txt_fileOrDir.Text = node.GetAttribute("restoreFileOrDirName").Trim();
+                    checkBox2.Checked = txt_fileOrDir.Text != "";
                     string ii = node.GetAttribute("SourceFileNames").Trim();
                     string[] aa = txt_DataIncrFiles.Text.Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     // The set folder is taken from the first entry of the saved incremental list,
@@ -362,7 +366,7 @@ namespace WinBackupSetRead
                     load_dbtype();
                     // The saved SourceFileNames attribute holds the name/path list built in
                     // btn_Next_Click, which Dbhtload parses, and the items come back checked. In
-                    // "all" mode the value is "all" and no item is added.
+                    // "all" mode the value is "all" and the source folder's name is added.
                     Dbhtload(ii, txt_SourceDir.Text.Trim(), true);
                 }
 
@@ -639,13 +643,14 @@ namespace WinBackupSetRead
         private void Dbhtload(string SourceFileNames, string SourceDir,bool Display)
         {
             // Same as the two-argument overload, but it also adds each name to the list with
-            // Display as its check state. The "all" branch adds no item.
+            // Display as its check state.
             string Source = SourceFileNames;
             txt_SourceDir.Text = SourceDir;
             if (Source.Trim() == "all")
             {
                 if (DbHt.ContainsKey(Path.GetFileName(SourceDir)) == false) DbHt.Add(Path.GetFileName(SourceDir), txt_path.Text.Trim());
                 else DbHt[Path.GetFileName(SourceDir)] = txt_path.Text.Trim();
+                checkedListBox1.Items.Add(Path.GetFileName(SourceDir), Display);
                 return;
             }
             string[] filestr = Source.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
@@ -669,9 +674,9 @@ namespace WinBackupSetRead
         }
         private void button1_Click(object sender, System.EventArgs e)
         {
-            // Going back writes "upstep", the program name and "edit", joined by userapp_sp1, to
+            // Going back writes "upstep", the program name and "edit", joined by system_sp1, to
             // standard output before closing.
-            Console.Write("upstep" + zaltaToseparate.zaltaToseparate.userapp_sp1 + "WinBackupSetReadFormDataStore.exe" + zaltaToseparate.zaltaToseparate.userapp_sp1 + "edit");
+            Console.Write("upstep" + zaltaToseparate.zaltaToseparate.system_sp1 + "WinBackupSetReadFormDataStore.exe" + zaltaToseparate.zaltaToseparate.system_sp1 + "edit");
             Close();
         }
 
