@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Net.Sockets;
+using zaltaTo.LicenseM;
 
 namespace zaltaTo.ClientM
 {
@@ -20,9 +21,9 @@ namespace zaltaTo.ClientM
         {
             //获取客户列表
             string error = "";
-            brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, out error);
+            brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
 
-            string[] score = remoteserv.GetClientList(Program.propara.UserId, out error);
+            string[] score = remoteserv.GetClientList(Program.propara.UserId, ref error);
 
             if (error.Trim() != "")
             {
@@ -60,17 +61,17 @@ namespace zaltaTo.ClientM
             if (client.Client.Connected == true)
             {
                 string get_msg = TranProtocol.FormatTitleInfo("[ExecFun]", "treqOstype[1*sp*1]system[1*sp*1]system[1*sp*1]system");
-                string score = trc.Get_Info(client, get_msg, out error);
-                string ostype = trc.Get_Info(client, "ver", out error);
+                string score = trc.Get_Info(client, get_msg, ref error);
+                string ostype = trc.Get_Info(client, "ver", ref error);
                 // The reply to "ver" picks the route: linux hosts answer over this socket, windows
                 // hosts through their remote service.
                 if (ostype.Trim() == "linux")
                 {
                     get_msg = TranProtocol.FormatTitleInfo("[ExecFun]", "tGetHostSystemRes[1*sp*1]system[1*sp*1]system[1*sp*1]system");
-                    score = trc.Get_Info(client, get_msg, out error);
+                    score = trc.Get_Info(client, get_msg, ref error);
 
                     //获取系统所在的目录
-                    string apppath = trc.Get_Info(client, "apppath", out error);
+                    string apppath = trc.Get_Info(client, "apppath", ref error);
                     if (error.Trim() == "")
                     {
                         result = apppath;
@@ -84,9 +85,9 @@ namespace zaltaTo.ClientM
                     // leaves the result empty.
                     try
                     {
-                        brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(ip, Program.propara.CenterRemoteServicePort, out error);
+                        brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(ip, Program.propara.CenterRemoteServicePort, ref error);
 
-                        get_msg = remoteserv.GetHostSystemRes(out error);
+                        get_msg = remoteserv.GetHostSystemRes(ref error);
                         if (error.Trim() == "")
                         {
                             result = get_msg;
@@ -107,9 +108,9 @@ namespace zaltaTo.ClientM
             try
             {
                 ListView listview = (ListView)Application.OpenForms["ClientManageForm"].Controls["panel2"].Controls["listView1"];
-                brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, out error);
+                brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
 
-                string[] tasklist = remoteserv.GetTaskList(Program.propara.UserId, out error);
+                string[] tasklist = remoteserv.GetTaskList(Program.propara.UserId, ref error);
 
                 string useingip = "";
                 for (int i = 0; i < tasklist.Length; i++)
@@ -127,8 +128,8 @@ namespace zaltaTo.ClientM
                         // Task parameter file under the center root:
                         // Data\User\<UserId>\Task\<taskid>.zaltaTo.Task.Para.
                         string taskconfigdir = Program.propara.CenterAppRootPath + "\\" + "Data\\User\\" + Program.propara.UserId + "\\" + "Task\\" + taskid + ".zaltaTo.Task.Para";
-                        string clientipstr = remoteserv.GetattributeValue(taskconfigdir, "/para/net", new string[] { }, "IpList", out error);
-                        useingip += clientipstr;
+                        string clientipstr = remoteserv.GetattributeValue(taskconfigdir, "/para/net", new string[] { }, "IpList", ref error);
+                        useingip += clientipstr + ",";
                     }
                 }
 
@@ -149,7 +150,7 @@ namespace zaltaTo.ClientM
                         break;
                     }
 
-                    string result = remoteserv.DelClient(Program.propara.UserId, need_del_ip, out error);
+                    string result = remoteserv.DelClient(Program.propara.UserId, need_del_ip, ref error);
                     // A reply containing "[er:]" is shown, and the remaining selections are still
                     // processed.
                     if (result.IndexOf("[er:]") >= 0)

@@ -41,7 +41,8 @@ namespace CenterService
 
         /// <summary>
         /// Answers the commands of one connection until the client closes it. Anything that is not
-        /// a titled command (the "ver" and "apppath" that 003 sends after a reply) gets no answer.
+        /// a titled command (the "ver" and "apppath" that 003 sends after a reply) gets no answer;
+        /// such a word may arrive joined to the next command.
         /// </summary>
         static void Serve(TcpClient client)
         {
@@ -54,8 +55,10 @@ namespace CenterService
                     string msg = trc.Get_Info(client, ref error);
                     if (msg == "" || error != "")
                         break;
-                    if (msg.Length <= 41 || !msg.StartsWith("["))
+                    int start = msg.IndexOf('[');
+                    if (start < 0 || msg.Length - start <= 41)
                         continue;
+                    msg = msg.Substring(start);
                     string title = msg.Substring(0, 40).Trim();
                     string content = msg.Substring(41);
                     string[] args = content.Split(new string[] { sp1 }, StringSplitOptions.None);

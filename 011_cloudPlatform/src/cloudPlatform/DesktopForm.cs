@@ -25,23 +25,37 @@ namespace cloudPlatform
         }
 
         /// <summary>
-        /// 双击引擎节点(standerd*引擎名)新建此引擎的任务，双击任务节点(task*任务名)修改任务，
-        /// 任务向导关闭后重新加载树
+        /// 给模块和任务向导的参数：中心的地址和当前用户
         /// </summary>
-        private void treeView1_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
+        private ProParaClass Para(string RunFlag, string TaskName)
         {
-            string[] key = e.Node.Name.Split('*');
-            if (key.Length != 2 || (key[0] != "standerd" && key[0] != "task"))
-                return;
             ProParaClass para = new ProParaClass();
             para.CenterServiceIP = Program.propara.CenterServiceIP;
             para.CenterServicePort = Program.propara.CenterServicePort;
             para.CenterRemoteServicePort = Program.propara.CenterRemoteServicePort;
             para.CenterAppRootPath = Program.propara.CenterAppRootPath;
             para.UserId = Program.propara.UserId;
-            para.RunFlag = key[0] == "standerd" ? "start" : "edit";
-            para.TaskName = key[1];
-            zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(para, true);
+            para.RunFlag = RunFlag;
+            para.TaskName = TaskName;
+            return para;
+        }
+
+        /// <summary>
+        /// 双击管理控制台下的模块节点打开该模块；双击引擎节点(standerd*引擎名)新建此引擎的任务，
+        /// 双击任务节点(task*任务名)修改任务，任务向导关闭后重新加载树
+        /// </summary>
+        private void treeView1_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (e.Node.Name == "客户端管理")
+                new zaltaTo.ClientM.ClientManageForm(Para("", "")).Show();
+            if (e.Node.Name == "日志管理")
+                new zaltaTo.EventLogM.MainManage(Para("", "")).Show();
+            if (e.Node.Name == "用户管理")
+                new zaltaTo.LicenseM.MainForm(Para("", "")).Show();
+            string[] key = e.Node.Name.Split('*');
+            if (key.Length != 2 || (key[0] != "standerd" && key[0] != "task"))
+                return;
+            zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(Para(key[0] == "standerd" ? "start" : "edit", key[1]), true);
             // 向导在后台线程里关闭
             guide.FormClosed += delegate { BeginInvoke((MethodInvoker)delegate { comm.LoadTreeStanderdTask(treeView1); treeView1.ExpandAll(); }); };
             guide.Show();
@@ -106,7 +120,11 @@ namespace cloudPlatform
             this.treeView1.ImageList = this.imageList1;
             this.treeView1.Name = "treeView1";
             this.treeView1.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.treeView1_NodeMouseDoubleClick);
-            this.treeView1.Nodes.Add("管理控制台", "管理控制台", "分类", "分类").Nodes.Add("应用管理", "应用管理", "分类", "分类");
+            TreeNode console = this.treeView1.Nodes.Add("管理控制台", "管理控制台", "分类", "分类");
+            console.Nodes.Add("应用管理", "应用管理", "分类", "分类");
+            console.Nodes.Add("客户端管理", "客户端管理", "任务", "任务");
+            console.Nodes.Add("日志管理", "日志管理", "任务", "任务");
+            console.Nodes.Add("用户管理", "用户管理", "任务", "任务");
             // 
             // DesktopForm
             // 
