@@ -64,6 +64,18 @@ namespace Tests
             return Root + "\\" + relative;
         }
 
+        /// <summary>What the desktop hands a module or the wizard: this center and the user Admin.</summary>
+        public zaltaToProPara.ProParaClass Para()
+        {
+            zaltaToProPara.ProParaClass para = new zaltaToProPara.ProParaClass();
+            para.CenterServiceIP = "127.0.0.1";
+            para.CenterServicePort = Port;
+            para.CenterRemoteServicePort = RmPort;
+            para.CenterAppRootPath = Root;
+            para.UserId = "Admin";
+            return para;
+        }
+
         /// <summary>A new task's para file, as TaskGuide copies it in; its path.</summary>
         public string NewTask(string task)
         {

@@ -52,6 +52,7 @@ namespace Tests
         {
             string e = "";
             center.Remote.CopyFile(center.At("Config\\文件清理"), center.At("Data\\User\\Admin\\Task\\cached.zaltaTo.Task"), true, ref e);
+            center.NewTask("cached");
             TreeNode engine = null;
             using (Dialogs dialogs = new Dialogs())
             {

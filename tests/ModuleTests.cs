@@ -17,17 +17,6 @@ namespace Tests
             this.center = center;
         }
 
-        private zaltaToProPara.ProParaClass Para()
-        {
-            zaltaToProPara.ProParaClass para = new zaltaToProPara.ProParaClass();
-            para.CenterServiceIP = "127.0.0.1";
-            para.CenterServicePort = Center.Port;
-            para.CenterRemoteServicePort = Center.RmPort;
-            para.CenterAppRootPath = center.Root;
-            para.UserId = "Admin";
-            return para;
-        }
-
         /// <summary>A task of the user whose para file names these client addresses.</summary>
         private void TaskUsing(string task, string ips)
         {
@@ -44,7 +33,7 @@ namespace Tests
                 center.Remote.CreateNodeValue(servers, "/serverlist", new string[] { }, "id", ip, new string[] { }, new string[] { }, ref e);
             TaskUsing("usesfive", "127.0.0.5");
             TaskUsing("usesseven", "127.0.0.7");
-            zaltaTo.ClientM.ClientManageForm form = new zaltaTo.ClientM.ClientManageForm(Para());
+            zaltaTo.ClientM.ClientManageForm form = new zaltaTo.ClientM.ClientManageForm(center.Para());
             form.Show();
             using (Dialogs dialogs = new Dialogs())
             {
@@ -56,10 +45,11 @@ namespace Tests
                 clients.Items["127.0.0.5"].Selected = true;
                 comm.delClient();
                 Assert.Contains("IP:127.0.0.5在任务中正在使用", dialogs.All);
+                clients.SelectedItems.Clear();
                 clients.Items["127.0.0.6"].Selected = true;
                 comm.delClient();
                 Assert.NotNull(clients.Items["127.0.0.5"]);
-                Assert.Null(clients.Items["127.0.0.6"]);
+                Assert.True(clients.Items["127.0.0.6"] == null, dialogs.All);
             }
             form.Close();
         }
@@ -68,9 +58,9 @@ namespace Tests
         public void HostResourcesComeFromTheHostAndThroughTheCenter()
         {
             string e = "", root = center.Root + "/";
-            new zaltaTo.ClientM.ClientManageForm(Para());
+            new zaltaTo.ClientM.ClientManageForm(center.Para());
             Assert.EndsWith("[1*sp*1]" + root, new zaltaTo.ClientM.CommClass().getCoreServerSource("127.0.0.1", Center.Port, ref e));
-            new zaltaTo.LicenseM.MainForm(Para());
+            new zaltaTo.LicenseM.MainForm(center.Para());
             Assert.EndsWith("[1*sp*1]" + root, new zaltaTo.LicenseM.CommClass().getCoreServerSource("127.0.0.1", Center.Port, ref e));
             Assert.Equal("", e);
         }
@@ -85,7 +75,7 @@ namespace Tests
             // The task log stands on the host agent, which is the center stand-in here.
             Directory.CreateDirectory(Path.Combine(center.Root, "log"));
             File.Copy(Path.Combine(Center.Bin, "log", "Admin-nightly-" + today + "-zaltaTo.log"), Path.Combine(center.Root, "log", "Admin-nightly-" + today + "-zaltaTo.log"), true);
-            zaltaTo.EventLogM.MainManage form = new zaltaTo.EventLogM.MainManage(Para());
+            zaltaTo.EventLogM.MainManage form = new zaltaTo.EventLogM.MainManage(center.Para());
             form.Show();
             ListView logs = (ListView)Steps.Find(form, "listView1");
             zaltaTo.EventLogM.CommClass comm = new zaltaTo.EventLogM.CommClass();
@@ -105,7 +95,7 @@ namespace Tests
         [Fact]
         public void CreatingAUserMakesItsFoldersAndNodeAndAnExistingNameIsRefused()
         {
-            zaltaTo.LicenseM.MainForm form = new zaltaTo.LicenseM.MainForm(Para());
+            zaltaTo.LicenseM.MainForm form = new zaltaTo.LicenseM.MainForm(center.Para());
             form.Show();
             TreeNode users = ((TreeView)Steps.Find(form, "treeView1")).Nodes[0].Nodes[0];
             zaltaTo.LicenseM.CommClass comm = new zaltaTo.LicenseM.CommClass();

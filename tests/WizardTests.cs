@@ -57,12 +57,7 @@ namespace Tests
             string sp = Path.Combine(center.Root, "Data", "User", "Admin", "sPackage", "sPackage");
             File.WriteAllText(sp, File.ReadAllText(sp).Replace("</config>", "<sp Name=\"scripted\" Img=\"test\">aaa</sp></config>"));
 
-            zaltaToProPara.ProParaClass para = new zaltaToProPara.ProParaClass();
-            para.CenterServiceIP = "127.0.0.1";
-            para.CenterServicePort = Center.Port;
-            para.CenterRemoteServicePort = Center.RmPort;
-            para.CenterAppRootPath = center.Root;
-            para.UserId = "Admin";
+            zaltaToProPara.ProParaClass para = center.Para();
             para.RunFlag = "start";
             para.TaskName = "scripted";
             zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(para, true);
