@@ -8,6 +8,7 @@ namespace Tests
     /// <summary>
     /// The steps that read a backup set of the source folder /srv/files, written by DataStore in
     /// five blocks over three files: the set is picked, a step is looked up, and the choice saved.
+    /// WinBackupSetRead offers instead one step per file of the set's files.index folder.
     /// </summary>
     [Collection("center")]
     public class BackupSetTests
@@ -19,10 +20,10 @@ namespace Tests
             this.center = center;
         }
 
-        private string MakeSet(string name, string store)
+        private string MakeSet(string name)
         {
             string set = Path.Combine(center.Root, "sets", name), e = "";
-            DataStore.DataStore ds = new DataStore.DataStore(3, Path.Combine(set, store), "files", 1, true, "file", new string[] { "/srv/files" }, ref e);
+            DataStore.DataStore ds = new DataStore.DataStore(3, set, "files", 1, true, "file", new string[] { "/srv/files" }, ref e);
             for (int i = 0; i < 5; i++)
                 ds.WriteStore(new byte[600], ref e);
             File.WriteAllText(Path.Combine(set, "BakIndexFile"), "/srv/files[1*sp*1]all[1*sp*1]file");
@@ -66,7 +67,7 @@ namespace Tests
         [Fact]
         public void WinBackupSetReadFindsAStepInTheSetAndEditRestoresIt()
         {
-            string set = MakeSet("win", ""), para = center.NewTask("restore");
+            string set = MakeSet("win"), para = center.NewTask("restore");
             string[] seen = new string[2];
             using (Dialogs dialogs = new Dialogs())
             {
@@ -88,10 +89,13 @@ namespace Tests
         [Fact]
         public void LinuxWinBackupSetReadFindsAStepThroughTheHostAgent()
         {
-            string set = MakeSet("linux", ""), para = center.NewTask("linux");
+            string set = MakeSet("linux"), para = center.NewTask("linux");
             string[] seen = new string[2];
             using (Dialogs dialogs = new Dialogs())
+            {
                 Assert.Equal("complete", Steps.RunShown("LinuxWinBackupSetReadFormDataStore", Args("start", "linux"), f => FindStepThree(f, set, dialogs, seen)));
+                Assert.Equal("选择的参数上没有备份集！", dialogs.All);
+            }
             Assert.Equal(new[] { "5", "0" }, seen);
             Assert.Equal("3", center.Saved(para, "1", "SaveIncrCount"));
             Assert.Equal("all", center.Saved(para, "1", "SourceFileNames"));
@@ -103,7 +107,10 @@ namespace Tests
         [Fact]
         public void WinBackupSetReadOffersTheIndexStepsOnlyAndEditRestoresTheChoice()
         {
-            string set = MakeSet("index", "files.index"), para = center.NewTask("index");
+            string set = MakeSet("index"), para = center.NewTask("index");
+            Directory.CreateDirectory(Path.Combine(set, "files.index"));
+            for (int i = 1; i <= 3; i++)
+                File.WriteAllText(Path.Combine(set, "files.index", "files" + i), "");
             using (Dialogs dialogs = new Dialogs())
             {
                 Assert.Equal("complete", Steps.RunShown("WinBackupSetRead", Args("start", "index"), delegate (Form f)
@@ -114,7 +121,7 @@ namespace Tests
                     sources.SelectedIndex = 0;
                     Steps.Click(f, "checkedListBox1_Click");
                     ComboBox steps = Steps.Field<ComboBox>(f, "comboBox1");
-                    steps.Text = "99";
+                    steps.Text = "4";
                     Steps.Click(f, "btn_Next_Click");
                     steps.Text = "2";
                     Steps.Click(f, "btn_Next_Click");

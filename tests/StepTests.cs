@@ -67,11 +67,11 @@ namespace Tests
         }
 
         [Fact]
-        public void HeartbeatKeepsAutomaticSwitchingThroughAnEdit()
+        public void HeartbeatKeepsAnUntickedIpSwitchThroughAnEdit()
         {
             SavesAndEditKeeps("HeartbeatToSwitch.exe",
-                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.255.255.0", "HeartBeat", "3", "Autoswich", "自动切换" },
-                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.0.0.0", "HeartBeat", "5", "Autoswich", "不切换IP" });
+                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.255.255.0", "HeartBeat", "3", "Autoswich", "不切换IP" },
+                new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.0.0.0", "HeartBeat", "5", "Autoswich", "自动切换" });
         }
 
         [Fact]

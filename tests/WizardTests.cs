@@ -77,6 +77,28 @@ namespace Tests
         }
 
         [Fact]
+        public void MssqlEngineHandsMssqlOpTheProductionAndTheCheckTheStandby()
+        {
+            string para = center.NewTask("mssql"), e = "";
+            brasaRia.RemoteService remote = center.Remote;
+            remote.CreateNodeValue(para, "/para", new string[] { }, "fun", "", new[] { "Id", "MasterIp", "Pwd" }, new[] { "1", "10.0.0.1", "secret" }, ref e);
+            remote.CreateNodeValue(para, "/para", new string[] { }, "fun", "", new[] { "Id", "SavePath" }, new[] { "2", "/srv/mssql" }, ref e);
+            remote.CreateNodeValue(para, "/para", new string[] { }, "fun", "", new[] { "Id", "RemoteIp" }, new[] { "3", "10.0.0.2" }, ref e);
+            System.Xml.XmlDocument engine = new System.Xml.XmlDocument();
+            engine.Load(Path.Combine(center.Root, "Config", "mssql同步"));
+            zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(center.Para(), true);
+            MethodInfo uipara = typeof(zaltaTo.TaskGuide.Form1).GetMethod("GetUiParaValueOutXml", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<string, string> step = id => (string)uipara.Invoke(guide, new object[] { remote, engine.SelectSingleNode("/config/fun[@Id='" + id + "']"), para, "", "", "", "", "" });
+            string op = step("2"), check = step("4");
+            Assert.Contains("MasterIp.relev=[mark]10.0.0.1[mark]", op);
+            Assert.Contains("Pwd.relev=[mark]secret[mark]", op);
+            Assert.Contains("SavePath.init=[mark]/srv/mssql[mark]", op);
+            Assert.Contains("MasterIp.relev=[mark]10.0.0.1[mark]", check);
+            Assert.Contains("RemoteIp.relev=[mark]10.0.0.2[mark]", check);
+            Assert.Contains("SavePath.relev=[mark]/srv/mssql[mark]", check);
+        }
+
+        [Fact]
         public void TaskGuideEventSavesEveryControlIncludingAnEmptyOne()
         {
             string para = center.NewTask("event");

@@ -660,7 +660,7 @@ namespace HeartbeatToSwitch
                     txt_zwym.Text = XmlEle.GetAttribute("SubnetMask").Trim();
                     combox_heart.Text = XmlEle.GetAttribute("HeartBeat").Trim();
                     combox_swichtype.Text = XmlEle.GetAttribute("Autoswich").Trim();
-                    checkBox1.Checked = (combox_swichtype.Text == "自动切换");
+                    checkBox1.Checked = (XmlEle.GetAttribute("Autoswich").Trim() == "自动切换");
                 }
             }
 

@@ -218,7 +218,7 @@ namespace WinBackupSetRead
             this.checkedListBox1.Name = "checkedListBox1";
             this.checkedListBox1.Size = new System.Drawing.Size(686, 180);
             this.checkedListBox1.TabIndex = 53;
-            this.checkedListBox1.Click += new System.EventHandler(this.checkedListBox1_Click);
+            this.checkedListBox1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.checkedListBox1_Click);
             // 
             // label2
             // 

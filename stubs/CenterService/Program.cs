@@ -84,8 +84,8 @@ namespace CenterService
         }
 
         /// <summary>
-        /// A host function: "true" first, then its result on its own. An empty result goes as a
-        /// lone separator, so that the client's read does not wait for nothing.
+        /// A host function: "true" first, then its result on its own. For an empty result the
+        /// sending side is shut instead, so that the client's reads return nothing at once.
         /// </summary>
         static void ExecFun(Tran_Client trc, TcpClient client, string[] args)
         {
@@ -111,7 +111,10 @@ namespace CenterService
             }
             Send(trc, client, "true");
             Thread.Sleep(100);
-            Send(trc, client, result == "" ? sp1 : result);
+            if (result == "")
+                client.Client.Shutdown(SocketShutdown.Send);
+            else
+                Send(trc, client, result);
         }
 
         static void Send(Tran_Client trc, TcpClient client, string info)
