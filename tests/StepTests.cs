@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Tests
@@ -54,8 +55,23 @@ namespace Tests
             SavesAndEditKeeps("DriverMonitorDirForLinux.exe",
                 new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv/a[1*appsp*1]", "SavePath", "AppTaskTmp", "OpType", "start" },
                 new[] { "MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/x", "SavePath", "/y", "OpType", "stop" });
-            Assert.Equal(dir, center.Saved(center.At("Data\\User\\Admin\\Task\\DriverMonitorDirForLinux.zaltaTo.Task.Para"), "3", "SavePath"));
+            string para = center.At("Data\\User\\Admin\\Task\\DriverMonitorDirForLinux.zaltaTo.Task.Para");
+            Assert.Equal(dir, center.Saved(para, "3", "SavePath"));
             Assert.True(Directory.Exists(dir));
+
+            // Each 浏览... picks a folder on the host: the source one is added to the list.
+            using (Dialogs dialogs = new Dialogs())
+                Assert.Equal("edit", Steps.RunShown("DriverMonitorDirForLinux", Steps.Args(center, "edit", "DriverMonitorDirForLinux", "3", Steps.UiPara()), delegate (Form f)
+                {
+                    dialogs.Pick = "/srv/b";
+                    Steps.Click(f, "btn_looksource_Click");
+                    Steps.Click(f, "btn_adddir_Click");
+                    dialogs.Pick = "/srv/save";
+                    Steps.Click(f, "btn_looksavepath_Click");
+                    Steps.Click(f, "btn_Next_Click");
+                }));
+            Assert.Equal("/srv/a[1*appsp*1]/srv/b[1*appsp*1]", center.Saved(para, "3", "SourceDir"));
+            Assert.Equal("/srv/save", center.Saved(para, "3", "SavePath"));
         }
 
         [Fact]

@@ -350,11 +350,55 @@ namespace DriverMonitorDir
 
         private void btn_looksource_Click(object sender, EventArgs e)
         {
-       
+            if (combox_master.Text.Trim() == "")
+            {
+                MessageBox.Show("请选择客户端IP!", "信息提示");
+                return;
+            }
+            if (txt_port.Text.Trim() == "")
+            {
+                MessageBox.Show("请填写端口号!", "信息提示");
+                return;
+            }
+            RemoteDirForm remoteform = new RemoteDirForm();
+            remoteform.ip = combox_master.Text.Trim();
+            remoteform.port = txt_port.Text.Trim();
+            remoteform.ShowDialog();
+            // Only the first chosen path is used; 添加 adds it to the list. Choosing nothing clears the field.
+            if (remoteform.pathlist.Count > 0)
+            {
+                textBox1.Text = remoteform.pathlist[0].ToString().Trim();
+            }
+            else
+            {
+                textBox1.Text = "";
+            }
         }
 
         private void btn_looksavepath_Click(object sender, EventArgs e)
         {
+            if (combox_master.Text.Trim() == "")
+            {
+                MessageBox.Show("请选择客户端IP!", "信息提示");
+                return;
+            }
+            if (txt_port.Text.Trim() == "")
+            {
+                MessageBox.Show("请填写端口号!", "信息提示");
+                return;
+            }
+            RemoteDirForm remoteform = new RemoteDirForm();
+            remoteform.ip = combox_master.Text.Trim();
+            remoteform.port = txt_port.Text.Trim();
+            remoteform.ShowDialog();
+            if (remoteform.pathlist.Count > 0)
+            {
+                txt_savepath.Text = remoteform.pathlist[0].ToString().Trim();
+            }
+            else
+            {
+                txt_savepath.Text = "";
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
