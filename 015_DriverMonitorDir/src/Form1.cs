@@ -364,7 +364,8 @@ namespace DriverMonitorDir
             remoteform.ip = combox_master.Text.Trim();
             remoteform.port = txt_port.Text.Trim();
             remoteform.ShowDialog();
-            // Only the first chosen path is used; 添加 adds it to the list. Choosing nothing clears the field.
+            // Only the first chosen path is used; 添加 adds it to the list. Choosing nothing clears
+            // the field.
             if (remoteform.pathlist.Count > 0)
             {
                 textBox1.Text = remoteform.pathlist[0].ToString().Trim();
