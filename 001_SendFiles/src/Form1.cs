@@ -164,7 +164,8 @@ sourcepath.Trim() }, ref reVal);
                 // In edit mode the run flag is written to standard output. A new task writes
                 // "complete" instead, cancel writes "cancel", and the previous-step button writes
                 // its own line.
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (reVal.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + reVal, "信息提示");
 
             }
             else
@@ -222,7 +223,8 @@ sourcepath.Trim() }, ref reVal);
                                                                 sourcepath.Trim()
                 }, ref reVal);
 
-                Console.Write("complete");
+                if (reVal.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + reVal, "信息提示");
 
             }
 
@@ -355,6 +357,7 @@ sourcepath.Trim() }, ref reVal);
                 {
                     combox_master.Text = xe.GetAttribute("MasterIp").Trim();
                     combox_remote.Text = xe.GetAttribute("RemoteIp").Trim();
+                    txt_port.Text = xe.GetAttribute("Port").Trim();
 
 
 

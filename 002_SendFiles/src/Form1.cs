@@ -73,15 +73,18 @@ namespace SendFiles
                      new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), opendirstr.Trim() }, ref errinfo);
 
                 // The host application reads this console text, so the edit path reports the
-                // RunFlag value and the create path reports "complete".
-                Console.Write(Program.propara.RunFlag.Trim());
+                // RunFlag value and the create path reports "complete"; a failed save reports
+                // nothing and shows the error.
+                if (errinfo.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + errinfo, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "",
                   new string[] { "Id", "MasterIp", "Port", "SourceFileNames", "SavePath" }, new string[] { Program.propara.FunID.Trim(), combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), opendirstr.Trim() }, ref errinfo);
 
-                Console.Write("complete");
+                if (errinfo.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + errinfo, "信息提示");
 
             }
 

@@ -98,6 +98,7 @@ namespace zaltaTo.ClientM
                     }
                 }
             }
+            client.Close();
             return result;
         }
 

@@ -14,9 +14,14 @@ public class NetStreamFun
    public string get_NS_str(NetworkStream NS, int int_size)
    {
       byte[] bytes_buff = new byte[int_size];
-      // Read returns as soon as any bytes arrive, so one call may hold only part of a message; 0
-      // means the peer closed and yields an empty string.
+      // Read returns as soon as any bytes arrive; what has already arrived beyond that is read
+      // too. 0 means the peer closed and yields an empty string.
       int int_len = NS.Read(bytes_buff, 0, int_size);
+      while (int_len > 0 && NS.DataAvailable)
+      {
+         System.Array.Resize(ref bytes_buff, int_len + int_size);
+         int_len += NS.Read(bytes_buff, int_len, int_size);
+      }
 
       byte[] bytes_buff_fin = new byte[int_len];
       System.Array.Copy(bytes_buff, 0, bytes_buff_fin, 0, int_len);

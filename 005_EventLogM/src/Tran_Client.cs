@@ -78,6 +78,9 @@ public class Tran_Client
     {
         byte[] buff_back = new byte[1];
         string PathName = buff_process.get_NS_str(Nstream, buff_size);
+        // The name comes from the peer: only a path inside this program's folder is written.
+        if (!Path.GetFullPath(PathName).StartsWith(Path.GetFullPath(System.Windows.Forms.Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+            throw new IOException("文件路径无效:" + PathName);
         Tclient.Client.Send(buff_back);
         if (File.Exists(PathName)) File.Delete(PathName);
         FileStream fs = new FileStream(PathName, FileMode.CreateNew, FileAccess.Write);
@@ -93,6 +96,8 @@ public class Tran_Client
             while (true)
             {
                 readsize = Nstream.Read(buff, 0, buff_size);
+                // 0 means the peer closed before the whole file came.
+                if (readsize <= 0) break;
                 bw.Write(buff, 0, readsize);
                 hasWrite += readsize;
                 if (hasWrite >= Convert.ToInt64(info_content))

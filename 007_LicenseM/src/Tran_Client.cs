@@ -173,6 +173,9 @@ public class Tran_Client
  
 
         String DesFile = buff_process.get_NS_str(Nstream, buff_size);
+        // The name comes from the peer: only a path inside this program's folder is written.
+        if (!Path.GetFullPath(DesFile).StartsWith(Path.GetFullPath(System.Windows.Forms.Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+            throw new IOException("文件路径无效:" + DesFile);
         Tclient.Client.Send(flagByte);
 
         //接收文件

@@ -25,8 +25,9 @@ namespace zaltaTo.TaskGuide
         {
             Program.propara = _TaskPara;
             InitializeComponent();
-            // dsp runs on a worker thread and reads and sets controls on this form. With this
-            // check off, WinForms does not throw for those calls.
+            // dsp runs on a worker thread and reads controls on this form. With this check off,
+            // WinForms does not throw for those reads; it changes and closes the form through
+            // Invoke, on the UI thread.
             CheckForIllegalCrossThreadCalls = false;
         }
 
@@ -55,7 +56,7 @@ namespace zaltaTo.TaskGuide
             RemoteService _remoteobj =
                 Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP,
                 Program.propara.CenterRemoteServicePort, ref error);
-            ArrayList aa = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath
+            ArrayList aa = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath
                                                             + "\\Data\\User\\" + Program.propara.UserId+"\\sPackage\\sPackage", "config","sp", ref error);
 
             // If the engine listing fails, the message is shown and the form closes.
@@ -169,7 +170,7 @@ namespace zaltaTo.TaskGuide
                     File.Delete(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task"));
                 File.WriteAllText(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task"), "create");
                 
-                Close(); return;
+                this.Invoke((MethodInvoker)delegate { Close(); }); return;
             }
 
             if (com_standard.Text.Trim() == "")
@@ -209,6 +210,7 @@ namespace zaltaTo.TaskGuide
             if (error.Trim() != "")
             {
                 MessageBox.Show(error, "信息提示-2");
+                this.Invoke((MethodInvoker)delegate { Close(); });
                 return;
             }
             ArrayList listtask = new ArrayList();
@@ -237,6 +239,11 @@ namespace zaltaTo.TaskGuide
                 string FunId = "";
                 string ModPara = "";
                 string xn = GetUiParaValueOutXml(_remoteobj, tt, flistf, ref ExecFile, ref  ExeDisplay, ref  FunId, ref  ModPara, ref error);
+                if (error.Trim() != "")
+                {
+                    MessageBox.Show(error, "信息提示");
+                    break;
+                }
                 // Connection info joined by "[2*sp*2]": service IP, remote port, root path,
                 // service port.
                 string paraish = Program.propara.CenterServiceIP + "[2*sp*2]" + Program.propara.CenterRemoteServicePort +
@@ -272,9 +279,10 @@ namespace zaltaTo.TaskGuide
 
                 // A step's standard output is its reply. "complete" or "edit" moves to the next
                 // step. "cancel" stops the run, and for a new task it deletes the two files copied
-                // in at the start. "upstep[1*sp*1]x[1*sp*1]edit" steps back one. Any other reply,
-                // including the empty string from a failed launch, leaves ii unchanged, so the
-                // same step runs again.
+                // in at the start. "upstep[1*sp*1]x[1*sp*1]edit" steps back one. No reply at all (a
+                // failed launch or save, or a first step whose ExeDisplay is neither true nor
+                // false) stops the run; any other reply leaves ii unchanged, so the same step runs
+                // again.
                 if (ggg.Trim() == "complete" || ggg.Trim() == "edit")
                 {
                     ii++;
@@ -289,6 +297,8 @@ namespace zaltaTo.TaskGuide
                         }
                         break;
                     }
+                    else if (ggg.Trim() == "")
+                        break;
                     else
                     {
                         string[] ggg2 = ggg.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
@@ -306,7 +316,7 @@ namespace zaltaTo.TaskGuide
             // step. A cancel, or an engine with no Mod entries, just closes the form.
             if (ii == listtask.Count && ii!=0)
             {
-                btn_Next.Text = "完成(&F)";
+                this.Invoke((MethodInvoker)delegate { btn_Next.Text = "完成(&F)"; });
                 arg_format = Program.propara.CenterServiceIP + "[2*sp*2]" + Program.propara.CenterRemoteServicePort +
                     "[2*sp*2]" + Program.propara.CenterAppRootPath;
                 arg_format = arg_format.Replace(" ", "\" \"");
@@ -321,10 +331,10 @@ namespace zaltaTo.TaskGuide
                         File.Delete(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task"));
                     File.WriteAllText(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task"), "create");
                 }
-                Close();
+                this.Invoke((MethodInvoker)delegate { Close(); });
                 return;
             }
-            Close();
+            this.Invoke((MethodInvoker)delegate { Close(); });
         }
         /// <summary>
         /// Builds the uipara blob for one step and returns the exec path, display flag, Id and
@@ -384,11 +394,11 @@ namespace zaltaTo.TaskGuide
                 string[] _paraarr = _parastr.Trim()
                     .Split(new string[] { "*" }, StringSplitOptions.RemoveEmptyEntries);
                 // This split keeps empty entries so the i-th label still pairs with the i-th
-                // parameter name.
+                // parameter name; a name with no label gets an empty one.
                 string[] _labelarr = _label.Trim().Split(new string[] { "[1*sp*1]" }, StringSplitOptions.None);
                 for (int i = 0; i < _paraarr.Length; i++)
                 {
-                    _backpara = _backpara + _paraarr[i].Trim() + ".memo=[mark]" + _labelarr[i].Trim() + "[mark][empty]";
+                    _backpara = _backpara + _paraarr[i].Trim() + ".memo=[mark]" + (i < _labelarr.Length ? _labelarr[i].Trim() : "") + "[mark][empty]";
                 }
             }
             if (_initvalue.Trim() != "" && _parastr.Trim() != "")
@@ -399,11 +409,12 @@ namespace zaltaTo.TaskGuide
                     .Split(new string[] { "[1*sp*1]" }, StringSplitOptions.None);
                 if (_initarr.Length < _paraarr.Length)
                 {
-                    MessageBox.Show("模块:" + _mod + " 在任务引擎ParaListValues配置错误,控制台有可能退出.","提示");
+                    MessageBox.Show("模块:" + _mod + " 在任务引擎ParaListValues配置错误.","提示");
                 }
+                // A name with no initial value gets an empty one.
                 for (int i = 0; i < _paraarr.Length; i++)
                 {
-                    _backpara = _backpara + _paraarr[i].Trim() + ".init=[mark]" + _initarr[i].Trim() + "[mark][empty]";
+                    _backpara = _backpara + _paraarr[i].Trim() + ".init=[mark]" + (i < _initarr.Length ? _initarr[i].Trim() : "") + "[mark][empty]";
                 }
             }
             string _title = xe.GetAttribute("ModTitle");
@@ -458,8 +469,10 @@ namespace zaltaTo.TaskGuide
                 // Mono reads the arguments with shell rules, which drop an unquoted "\".
                 p.StartInfo.Arguments = Type.GetType("Mono.Runtime") != null ? Arguments.Replace("\\", "\\\\") : Arguments;
                 p.Start();
-                p.WaitForExit();
+                // Read to the end before waiting, so a step that writes more than the pipe holds
+                // does not block.
                 string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
                 result = output;
             }
             catch (Exception ex)

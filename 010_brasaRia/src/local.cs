@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 public class local
 {
-public static string connstr="server=[serverip];database=master;uid=[username];pwd=[psw];Max Pool Size=512;User Instance=False;pooling=false";
+public string connstr="server=[serverip];database=master;uid=[username];pwd=[psw];Max Pool Size=512;User Instance=False;pooling=false";
 SqlDataReader dr;
 SqlDataAdapter da;
 System.Data.DataSet ds;
@@ -24,6 +24,7 @@ conn.Close();
 public void ConnOpen()
 {
 //打开连接
+conn = new SqlConnection(connstr.Trim());
 conn.Open();
 }
 public int ENQ(string sql, ref string error)
@@ -102,14 +103,11 @@ error = ex.Message;
 }
 return result;
 }
-//直接连接的调用:连接串放在 master_conn,出错时抛出异常
-public static string master_conn
-{
-get { return connstr; }
-set { connstr = value; }
-}
+//直接连接的调用:连接串放在 master_conn,创建时取为本实例的连接串,出错时抛出异常
+public static string master_conn = "";
 public local()
 {
+connstr = master_conn;
 }
 public ArrayList GetMasterFieldValueList(string Sql, string Field)
 {

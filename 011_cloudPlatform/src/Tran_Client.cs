@@ -142,6 +142,9 @@ public class Tran_Client
 
         byte[] buff_back = new byte[1];
         string fileName = buff_process.get_NS_str(Nstream, buff_size);
+        // The name comes from the peer: only a path inside this program's folder is written.
+        if (!Path.GetFullPath(fileName).StartsWith(Path.GetFullPath(System.Windows.Forms.Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+            throw new IOException("文件路径无效:" + fileName);
         Tclient.Client.Send(buff_back);
         if (File.Exists(fileName)) File.Delete(fileName);
 

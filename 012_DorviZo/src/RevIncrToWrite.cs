@@ -209,6 +209,8 @@ namespace DorviZo
                 catch
                 {
                 }
+                //没有缓存的句柄时,本次打开的写完即关闭
+                bool uncached = outfileStream == null;
                 if (outfileStream == null)
                 {
                     int mode = 1180054;
@@ -218,6 +220,7 @@ namespace DorviZo
                 outfileStream.Seek(offset, SeekOrigin.Begin);
                 outfileStream.Write(writecontent, 0, _length);
                 outfileStream.Flush();
+                if (uncached) outfileStream.Close();
                 #endregion 1480504_new
                 isSucc = true;
             }

@@ -112,13 +112,15 @@ namespace DelFileFromDir
                     {
                         _remoteobj.EditAttrFromAllXmlElement(outfilename, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "TmpDir", "Deltype", "DetailFiles", "FileType","SubDir","BkDelFile" },
                             new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txttmp_path, deltype, spvaluetmp, combox_filetypetmp, checkdeltmp, checkbktmp }, ref errdesc);
-                        Console.Write(Program.propara.RunFlag.Trim());
+                        if (errdesc.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                        else MessageBox.Show("保存参数错误!" + errdesc, "信息提示");
                     }
                     else
                     {
                         _remoteobj.CreateNodeValue(outfilename, "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "TmpDir", "Deltype", "DetailFiles", "FileType", "SubDir", "BkDelFile" },
                           new string[] { Program.propara.FunID,combox_master.Text.Trim(), txt_port.Text.Trim(), txttmp_path, deltype, spvaluetmp, combox_filetypetmp, checkdeltmp, checkbktmp }, ref errdesc);
-                        Console.Write("complete");
+                        if (errdesc.Trim() == "") Console.Write("complete");
+                        else MessageBox.Show("保存参数错误!" + errdesc, "信息提示");
                     }
                 #endregion
 
@@ -151,7 +153,7 @@ namespace DelFileFromDir
             combox_master.Items.Clear();
             string errdesc = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref errdesc);
-            ArrayList hostlistconn = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref errdesc);//读取主控机列表
+            ArrayList hostlistconn = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref errdesc);//读取主控机列表
             // Any error text aborts loading and closes the form before the list is used.
             if (errdesc.Trim() != "")
             {

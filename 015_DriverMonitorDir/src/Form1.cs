@@ -82,7 +82,8 @@ namespace DriverMonitorDir
                  
                  // Standard output carries the outcome to whatever started this process: the run
                  // flag here, "complete" for a new task.
-                 Console.Write(Program.propara.RunFlag.Trim());
+                 if (NoneInfo.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                 else MessageBox.Show("保存参数错误!" + NoneInfo, "信息提示");
             }
             else
             {
@@ -92,7 +93,8 @@ namespace DriverMonitorDir
                            new string[] { "Id", "MasterIp","Port", "SourceDir","SavePath","OpType" },
                             new string[] { Program.propara.FunID,combox_master.Text.Trim(),txt_port.Text.Trim(),paradir, txt_savepath.Text.Trim(), txt_OpType.Text.Trim() }
                             , ref NoneInfo);
-                Console.Write("complete");
+                if (NoneInfo.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + NoneInfo, "信息提示");
             }
             this.Close();
         }
@@ -116,7 +118,7 @@ namespace DriverMonitorDir
             combox_master.Items.Clear();
             string NoneInfo = "";
             this._remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref NoneInfo);
-            ArrayList al = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref NoneInfo); //数据加载到Arraylist      
+            ArrayList al = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref NoneInfo); //数据加载到Arraylist      
             // Any text in NoneInfo counts as a failed load and closes the dialog.
             if (NoneInfo.Trim() != "")
             {

@@ -99,6 +99,8 @@ namespace QLinuxBkOp
                         exception = ex;
                         error = exception.Message;
                     }
+                    //下一个24小时从这次备份算起
+                    date = DateTime.Now;
                 }
                 Thread.Sleep(1000);
             }
@@ -120,6 +122,9 @@ namespace QLinuxBkOp
             try
             {
                 proc.Start();
+                //输出不读完会塞满管道,脚本就停住等不到退出
+                proc.BeginErrorReadLine();
+                proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
                 proc.Close();
             }

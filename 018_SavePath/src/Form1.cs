@@ -372,14 +372,16 @@ namespace SavePath
                 "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "RemoteDir", "SaveRoot" },
                 new string[] { this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref remoteobj_rights_tip);
                 // The step reports its outcome on standard output: the run flag when editing,
-                // "complete" when it creates a node.
-                Console.Write(Program.propara.RunFlag.Trim());
+                // "complete" when it creates a node; a failed save reports nothing.
+                if (remoteobj_rights_tip.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + remoteobj_rights_tip, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"),
                     "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "RemoteDir", "SaveRoot" }, new string[] { Program.propara.FunID.Trim(), this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref remoteobj_rights_tip);
-                Console.Write("complete");
+                if (remoteobj_rights_tip.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + remoteobj_rights_tip, "信息提示");
             }
            
             // 4关闭

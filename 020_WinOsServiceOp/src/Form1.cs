@@ -85,9 +85,12 @@ namespace WinOsServiceOp
                     //判断填写的参数提交类型 若为编辑则修改参数文件 否则写入数据到参数文件
 
                     _remoteobj.EditAttrFromAllXmlElement(taskparapath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref RelevParaOuterXml);
-                    Console.Write(Program.propara.RunFlag.Trim());
+                    if (RelevParaOuterXml.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                    else MessageBox.Show("保存参数错误!" + RelevParaOuterXml, "信息提示");
                 }
-                else { _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref RelevParaOuterXml); Console.Write("complete"); }
+                else { _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref RelevParaOuterXml);
+                    if (RelevParaOuterXml.Trim() == "") Console.Write("complete");
+                    else MessageBox.Show("保存参数错误!" + RelevParaOuterXml, "信息提示"); }
                 Close();
             }
 
@@ -127,7 +130,7 @@ namespace WinOsServiceOp
             combox_master.Items.Clear();
             string  Out = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref Out);
-            ArrayList myAList = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref Out);
+            ArrayList myAList = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref Out);
             // Out carries error text from the remote calls. If it is non-empty, the form closes
             // before any control is initialised.
             if (Out.Trim() != "")

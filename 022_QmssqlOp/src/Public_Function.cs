@@ -20,6 +20,12 @@ public class Public_Function
     {
         byte[] bytes = new byte[int_size];
         int numBytesRead = NS.Read(bytes, 0, int_size);
+        // 已到的其余部分接着读完再一起解码,长消息和被拆开的多字节字符都不截断
+        while (numBytesRead > 0 && NS.DataAvailable)
+        {
+            Array.Resize(ref bytes, numBytesRead + int_size);
+            numBytesRead += NS.Read(bytes, numBytesRead, int_size);
+        }
         byte[] Order_byte = new byte[numBytesRead];
         Array.Copy(bytes, 0, Order_byte, 0, numBytesRead);
 

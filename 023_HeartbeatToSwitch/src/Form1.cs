@@ -520,7 +520,8 @@ namespace HeartbeatToSwitch
                 _remoteobj.EditAttrFromAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "RemoteIp", "SubnetMask", "HeartBeat", "Autoswich" }, 
                     new string[] { combox_master.Text.Trim(), combox_remote.Text.Trim(), txt_zwym.Text.Trim(), combox_heart.Text.Trim(), Swichtype }, ref returnval);
 
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (returnval.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + returnval, "信息提示");
             }
             else
             {
@@ -532,7 +533,8 @@ namespace HeartbeatToSwitch
 
                 // Each way out writes a distinct token to the console: "complete" here, the
                 // RunFlag on edit, "cancel", or the upstep line.
-                Console.Write("complete");
+                if (returnval.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + returnval, "信息提示");
             }
 
             this.Close();
@@ -582,7 +584,7 @@ namespace HeartbeatToSwitch
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref ErrorInfo);
 
             //加载全部客户端路径
-            ArrayList Serverlist = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrorInfo);
+            ArrayList Serverlist = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrorInfo);
 
             // A load error closes the page before any control is filled.
             if (ErrorInfo.Trim() != "")

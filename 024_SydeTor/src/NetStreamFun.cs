@@ -21,7 +21,12 @@ public class NetStreamFun
         //读取数据的数量可能小于请求的字节量，必须返回接受到的实际字节数
         int readn = NS.Read(bytes, 0, int_size);
         // A single Read returns at most int_size bytes, and an empty string once the peer closes;
-        // a UTF-8 character split between reads decodes wrongly.
+        // what has already arrived beyond that is read before decoding.
+        while (readn > 0 && NS.DataAvailable)
+        {
+            Array.Resize(ref bytes, readn + int_size);
+            readn += NS.Read(bytes, readn, int_size);
+        }
         byte[] bytes2 = new byte[readn];
         Array.Copy(bytes, 0, bytes2, 0, readn);
         string readOut = Encoding.UTF8.GetString(bytes2);

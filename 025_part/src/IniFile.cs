@@ -94,6 +94,7 @@ using System.IO;
                     StreamReader objReader = File.OpenText(inipath.Trim());
                     string sLine;
                     int iSection = 0;
+                    bool bWritten = false;
                     ArrayList ALines = new ArrayList();
 
                     while ((sLine = objReader.ReadLine()) != null)
@@ -127,11 +128,17 @@ using System.IO;
                                         // because clearing the flag here stops matching for the
                                         // rest of the section.
                                         iSection = 0;
+                                        bWritten = true;
                                     }
                                     else
                                     {
                                         if (sLine.Substring(0, 1) == "[" && sLine.Substring(sLine.Length - 1) == "]")
+                                        {
+                                            //段落中没有该开关:加在段落末尾
                                             iSection = 0;
+                                            ALines.Add(Key + "=" + Value);
+                                            bWritten = true;
+                                        }
                                         ALines.Add(sLine);
                                     }
                                 }
@@ -140,6 +147,8 @@ using System.IO;
                                     if (sLine.Substring(0, 1) == "[" && sLine.Substring(sLine.Length - 1) == "]")
                                     {
                                         iSection = 0;
+                                        ALines.Add(Key + "=" + Value);
+                                        bWritten = true;
                                         ALines.Add(sLine);
                                     }
                                     else
@@ -155,11 +164,16 @@ using System.IO;
                         }
                     }
                     objReader.Close();
+                    //没有该开关(或该段落)时加上
+                    if (!bWritten)
+                    {
+                        if (iSection == 0) ALines.Add("[" + Section + "]");
+                        ALines.Add(Key + "=" + Value);
+                    }
 
-                    // The file is deleted and then recreated by appending, so the new content
-                    // starts from an empty file.
-                    File.Delete(inipath);
-                    StreamWriter objWriter = File.AppendText(inipath);
+                    // The new content goes to a temporary file first, which then takes the place
+                    // of the old one, so a failed write leaves the old file as it was.
+                    StreamWriter objWriter = File.CreateText(inipath + ".tmp");
 
                     for (int i = 0; i < ALines.Count; i++)
                     {
@@ -172,6 +186,8 @@ using System.IO;
 
                     objWriter.Flush();
                     objWriter.Close();
+                    File.Delete(inipath);
+                    File.Move(inipath + ".tmp", inipath);
                 }
                 else
                     ReturnString = inipath + "文件不存在!";

@@ -33,7 +33,8 @@ namespace WinBackupSetRead
         TextBox txt_SourceFileNames = new TextBox();
         /// <summary>
         /// "all" makes btn_Next_Click treat the DbHt value as the backup set path rather than a
-        /// file list.
+        /// file list. A browse, or the source list loaded from init, relev or the saved task,
+        /// sets it.
         /// </summary>
         String DbType = "all";
         /// <summary>
@@ -171,6 +172,8 @@ namespace WinBackupSetRead
             parapath = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para");
 
 
+            // The .info read above may leave its error here; only the save's own error counts below.
+            err = "";
             XmlElement xe = null;
             // In edit mode, the element with this FunID is updated in place. If none is found, or
             // when creating a task, a new fun node is added under /para.
@@ -186,7 +189,8 @@ namespace WinBackupSetRead
                    new String[] { combox_master.Text.Trim(), txt_port.Text.Trim(), dbname, txt_SourceDir.Text.Trim(), SourceFileNames, txt_DataFullFiles.Text.Trim(), txt_DataIncrFiles.Text.Trim(), txt_stepxs.Text.Trim() }, ref err);
                 // Standard output carries the form's outcome: "complete", "cancel" or the upstep
                 // string.
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (err.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + err, "信息提示");
             }
             else
             {
@@ -197,7 +201,8 @@ namespace WinBackupSetRead
 
 
 
-                Console.Write("complete");
+                if (err.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + err, "信息提示");
             }
 
             this.Close();
@@ -257,7 +262,7 @@ namespace WinBackupSetRead
             // This connection is kept in _remoteobj for getxml, btn_Next_Click and
             // btn_Cancel_Click.
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref errid);
-            ArrayList pc_list = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath+"\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref errid);
+            ArrayList pc_list = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath+"\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref errid);
             // Any error loading the host list closes the form.
             if (errid.Trim() != "")
             {
@@ -786,9 +791,12 @@ namespace WinBackupSetRead
                     DbHt[Path.GetFileName(SourceDir)] = txt_path.Text.Trim();
                 }
                 checkedListBox1.Items.Add(Path.GetFileName(SourceDir), Display);
+                DbType = "all";
             }
             else
             {
+                // A per-source file list: Next saves the lists, not "all".
+                DbType = "";
                 sourcefilenames_buff = buff.Split(new String[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
 
 

@@ -13,8 +13,13 @@ public class NetStreamFun
 
         byte[] readBytes = new byte[int_size];
         // One Read returns whatever has arrived, from 1 up to int_size bytes, and 0 once the peer
-        // has closed, so a message may come back split or empty.
+        // has closed; the rest that has already arrived is read before decoding.
         int RecvTempSize = NS.Read(readBytes, 0, int_size);
+        while (RecvTempSize > 0 && NS.DataAvailable)
+        {
+            Array.Resize(ref readBytes, RecvTempSize + int_size);
+            RecvTempSize += NS.Read(readBytes, RecvTempSize, int_size);
+        }
         byte[] YesBytes = new byte[RecvTempSize];
 
         Array.Copy(readBytes, 0, YesBytes, 0, RecvTempSize);

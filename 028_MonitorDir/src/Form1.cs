@@ -500,7 +500,8 @@ namespace MonitorDir
 					this._remoteobj.EditAttrFromAllXmlElement(System.IO.Path.Combine(Program.propara.CenterAppRootPath,"Data\\User\\" + Program.propara.UserId+"\\Task\\"+Program.propara.TaskName+".zaltaTo.Task.Para"),"para","Id",Program.propara.FunID,new string[]{"MasterIp","Port","SourceDir","SaveList","SubDir","Create","Change","Rename","Del","Optype"},new string[]{this.combox_master.Text.Trim(),this.txt_port.Text.Trim(),source,savelist,subdir,create,change,rename,del,this.txt_Optype.Text.Trim()},ref errMsg);
 					// The outcome is reported on standard output: the run flag here, "complete",
 					// "cancel", or the back-step string.
-					System.Console.Write(Program.propara.RunFlag.Trim());
+					if (errMsg.Trim() == "") System.Console.Write(Program.propara.RunFlag.Trim());
+					else MessageBox.Show("保存参数错误!" + errMsg, "信息提示");
 					
 				}
 				else
@@ -508,7 +509,8 @@ namespace MonitorDir
 					
 					// Id is written first and trimmed; getxml compares the trimmed Id to FunID.
 					this._remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath,"Data\\User\\" + Program.propara.UserId+"\\Task\\"+Program.propara.TaskName+".zaltaTo.Task.Para"),"/para",new string[]{},"fun","",new string[]{"Id","MasterIp","Port","SourceDir","SaveList","SubDir","Create","Change","Rename","Del","Optype"},new string[]{Program.propara.FunID.Trim(),this.combox_master.Text.Trim(),this.txt_port.Text.Trim(),source,savelist,subdir,create,change,rename,del,this.txt_Optype.Text.Trim()},ref errMsg);
-					System.Console.Write("complete");
+					if (errMsg.Trim() == "") System.Console.Write("complete");
+					else MessageBox.Show("保存参数错误!" + errMsg, "信息提示");
 				}
 				this.Close();
 		}
@@ -705,8 +707,9 @@ namespace MonitorDir
 		private void btn_Cancel_Click(object sender, System.EventArgs e)
 		{
 			// Only a task created in this run is removed, both the task file and its parameter
-			// file. Cancelling an edit keeps the existing task.
-			if( Program.propara.RunFlag!="edit")
+			// file. Cancelling an edit keeps the existing task; without the center nothing can be
+			// removed, and the cancel is still reported.
+			if( Program.propara.RunFlag!="edit" && this._remoteobj!=null)
 			{
 				string msg="";
 				this._remoteobj.DelFile(System.IO.Path.Combine(Program.propara.CenterAppRootPath,"Data\\User\\" + Program.propara.UserId+"\\Task\\"+Program.propara.TaskName+".zaltaTo.Task"),ref msg);

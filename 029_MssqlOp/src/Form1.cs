@@ -485,12 +485,14 @@ namespace MssqlOp
                 // SourceFileNames receives the packed name-to-files list, while SourceFile
                 // receives the flat dir list.
                 _remoteobj.EditAttrFromAllXmlElement(filepath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "Instance", "User", "Pwd", "Dblist", "Optype", "SourceDir", "SourceFileNames", "SourceFile", "SavePath" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txt_instance.Text.Trim(), txt_user.Text.Trim(), txt_pwd.Text.Trim(), dblist, txt_Optype.Text.Trim(), txt_SourceDir.Text.Trim(), files, dir, txt_SavePath.Text.Trim() }, ref ret);
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (ret.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + ret, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(filepath, "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "Instance", "User", "Pwd", "Dblist", "Optype", "SourceDir", "SourceFileNames", "SourceFile", "SavePath" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), txt_instance.Text.Trim(), txt_user.Text.Trim(), txt_pwd.Text.Trim(), dblist, txt_Optype.Text.Trim(), txt_SourceDir.Text.Trim(), files, dir, txt_SavePath.Text.Trim() }, ref ret);
-                Console.Write("complete");
+                if (ret.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + ret, "信息提示");
             }
             this.Close();
         }
@@ -530,7 +532,7 @@ namespace MssqlOp
             combox_master.Items.Clear();
             string ret = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref ret);
-            ArrayList alltable = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ret);
+            ArrayList alltable = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ret);
             // A non-empty error string from loading the server list closes the form before any
             // field is filled.
             if (ret.Trim() != "")

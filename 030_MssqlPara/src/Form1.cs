@@ -86,12 +86,14 @@ namespace MssqlPara
             if (Program.propara.RunFlag == "edit" && getxml() != null)
             {
                 _remoteobj.EditAttrFromAllXmlElement(paraSavefilePath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "Instance", "User", "Pwd" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txt_instance.Text.Trim(), txt_user.Text.Trim(), txt_pwd.Text.Trim() },ref RunErr);
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (RunErr.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + RunErr, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(paraSavefilePath, "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "Instance", "User", "Pwd" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), txt_instance.Text.Trim(), txt_user.Text.Trim(), txt_pwd.Text.Trim() }, ref RunErr);
-                Console.Write("complete");
+                if (RunErr.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + RunErr, "信息提示");
             }
             Close();
           
@@ -133,7 +135,7 @@ namespace MssqlPara
             string RunErr = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref RunErr);
             //加载客户端数据
-            ArrayList clientlist = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + @"\Data\User\" + Program.propara.UserId + @"\Server\Server.zaltaTo.Data", "serverlist", "id", ref RunErr);
+            ArrayList clientlist = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + @"\Data\User\" + Program.propara.UserId + @"\Server\Server.zaltaTo.Data", "serverlist", "id", ref RunErr);
             if (RunErr.Trim() != "")
             {
                 MessageBox.Show("加载客户端数据错误!" + RunErr, "信息提示");

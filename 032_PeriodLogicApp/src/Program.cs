@@ -26,9 +26,9 @@ namespace PeriodLogicApp
             string failedReason = "";
             foreach (string arg in args)
             {
-                // Arguments are joined with no separator, so any spaces that split the command
-                // line are lost. Fields are told apart only by the "[1*sp*1]" marker.
-                failedReason += arg;
+                // A field with spaces comes split into several arguments; they are joined again
+                // with one space. Fields are told apart only by the "[1*sp*1]" marker.
+                failedReason += (failedReason == "" ? "" : " ") + arg;
             }
             if (failedReason.Trim() == "") return;
             // Empty pieces are removed, so an empty field shifts every field after it one place

@@ -121,9 +121,9 @@ namespace PeriodLogicApp
                 // FormatException, which is caught here.
                 string KeyPath = string.Format(FieldFormat, FieldName);
                 // The path is evaluated against the root element, so a relative path starts below
-                // the root. No match returns null with error left unchanged. A match that is not
-                // an element throws on the cast.
-                xmlEle = (XmlElement)rootElem.SelectSingleNode(KeyPath);
+                // the root; an empty path gives the root itself. No match returns null with error
+                // left unchanged. A match that is not an element throws on the cast.
+                xmlEle = KeyPath == "" ? rootElem : (XmlElement)rootElem.SelectSingleNode(KeyPath);
             }
             catch (Exception ep)
             {
@@ -149,7 +149,7 @@ namespace PeriodLogicApp
                 XmlDocument xmldoc1 = LoadXml(XmlFile, ref error);
                 XmlElement rootElem = xmldoc1.DocumentElement;
                 string KeyPath = string.Format(FieldFormat, FieldName);
-                XmlElement xmlEle = (XmlElement)rootElem.SelectSingleNode(KeyPath);
+                XmlElement xmlEle = KeyPath == "" ? rootElem : (XmlElement)rootElem.SelectSingleNode(KeyPath);
                 // No match throws on OuterXml, and the catch turns that into "" with the exception
                 // text in error.
                 return xmlEle.OuterXml;
@@ -191,8 +191,8 @@ namespace PeriodLogicApp
                 XmlNodeList xnl = xn.ChildNodes;
                 for (int i = 0; i < xnl.Count; i++)
                 {
-                    // A child that is not an element, such as a text node, fails this cast. The
-                    // catch records the error and the walk stops.
+                    // A child that is not an element, such as a text node, is skipped.
+                    if (!(xnl[i] is XmlElement)) continue;
                     xe = (XmlElement)xnl[i];
                     if (xe.GetAttribute(FindFiledName).Trim() == FindFiledValue )
                     {                      
@@ -255,6 +255,7 @@ namespace PeriodLogicApp
                 XmlNodeList xnl = xn.ChildNodes;
                 for (int i = 0; i < xnl.Count; i++)
                 {
+                    if (!(xnl[i] is XmlElement)) continue;
                     XmlElement xe = (XmlElement)xnl[i];                  
                     // Results are in pre-order. A parent's XML comes before its children's XML, so
                     // the same text appears again nested inside its ancestors' entries.
@@ -330,9 +331,10 @@ namespace PeriodLogicApp
                     return;
                 }
 
-                for (int i = 0; i < xnl.Count; i++)
+                for (int i = 0; i < xnl.Count && getXmlElement == null; i++)
                 {
-                    FieldNameFindElement(xnl[i], FieldName, FieldValue, ref getXmlElement, ref error);
+                    if (xnl[i] is XmlElement)
+                        FieldNameFindElement(xnl[i], FieldName, FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (Exception ep)
@@ -371,9 +373,10 @@ namespace PeriodLogicApp
                     return;
                 }
 
-                for (int i = 0; i < xnl.Count; i++)
+                for (int i = 0; i < xnl.Count && getXmlElement == null; i++)
                 {
-                    FindElementInnerText(xnl[i], key,InnerTextValue, ref getXmlElement, ref error);
+                    if (xnl[i] is XmlElement)
+                        FindElementInnerText(xnl[i], key,InnerTextValue, ref getXmlElement, ref error);
                 }
             }
             catch (Exception ep)

@@ -28,6 +28,13 @@ namespace PublicFileWatcher
         /// </summary>
         private String EvtListLast = "";
 
+        /// <summary>
+        /// The watchers made by Ql_File_Watcher and File_Watcher; a new call releases the earlier
+        /// ones first, so watchers do not pile up and stopping really stops them.
+        /// </summary>
+        private System.Collections.Generic.List<FileSystemWatcher> QlWatchers = new System.Collections.Generic.List<FileSystemWatcher>();
+        private System.Collections.Generic.List<FileSystemWatcher> FileWatchers = new System.Collections.Generic.List<FileSystemWatcher>();
+
 
         /// <summary>
         /// MonitorPath[i] writes into SavePath[i], so _SavePath needs at least as many entries as
@@ -57,6 +64,8 @@ namespace PublicFileWatcher
         //监听指定目录的文件创建事件,只监听.ql文件
         public void Ql_File_Watcher(bool true_false, string[] _files_list)
         {
+            foreach (FileSystemWatcher w in QlWatchers) w.Dispose();
+            QlWatchers.Clear();
             for (int i = 0; i < _files_list.Length; i++)
             {
                 if (_files_list[i].Trim() == "") continue;
@@ -74,6 +83,7 @@ namespace PublicFileWatcher
                 fileWatcher1.InternalBufferSize = 100000000;
                 fileWatcher1.Created += new FileSystemEventHandler(Ql_fileWatcher_Created);//创建日志文件
                 fileWatcher1.EnableRaisingEvents = true_false;
+                QlWatchers.Add(fileWatcher1);
             }
         }
 
@@ -90,8 +100,11 @@ namespace PublicFileWatcher
                     if (e.FullPath.ToLower().IndexOf(SavePath[i].Trim().ToLower() + ".rxjt") >= 0)
                     {
 
-                        // This loop ends only when a move succeeds. A failed move retries with the
-                        // next number, so numbers can be skipped.
+                        // A move that fails because another record took this number retries with the
+                        // next number, so numbers can be skipped. Any other failure (a missing
+                        // storage folder, a file still locked) ends the loop and leaves the file in
+                        // the staging folder. The lock keeps two handlers off the same number.
+                        lock (this)
                         while (true)
                         {
                             qlNum = qlNum + 1;
@@ -105,7 +118,8 @@ namespace PublicFileWatcher
                                 }
                                 catch
                                 {
-                                    continue;
+                                    if (File.Exists(Path.Combine(SavePath[i].Trim(), qlNum.ToString() + ".ql"))) continue;
+                                    break;
                                 }
                             }
                         }
@@ -121,6 +135,8 @@ namespace PublicFileWatcher
         //监听指定目录的所有文件事件
         public void File_Watcher(bool true_false, string[] _files_list, String SubDir)
         {
+            foreach (FileSystemWatcher w in FileWatchers) w.Dispose();
+            FileWatchers.Clear();
             for (int i = 0; i < _files_list.Length; i++)
             {
                 if (_files_list[i].Trim() == "") continue;
@@ -131,7 +147,6 @@ namespace PublicFileWatcher
                 if (SubDir.Trim() == "1") fileWatcher1.IncludeSubdirectories = true;//是否包含子目录
 
                 fileWatcher1.NotifyFilter = (NotifyFilters.FileName //指定该属性是文件名修改
-                    | NotifyFilters.DirectoryName //指定该属性是目录名修改
                     | NotifyFilters.Attributes
                     | NotifyFilters.Size
                     | NotifyFilters.LastWrite
@@ -147,6 +162,20 @@ namespace PublicFileWatcher
                 fileWatcher1.Renamed += new RenamedEventHandler(fileWatcher1_Renamed);//重命名事件
 
                 fileWatcher1.EnableRaisingEvents = true_false;//true_false启动fileWatcher,false为关闭则监听事件不会触发
+                FileWatchers.Add(fileWatcher1);
+
+                // Folder events come from a second watcher that sees only folder names, so a
+                // deleted folder, which can no longer be tested, is still recorded as a folder.
+                FileSystemWatcher dirWatcher = new FileSystemWatcher();
+                dirWatcher.Path = fileWatcher1.Path;
+                dirWatcher.IncludeSubdirectories = fileWatcher1.IncludeSubdirectories;
+                dirWatcher.NotifyFilter = NotifyFilters.DirectoryName;//指定该属性是目录名修改
+                dirWatcher.InternalBufferSize = 100000000;
+                dirWatcher.Created += new FileSystemEventHandler(fileWatcher1_Created);
+                dirWatcher.Deleted += new FileSystemEventHandler(fileWatcher1_Deleted);
+                dirWatcher.Renamed += new RenamedEventHandler(fileWatcher1_Renamed);
+                dirWatcher.EnableRaisingEvents = true_false;
+                FileWatchers.Add(dirWatcher);
             }
         }
 
@@ -167,7 +196,7 @@ namespace PublicFileWatcher
         //删除文件和文件夹
         private void fileWatcher1_Deleted(object sender, System.IO.FileSystemEventArgs e)
         {
-            if (Directory.Exists(e.FullPath.ToString().Trim()))//判断是文件还是文件夹
+            if (Directory.Exists(e.FullPath.ToString().Trim()) || ((FileSystemWatcher)sender).NotifyFilter == NotifyFilters.DirectoryName)//判断是文件还是文件夹
             {
                 checkEvt("[*delete*]d" + e.FullPath.Trim(), e.FullPath.Trim());
             }
@@ -233,6 +262,9 @@ namespace PublicFileWatcher
                     // storage folder at the same index.
                     if (FullPath.ToLower().IndexOf(MonitorPath[i].Trim().ToLower()) >= 0)
                     {
+                        // Events come on several threads; the lock keeps two of them off the same
+                        // number.
+                        lock (this)
                         while (true)
                         {
                             qlNum = qlNum + 1;

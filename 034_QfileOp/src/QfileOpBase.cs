@@ -40,6 +40,9 @@ namespace QfileOp
         //20131227 ADD
         private string _FileTypeON = "1";
         private string ___FileType = "";
+        //已建的监控:再次调用(含以false停止)时先释放
+        private ArrayList _watchers = new ArrayList();
+        private ArrayList _watchers_2 = new ArrayList();
         //20131227 ADD END
 
 
@@ -199,7 +202,14 @@ namespace QfileOp
                 if (_BkDelFile[0] == "0")
                     Directory.Delete(_dir, true);
                 else {
-                    Directory.Move(_dir, _dir + Guid.NewGuid());
+                    //备份标志为1时移入指定的备份目录(未指定时就地改名)
+                    string _bkdir = _dir;
+                    if (_BkDelFile.Length > 1)
+                    {
+                        Directory.CreateDirectory(_BkDelFile[1]);
+                        _bkdir = Path.Combine(_BkDelFile[1], Path.GetFileName(_dir));
+                    }
+                    Directory.Move(_dir, _bkdir + Guid.NewGuid());
                 }
             }
 
@@ -369,6 +379,8 @@ namespace QfileOp
 
         public void File_Watcher(bool true_false, string[] _files_list, string SubDir, string _Create, string _Change, string _Rename, string _Del)
         {
+            foreach (System.IO.FileSystemWatcher _w in _watchers) _w.Dispose();
+            _watchers.Clear();
 
 
             for (int i = 0; i < _files_list.Length; i++)
@@ -403,6 +415,7 @@ namespace QfileOp
                 //监控到删除文件，就触发fileWatcher1_Deleted方法
 
                 fileWatcher1.EnableRaisingEvents = true_false; //开始监控
+                _watchers.Add(fileWatcher1);
 
 
             }
@@ -514,6 +527,8 @@ namespace QfileOp
         /// <param name="_Del"></param>
         public void File_Watcher_CreateQf(bool true_false, string[] _files_list, string SubDir, string _Create, string _Change, string _Rename, string _Del, string TaskId, string UserId, string ChangeEvtType, string _FileType)
         {
+            foreach (System.IO.FileSystemWatcher _w in _watchers_2) _w.Dispose();
+            _watchers_2.Clear();
 
             this.EvtListLast_2 = ""; ;
 
@@ -567,6 +582,7 @@ namespace QfileOp
                     //监控到删除文件，就触发fileWatcher1_Deleted方法
 
                     fileWatcher1.EnableRaisingEvents = true_false; //开始监控
+                    _watchers_2.Add(fileWatcher1);
 
 
                 }
@@ -706,6 +722,8 @@ namespace QfileOp
         /// <param name="_FileType"></param>
         public void File_Watcher_CreateQfV2(bool true_false, string[] _files_list, string SubDir, string _Create, string _Change, string _Rename, string _Del, string TaskId, string UserId, string FileTypeON, string _FileType)
         {
+            foreach (System.IO.FileSystemWatcher _w in _watchers_2) _w.Dispose();
+            _watchers_2.Clear();
 
             this.EvtListLast_2 = ""; ;
 
@@ -762,6 +780,7 @@ namespace QfileOp
                     //监控到删除文件，就触发fileWatcher1_Deleted方法
 
                     fileWatcher1.EnableRaisingEvents = true_false; //开始监控
+                    _watchers_2.Add(fileWatcher1);
 
 
                 }

@@ -122,8 +122,6 @@ namespace QfileOp
             try
             {
                 XmlNodeList xnList = xn.ChildNodes;
-                // The cast throws for text or other non-element children, and the catch then sets
-                // error, which stops the whole search.
                 XmlElement xe = (XmlElement)xn;
                 bool bflag = false;
                 for (int i = 0; i < FieldName.Length; i++)
@@ -144,10 +142,11 @@ namespace QfileOp
                 if (getXmlElement != null)
                     return;
                 // Depth-first search in document order; the first match found wins and later
-                // siblings are not visited.
-                for (int j = 0; j < xnList.Count; j++)
+                // siblings are not visited. Text and other non-element children are skipped.
+                for (int j = 0; j < xnList.Count && getXmlElement == null; j++)
                 {
-                    FieldNameFindElement(xnList[j], FieldName, FieldValue, ref getXmlElement, ref error);
+                    if (xnList[j] is XmlElement)
+                        FieldNameFindElement(xnList[j], FieldName, FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception Ex)

@@ -209,6 +209,9 @@ namespace TelroRen
             }
             catch (Exception e)
             {
+                //出错时保留缓存包:调用方以WriteError判断
+                isWriteFileSuccess = false;
+                WriteError = e.Message;
                 LogProcessCenter.LogProcessCenter.LogProcessWork(" 恢复增量数据发生错误-111(" + e.Message + ")...", TaskID, Userid);
             }
             return isWriteFileSuccess;
@@ -368,7 +371,7 @@ namespace TelroRen
                     {
                         long tn = fullen - mtflen;
                         int ilen1 = Convert.ToInt32(tn / 100000000);
-                        int ilen2 = Convert.ToInt32(tn - ilen1 * 100000000);
+                        int ilen2 = Convert.ToInt32(tn - ilen1 * 100000000L);
                         byte[] bytes = new byte[100000000];
 
                         FileStream filestream = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Write);

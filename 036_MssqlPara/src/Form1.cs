@@ -107,8 +107,8 @@ namespace MssqlPara
         private void btn_Cancel_Click(object sender, EventArgs e)
         {
             // Only outside edit mode, the task file and its .Para file are removed on the central
-            // service through _remoteobj.
-            if (Program.propara.RunFlag != "edit")
+            // service through _remoteobj, when it was reached.
+            if (Program.propara.RunFlag != "edit" && _remoteobj != null)
             {
                 string error = "";
                 string tarfilepath = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task");
@@ -223,11 +223,12 @@ namespace MssqlPara
                              for (int k = 0; k < remotedbfilepathlist.Count; k++)
                              {
                                  string fp = Path.Combine(SavePath, Path.GetFileName(remotedbfilepathlist[k].ToString().Trim()));
-                                 // Files are paired by index and compared case-insensitively. This
-                                 // assumes the standby list returns at least as many entries, in
-                                 // the same order. Example: SavePath "D:\Data" and production file
-                                 // "E:\SQL\sales.mdf" expect the standby file "D:\Data\sales.mdf".
-                                 if (fp.Trim().ToLower() != localdbfilepathlist[k].ToString().Trim().ToLower())
+                                 // Files are paired by index and compared case-insensitively, in
+                                 // the same order; a standby list with fewer entries (or none, when
+                                 // its query failed) is a mismatch. Example: SavePath "D:\Data" and
+                                 // production file "E:\SQL\sales.mdf" expect the standby file
+                                 // "D:\Data\sales.mdf".
+                                 if (k >= localdbfilepathlist.Count || fp.Trim().ToLower() != localdbfilepathlist[k].ToString().Trim().ToLower())
                                  {
                                      this.richTextBox1.AppendText("备份机数据库名称已存在,但您指定的备份机存储路径下不存在数据文件，需要您手动分离备份机已存在的数据库!\n");
                                      return;
@@ -296,16 +297,15 @@ namespace MssqlPara
         private void btn_create_Click(object sender, EventArgs e)
         {
             // RemoteCreate reads the db.log that MasterCopy writes, so the order matters. If
-            // MasterCopy stops at a validation message, db.log is not rewritten, and RemoteCreate
-            // reads whatever file is already there.
-            MasterCopy();
-            RemoteCreate();
-            this.richTextBox1.AppendText("搭建操作完成...\n");
+            // MasterCopy stops at a validation message, db.log is not rewritten and RemoteCreate
+            // does not run; a database that cannot be created is reported instead of completion.
+            if (MasterCopy() && RemoteCreate())
+                this.richTextBox1.AppendText("搭建操作完成...\n");
             // The check is run again so the status text and btn_create reflect the rebuilt state.
             btn_conntest_Click(null,null);
         }
         //记录生产机数据库文件路径
-        public void MasterCopy()
+        public bool MasterCopy()
         {
             string masterip="";
             if (MasterIp.Trim() == "")
@@ -347,14 +347,16 @@ namespace MssqlPara
                         str = str + "[1]";
                     }
                     System.IO.File.WriteAllText(Application.StartupPath + "\\db.log", str);
-
+                    return true;
                 }
             }
+            return false;
         }
 
 
-        public void RemoteCreate()
+        public bool RemoteCreate()
         {
+            bool created = false;
             string remoteip = "";
             if (RemoteIp.Trim() == "")
             {
@@ -380,6 +382,7 @@ namespace MssqlPara
 
                     string dblogstr = System.IO.File.ReadAllText(Application.StartupPath + "\\db.log");
                     string[] rsav_dblist = dblogstr.Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
+                    created = true;
                     for (int m = 0; m < rsav_dblist.Length; m++)
                     {
                         string[] dblist = rsav_dblist[m].Trim().Split(new string[] { "[2]" }, StringSplitOptions.RemoveEmptyEntries);
@@ -391,12 +394,17 @@ namespace MssqlPara
                             // also be cut.
                             string str = rsav_dblist[m].Trim().Replace(dbname + "[2]", "");
                             string[] dbfilepathlist = str.Split(new string[] { "[2]" }, StringSplitOptions.RemoveEmptyEntries);
-                            GreateSQLServerDB(remoteip, User, Pwd, dbname, dbfilepathlist, SavePath.Trim());
+                            string created_db = GreateSQLServerDB(remoteip, User, Pwd, dbname, dbfilepathlist, SavePath.Trim());
+                            if (created_db != "successful")
+                            {
+                                this.richTextBox1.AppendText(dbname + ":" + created_db + "\n");
+                                created = false;
+                            }
                         }
                     }
                 }
             }
-
+            return created;
         }
 
         /// <summary>

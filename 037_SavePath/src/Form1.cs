@@ -55,24 +55,26 @@ namespace SavePath
             }
 
             string path =txt_remotepath.Text.Trim();
-            string saveroot = "0";
+            string saveroot = checkbox_saveroot.Checked ? "1" : "0";
             
             // An existing "fun" element with this FunID is updated only in edit mode. Otherwise,
             // including edit mode when no such element exists, a new "fun" node is appended under
-            // /para. SaveRoot is written as "0" on both paths.
+            // /para. SaveRoot is written from the box on both paths.
             if (Program.propara.RunFlag == "edit" && getxml()!=null )
             {
                 _remoteobj.EditAttrFromAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "RemoteDir", "SaveRoot" },
                                             new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), path, saveroot }, ref strError);
                 // Standard output carries the outcome of this step: the run flag after an update,
                 // "complete" after a create.
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (strError.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + strError, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "",
                                           new string[] { "Id", "MasterIp", "Port", "RemoteDir", "SaveRoot" }, new string[] { Program.propara.FunID.Trim(), combox_master.Text.Trim(), txt_port.Text.Trim(), path, saveroot }, ref strError);
-                Console.Write("complete");
+                if (strError.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + strError, "信息提示");
             }
           
             this.Close();

@@ -146,8 +146,6 @@ namespace TaskGuideEvent
             try
             {
                 XmlNodeList xnl = xn.ChildNodes;
-                // The cast throws for text, comment and other non-element children; the catch
-                // turns that into error, which then stops the whole search.
                 XmlElement element = (XmlElement)xn;
                 bool result1 = false;
                 // A node matches only if every listed attribute equals its value after trimming; a
@@ -176,10 +174,12 @@ namespace TaskGuideEvent
                 }
 
                 // Depth-first search in document order; the first match wins, and later branches
-                // are skipped once getXmlElement is set.
-                for (int i = 0; i < xnl.Count; i++)
+                // are skipped once getXmlElement is set. Text, comment and other non-element
+                // children are skipped, as they have no attributes.
+                for (int i = 0; i < xnl.Count && getXmlElement == null; i++)
                 {
-                    FieldNameFindElement(xnl[i], FieldName, FieldValue, ref getXmlElement, ref error);
+                    if (xnl[i] is XmlElement)
+                        FieldNameFindElement(xnl[i], FieldName, FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (Exception e)
@@ -218,9 +218,10 @@ namespace TaskGuideEvent
                 {
                     return;
                 }
-                for (int i = 0; i < xnl.Count; i++)
+                for (int i = 0; i < xnl.Count && getXmlElement == null; i++)
                 {
-                    FindElementInnerText(xnl[i], key, InnerTextValue, ref getXmlElement, ref error);
+                    if (xnl[i] is XmlElement)
+                        FindElementInnerText(xnl[i], key, InnerTextValue, ref getXmlElement, ref error);
                 }
             }
             catch (Exception e)

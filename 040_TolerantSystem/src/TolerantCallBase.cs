@@ -76,13 +76,22 @@ namespace TolerantSystem
 					
 					if(tcp.Connected) 
 					{
-						TolerantSystem.ModifyTaskState(TaskID,UserID,"start");
+						lock(TolerantSystem.UserIdHt)
+						{
+							string stat=TolerantSystem.GetTaskState(TaskID,UserID);
+							if(stat!="stop" && stat!="suspend") TolerantSystem.ModifyTaskState(TaskID,UserID,"start");
+						}
 						LogProcessCenter.LogProcessCenter.LogProcessWork("重连"+ip+"成功!",TaskID,UserID);
 						break;
 					}
 					// The task is marked reconnect, which lets InterrupProcess keep returning true
-					// while retries go on.
-					TolerantSystem.ModifyTaskState(TaskID,UserID,"reconnect");
+					// while retries go on. A stop or suspend set during the attempt is kept, under
+					// the state table's lock.
+					lock(TolerantSystem.UserIdHt)
+					{
+						string stat=TolerantSystem.GetTaskState(TaskID,UserID);
+						if(stat!="stop" && stat!="suspend") TolerantSystem.ModifyTaskState(TaskID,UserID,"reconnect");
+					}
 
 					LogProcessCenter.LogProcessCenter.LogProcessWork("重连"+ip+"失败!",TaskID,UserID);
 
@@ -156,11 +165,19 @@ namespace TolerantSystem
 					
 					if(tcp.Connected) 
 					{
-						TolerantSystem.ModifyTaskState(TaskID,UserID,"start");
+						lock(TolerantSystem.UserIdHt)
+						{
+							string stat=TolerantSystem.GetTaskState(TaskID,UserID);
+							if(stat!="stop" && stat!="suspend") TolerantSystem.ModifyTaskState(TaskID,UserID,"start");
+						}
 						LogProcessCenter.LogProcessCenter.LogProcessWork("重连"+ip+"成功!",TaskID,UserID);
 						break;
 					}
-					TolerantSystem.ModifyTaskState(TaskID,UserID,"reconnect");
+					lock(TolerantSystem.UserIdHt)
+					{
+						string stat=TolerantSystem.GetTaskState(TaskID,UserID);
+						if(stat!="stop" && stat!="suspend") TolerantSystem.ModifyTaskState(TaskID,UserID,"reconnect");
+					}
 
 					LogProcessCenter.LogProcessCenter.LogProcessWork("重连"+ip+"失败!",TaskID,UserID);
 

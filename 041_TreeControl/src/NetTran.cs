@@ -168,6 +168,9 @@ public class NetTran
             Byte[] result = new Byte[1];
             //读取文件名
             string strfile_numP = buff_process.get_NS_str(Nstream, buff_size);
+            // The name comes from the peer: only a path inside this program's folder is written.
+            if (!Path.GetFullPath(strfile_numP).StartsWith(Path.GetFullPath(System.Windows.Forms.Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                throw new IOException("文件路径无效:" + strfile_numP);
             //返回消息 
             Tclient.Client.Send(result);
             if (System.IO.File.Exists(strfile_numP)) System.IO.File.Delete(strfile_numP);

@@ -12,6 +12,12 @@ public  class Public_Function
     {
         Byte[] readBuff = new Byte[int_size];
         int i = NS.Read(readBuff, 0, int_size);
+        // 已到的其余部分接着读完再一起解码,长消息和被拆开的多字节字符都不截断
+        while (i > 0 && NS.DataAvailable)
+        {
+            Array.Resize(ref readBuff, i + int_size);
+            i += NS.Read(readBuff, i, int_size);
+        }
         Byte[] WriteBuff = new Byte[i];
         Array.Copy(readBuff, 0, WriteBuff, 0, i);
         String str = System.Text.Encoding.UTF8.GetString(WriteBuff);

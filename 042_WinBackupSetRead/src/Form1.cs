@@ -121,7 +121,8 @@ namespace WinBackupSetRead
                 , new String[] { combox_master.Text.Trim(),  txt_port.Text.Trim(),   SourceFileNames,  
                        txt_SourceDir.Text.Trim(), Dblist, txt_DataFullFiles.Text.Trim(), txt_DataIncrDir.Text.Trim(), 
                  comboBox1.Text.Trim() }, ref ErrString);
-                Console.Write(Program.propara.RunFlag.Trim());
+                if (ErrString.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + ErrString, "信息提示");
             }
             else
             {
@@ -131,7 +132,8 @@ namespace WinBackupSetRead
                     , new String[] {  Program.propara.FunID,  combox_master.Text.Trim(),  txt_port.Text.Trim(),   SourceFileNames,  
                            txt_SourceDir.Text.Trim(), Dblist, txt_DataFullFiles.Text.Trim(), txt_DataIncrDir.Text.Trim(), 
                      comboBox1.Text.Trim() }, ref ErrString);
-                Console.Write("complete");
+                if (ErrString.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + ErrString, "信息提示");
             }
 
             #endregion
@@ -155,7 +157,7 @@ namespace WinBackupSetRead
 
             string ErrString = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref ErrString);
-            ArrayList strall = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrString);
+            ArrayList strall = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrString);
 
 
             if (ErrString.Trim() != "")

@@ -233,20 +233,24 @@ namespace WinBackupSetRead
            // through. A fixed large count is then saved as SaveIncrCount instead.
            if (check_auto.Checked == true) stepcount = "1000000000000000";
            string xmlpath = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para");
+           // The .info read above may leave its error here; only the save's own error counts below.
+           remoteresult = "";
            if (Program.propara.RunFlag == "edit" && getxml() != null)
            {
                // Attribute names and values pair by position: the source-name list goes to Dblist
                // and iscopyall goes to SourceFileNames. If getxml finds no element whose Id equals
                // FunID, a new fun element is created instead.
                _remoteobj.EditAttrFromAllXmlElement(xmlpath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "Dblist", "SourceDir", "SourceFileNames", "DataFullFiles", "DataIncrFiles", "SaveIncrCount", "restoreFileOrDirName" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), SourceFileNames, txt_SourceDir.Text.Trim(), iscopyall, txt_DataFullFiles.Text.Trim(), txt_DataIncrFiles.Text.Trim(), stepcount, txt_file.Trim() }, ref remoteresult);
-               Console.Write(Program.propara.RunFlag.Trim());
+               if (remoteresult.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+               else MessageBox.Show("保存参数错误!" + remoteresult, "信息提示");
            }
            else
            {
                _remoteobj.CreateNodeValue(xmlpath, "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "Dblist", "SourceDir", "SourceFileNames", "DataFullFiles", "DataIncrFiles", "SaveIncrCount", "restoreFileOrDirName" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), SourceFileNames, txt_SourceDir.Text.Trim(), iscopyall, txt_DataFullFiles.Text.Trim(), txt_DataIncrFiles.Text.Trim(), stepcount, txt_file.Trim() }, ref remoteresult);
                // Each way out writes one token to standard output: the run flag after an edit,
                // "complete" after a create, and "cancel" on cancel.
-               Console.Write("complete");
+               if (remoteresult.Trim() == "") Console.Write("complete");
+               else MessageBox.Show("保存参数错误!" + remoteresult, "信息提示");
            }
            Close();
 
@@ -283,7 +287,7 @@ namespace WinBackupSetRead
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref remoteresult);
             // Each entry is an XML fragment whose inner text is one server address. An error reply
             // closes the form before anything else loads.
-            ArrayList iplist = _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref remoteresult);
+            ArrayList iplist = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref remoteresult);
             if (remoteresult.Trim() != "")
             {
                 MessageBox.Show("加载客户端数据错误!" + remoteresult, "信息提示");

@@ -127,9 +127,11 @@ namespace brasaRia
                 {
                     return;
                 }
-                for (int i = 0; i < HistoryDay.Count; i++)
+                for (int i = 0; i < HistoryDay.Count && getXmlElement == null; i++)
                 {
-                    FieldNameFindElement(HistoryDay[i], FieldName,FieldValue, ref getXmlElement, ref error);
+                    // 文本等非元素节点没有属性,跳过
+                    if (HistoryDay[i] is XmlElement)
+                        FieldNameFindElement(HistoryDay[i], FieldName,FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception ee)
@@ -164,9 +166,10 @@ namespace brasaRia
                 {
                     return;
                 }
-                for (int i = 0; i < hs.Count; i++)
+                for (int i = 0; i < hs.Count && getXmlElement == null; i++)
                 {
-                    FindElementInnerText(hs[i], key, InnerTextValue, ref getXmlElement, ref error);
+                    if (hs[i] is XmlElement)
+                        FindElementInnerText(hs[i], key, InnerTextValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception ee)
@@ -487,6 +490,7 @@ namespace brasaRia
                 XmlNodeList nodes = xn.ChildNodes;
                 for (int i = 0; i < nodes.Count; i++)
                 {
+                    if (!(nodes[i] is XmlElement)) continue;
                     myc = (XmlElement)nodes[i];
                     if (myc.GetAttribute(FindFiledName).Trim() == FindFiledValue)
                     {
@@ -543,6 +547,7 @@ namespace brasaRia
                 XmlNodeList nodes = xn.ChildNodes;
                 for (int i = 0; i < nodes.Count; i++)
                 {
+                    if (!(nodes[i] is XmlElement)) continue;
                     XmlElement myc = (XmlElement)nodes[i];
                     XmlElementList.Add(myc.OuterXml);
                     SearchAllXmlElement(nodes[i], XmlElementList, ref error);

@@ -565,6 +565,7 @@ namespace cloudPlatform
             }
             // Returns an empty string when the connection is not up or the request fails. When the
             // connection is not up, error is left unchanged.
+            tcpc.Close();
             return coreinfo;
         }
         /// <summary>

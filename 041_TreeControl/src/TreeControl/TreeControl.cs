@@ -192,6 +192,7 @@ namespace TreeControl
                     AddDirs(md);
                 }
             }    
+            tcpc_md.Close();
         }
 
         private void AddDirs(TreeNode node)
@@ -224,6 +225,7 @@ namespace TreeControl
                         md.Tag = path_md;
                         node.Nodes.Add(md);
                     }
+                    tcpc_md.Close();
                 }   
             }
             catch { }

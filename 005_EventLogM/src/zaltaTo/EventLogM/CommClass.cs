@@ -187,10 +187,17 @@ namespace zaltaTo.EventLogM
                     askisconnected = trc.Get_Info(tcl, TranProtocol.tranProContentProcess("[ExecFun]", "f", "GetLog" + zaltaToseparate.zaltaToseparate.system_sp1 + "GetLogId" + zaltaToseparate.zaltaToseparate.system_sp1 + user + zaltaToseparate.zaltaToseparate.system_sp1 + "log" + zaltaToseparate.zaltaToseparate.system_sp1 + "<para InfoType=\"usertask\" Time1=\"" + time1 + "\" Time2=\"" + time2 + "\" />"),ref errorinfo);
                     if (askisconnected == "true" && errorinfo.Trim() == "")
                     { 
+                        // A read can end inside a row or inside "*end*": the unfinished part is kept
+                        // and goes in front of the next read.
+                        string rest = "";
                         while (true)
                         {
                             askisconnected = trc.Get_Info(tcl,ref errorinfo);
                             if (askisconnected == "" || errorinfo.Trim() != "") break;
+                            askisconnected = rest + askisconnected;
+                            rest = askisconnected.Substring(askisconnected.LastIndexOf("\n") + 1);
+                            if (rest.IndexOf("*end*") >= 0) rest = "";
+                            else askisconnected = askisconnected.Substring(0, askisconnected.Length - rest.Length);
                             string[] rows = askisconnected.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                             bool isbreak = false;
                             for (int ii = 0; ii < rows.Length; ii++)

@@ -102,9 +102,11 @@ namespace zaltaTo.EventLogM
                     return;
                 if (getXmlElement != null)
                     return;
-                for (int j = 0; j < xnl.Count; j++)
+                for (int j = 0; j < xnl.Count && getXmlElement == null; j++)
                 {
-                    FieldNameFindElement(xnl[j], FieldName, FieldValue, ref getXmlElement, ref error);
+                    // 文本等非元素节点没有属性,跳过
+                    if (xnl[j] is XmlElement)
+                        FieldNameFindElement(xnl[j], FieldName, FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception exp)
@@ -127,9 +129,10 @@ namespace zaltaTo.EventLogM
                     return;
                 if (getXmlElement != null)
                     return;
-                for (int i=0;i<xnl.Count;i++)
+                for (int i=0;i<xnl.Count && getXmlElement == null;i++)
                 {
-                    FindElementInnerText(xnl[i],key,InnerTextValue,ref getXmlElement,ref error);
+                    if (xnl[i] is XmlElement)
+                        FindElementInnerText(xnl[i],key,InnerTextValue,ref getXmlElement,ref error);
                 }
             }
             catch (System.Exception exp)

@@ -133,6 +133,7 @@ namespace zaltaTo.LicenseM
 
 
             }
+            tc.Close();
             return result;
 
         }

@@ -110,9 +110,11 @@ namespace zaltaTo.LicenseM
 
                 }
 
-                for (int i = 0; i < nodelist.Count; i++)
+                for (int i = 0; i < nodelist.Count && getXmlElement == null; i++)
                 {
-                    FieldNameFindElement(nodelist[i], FieldName, FieldValue, ref getXmlElement, ref error);
+                    // 文本等非元素节点没有属性,跳过
+                    if (nodelist[i] is XmlElement)
+                        FieldNameFindElement(nodelist[i], FieldName, FieldValue, ref getXmlElement, ref error);
 
                 }
 
@@ -149,9 +151,10 @@ namespace zaltaTo.LicenseM
 
                 }
 
-                for (int i = 0; i < nodelist.Count; i++)
+                for (int i = 0; i < nodelist.Count && getXmlElement == null; i++)
                 {
-                    FindElementInnerText(nodelist[i], key, InnerTextValue, ref getXmlElement, ref error);
+                    if (nodelist[i] is XmlElement)
+                        FindElementInnerText(nodelist[i], key, InnerTextValue, ref getXmlElement, ref error);
 
                 }
 
