@@ -102,6 +102,13 @@ namespace Tests
 
             Assert.Equal("edit", Steps.Run("LinuxWinBackupSetReadFormDataStore.exe", Args("edit", "linux")));
             Assert.Equal("3", center.Saved(para, "1", "SaveIncrCount"));
+
+            // A task saved with a file list per source keeps its lists through an edit.
+            string files = "files[2*appsp*2]/srv/files/a.txt[2*appsp*2][1*appsp*1]", listed = center.NewTask("listed"), e = "";
+            center.Remote.CreateNodeValue(listed, "/para", new string[] { }, "fun", "", new[] { "Id", "MasterIp", "Port", "SourceDir", "SourceFileNames", "DataIncrFiles", "SaveIncrCount" },
+                new[] { "1", "127.0.0.1", Center.Port, "/srv/files", files, Path.Combine(set, "files.info") + "[1*appsp*1]", "3" }, ref e);
+            Assert.Equal("edit", Steps.Run("LinuxWinBackupSetReadFormDataStore.exe", Args("edit", "listed")));
+            Assert.Equal(files, center.Saved(listed, "1", "SourceFileNames"));
         }
 
         [Fact]

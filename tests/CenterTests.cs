@@ -37,6 +37,23 @@ namespace Tests
         }
 
         [Fact]
+        public void NodesPastAnElementWithTextAreEditedListedAndDeleted()
+        {
+            string e = "", para = center.NewTask("texts");
+            center.Remote.CreateNodeValue(para, "/para", new string[] { }, "id", "127.0.0.6", new string[] { }, new string[] { }, ref e);
+            center.Remote.CreateNodeValue(para, "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp" }, new string[] { "3", "127.0.0.1" }, ref e);
+            center.Remote.CreateNodeValue(para, "/para", new string[] { }, "id", "127.0.0.7", new string[] { }, new string[] { }, ref e);
+
+            Assert.True(center.Remote.EditAttrFromAllXmlElement(para, "para", "Id", "3", new string[] { "MasterIp" }, new string[] { "127.0.0.9" }, ref e));
+            Assert.Equal("", e);
+            Assert.Equal("127.0.0.9", center.Saved(para, "3", "MasterIp"));
+            Assert.Contains("<id>127.0.0.7</id>", center.Remote.GetAllXmlElement(para, "para", ref e).ToArray());
+            Assert.True(center.Remote.DelElementInnerText(para, "/para", new string[] { }, "id", "127.0.0.7", ref e));
+            Assert.Equal("", e);
+            Assert.DoesNotContain("127.0.0.7", File.ReadAllText(para));
+        }
+
+        [Fact]
         public void CreatingAUserMakesItsFileAndAnExistingNameIsRefused()
         {
             string e = "";

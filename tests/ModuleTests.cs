@@ -90,6 +90,34 @@ namespace Tests
             comm.ExportLog(logs);
             Assert.Contains("127.0.0.1--task line--nightly--", File.ReadAllText(Path.Combine(Center.Bin, "export-" + today + "-zaltaTo.log")));
             form.Close();
+
+            // A host agent whose rows and end mark come split over several reads.
+            System.Net.Sockets.TcpListener agent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            agent.Start();
+            System.Threading.Thread host = new System.Threading.Thread(delegate ()
+            {
+                using (System.Net.Sockets.TcpClient c = agent.AcceptTcpClient())
+                {
+                    c.GetStream().Read(new byte[10000], 0, 10000);
+                    foreach (string part in new[] { "true", "nightly[1*sp*1]first li", "ne[1*sp*1]t1\n*en", "d*" })
+                    {
+                        byte[] b = System.Text.Encoding.UTF8.GetBytes(part);
+                        c.GetStream().Write(b, 0, b.Length);
+                        System.Threading.Thread.Sleep(300);
+                    }
+                    System.Threading.Thread.Sleep(3000);
+                }
+            });
+            host.Start();
+            zaltaToProPara.ProParaClass para = center.Para();
+            para.CenterServicePort = ((System.Net.IPEndPoint)agent.LocalEndpoint).Port.ToString();
+            form = new zaltaTo.EventLogM.MainManage(para);
+            logs.Items.Clear();
+            comm.SearchLog(logs, today, today, "127.0.0.1", "Admin", "", "用户日志");
+            row = Assert.Single(logs.Items.Cast<ListViewItem>());
+            Assert.Equal("first line", row.SubItems[1].Text);
+            host.Join();
+            agent.Stop();
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -37,7 +38,7 @@ namespace Tests
         {
             SavesAndEditKeeps("EvneDor.exe",
                 new[] { "MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.2", "Port", Center.Port, "SourceFile", "a.txt[1*appsp*1]b.txt[1*appsp*1]", "RemoteDir", "/srv/in", "SaveRoot", "1", "SourceDir", "/srv/out" },
-                new[] { "MasterIp", "127.0.0.9", "RemoteIp", "127.0.0.9", "Port", Center.Port, "SourceFile", "c.txt", "RemoteDir", "/x", "SaveRoot", "0", "SourceDir", "/y" });
+                new[] { "MasterIp", "127.0.0.9", "RemoteIp", "127.0.0.9", "Port", "1", "SourceFile", "c.txt", "RemoteDir", "/x", "SaveRoot", "0", "SourceDir", "/y" });
         }
 
         [Fact]
@@ -132,6 +133,62 @@ namespace Tests
             {
                 Assert.Empty(new MssqlPara.Form1().GetSQLServerDBList("127.0.0.1,1", "sa", "x"));
                 Assert.Equal(e, dialogs.All);
+            }
+        }
+
+        [Fact]
+        public void RemoteMssqlDbCheckReportsABuildThatCannotBeDone()
+        {
+            MssqlPara.Form1 form = new MssqlPara.Form1();
+            Action<string, string> set = (name, value) => typeof(MssqlPara.Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
+            RichTextBox log = Steps.Field<RichTextBox>(form, "richTextBox1");
+            set("RemoteIp", "127.0.0.1,1");
+            set("Port", Center.Port);
+            set("User", "sa");
+            set("Pwd", "x");
+            set("Dblist", "db1");
+            set("SavePath", "/srv/db");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                // Without a production host nothing is built, not even from an earlier db.log.
+                File.WriteAllText(Path.Combine(Center.Bin, "db.log"), "old[2]/data/old.mdf[2][1]");
+                Steps.Click(form, "btn_create_Click");
+                Assert.Contains("请选择生产机IP!", dialogs.All);
+                Assert.DoesNotContain("搭建操作完成", log.Text);
+                // The production host's files cannot be read, so the database cannot be made.
+                set("MasterIp", "127.0.0.1,1");
+                Steps.Click(form, "btn_create_Click");
+                Assert.Contains("db1:", log.Text);
+                Assert.DoesNotContain("搭建操作完成", log.Text);
+            }
+        }
+
+        [Fact]
+        public void EachStepShowsASaveThatFailsAndAnswersNothing()
+        {
+            // No para file for this task, so the center cannot save the step's node.
+            string task = "unsaved";
+            Assert.True(Steps.Refused(
+                "SavePath.exe", Steps.Args(center, "start", task, "1", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "/srv", "SaveRoot", "0")),
+                "DelFileFromDir.exe", Steps.Args(center, "start", task, "1", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "TmpDir", "/srv", "Deltype", "1", "DetailFiles", "", "FileType", "*.tmp", "SubDir", "0", "BkDelFile", "0")),
+                "EvneDor.exe", Steps.Args(center, "start", task, "2", Steps.UiPara("MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.2", "Port", Center.Port, "SourceFile", "a.txt", "RemoteDir", "/srv", "SourceDir", "/srv")),
+                "CheckFilesSizeCreateQs.exe", Steps.Args(center, "start", task, "3", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceFileNames", "db1", "SavePath", "/srv")),
+                "DriverMonitorDirForLinux.exe", Steps.Args(center, "start", task, "4", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv/a", "SavePath", "/srv", "OpType", "start")),
+                "WinOsServiceOp.exe", Steps.Args(center, "start", task, "5", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "ServiceList", "svc", "Optype", "stop", "Do", "1")),
+                "HeartbeatToSwitch.exe", Steps.Args(center, "start", task, "6", Steps.UiPara("MasterIp", "127.0.0.1", "RemoteIp", "127.0.0.1", "SubnetMask", "255.255.255.0", "HeartBeat", "3")),
+                "MonitorDir.exe", Steps.Args(center, "start", task, "7", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "SourceDir", "/srv", "Optype", "start")),
+                "MssqlPara.exe", Steps.Args(center, "start", task, "8", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "User", "sa", "Pwd", "p")),
+                "MssqlOp.exe", Steps.Args(center, "start", task, "9", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "User", "sa", "Pwd", "p", "Dblist", "db1[1*appsp*1]", "Optype", "sync", "SourceDir", "/data", "SourceFileNames", "db1[2*appsp*2]/data/db1.mdf[2*appsp*2][1*appsp*1]", "SavePath", "/srv/db"))));
+        }
+
+        [Fact]
+        public void AStepShowsThatTheCenterCannotBeReached()
+        {
+            string args = Steps.Args(center, "start", "nocenter", "3", Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port)).Replace("127.0.0.1[2*sp*2]" + Center.RmPort, "127.0.0.1[2*sp*2]1");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Assert.Equal("", Steps.RunShown("DriverMonitorDirForLinux", args, f => { }));
+                Assert.Contains("加载客户端数据错误!", dialogs.All);
             }
         }
 

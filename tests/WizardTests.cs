@@ -22,9 +22,10 @@ namespace Tests
         public void SavePathSavesItsNodeWhenStartedAsTaskGuideStartsIt()
         {
             string para = center.NewTask("saved");
-            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "/srv/backup", "SaveRoot", "0");
+            string ui = Steps.UiPara("MasterIp", "127.0.0.1", "Port", Center.Port, "RemoteDir", "/srv/backup", "SaveRoot", "1");
             Assert.Equal("complete", Steps.Run("SavePath.exe", Steps.Args(center, "start", "saved", "1", ui)));
             Assert.Equal("/srv/backup", center.Saved(para, "1", "RemoteDir"));
+            Assert.Equal("1", center.Saved(para, "1", "SaveRoot"));
             Assert.Equal(Center.Port, center.Saved(para, "1", "Port"));
         }
 
@@ -74,6 +75,52 @@ namespace Tests
             Assert.Equal(2, runs.Length);
             Assert.Contains("Dir.init=[mark]D:\\data[mark]", runs[1]);
             Assert.Equal("/srv/hidden", center.Saved(center.At("Data\\User\\Admin\\Task\\looped.zaltaTo.Task.Para"), "1", "RemoteDir"));
+        }
+
+        [Fact]
+        public void TheWizardCopesWithAnEngineThatDoesNotFitItsSteps()
+        {
+            MethodInfo uipara = typeof(zaltaTo.TaskGuide.Form1).GetMethod("GetUiParaValueOutXml", BindingFlags.NonPublic | BindingFlags.Instance);
+            zaltaTo.TaskGuide.Form1 guide = new zaltaTo.TaskGuide.Form1(center.Para(), true);
+            System.Xml.XmlDocument fun = new System.Xml.XmlDocument();
+            // Fewer labels and initial values than SavePath has parameters: the rest are empty.
+            fun.LoadXml("<fun Id=\"1\" Mod=\"SavePath\" ExeDisplay=\"true\" ParaMemo=\"主机\" ParaInitValue=\"127.0.0.1\" />");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                string xn = (string)uipara.Invoke(guide, new object[] { center.Remote, fun.DocumentElement, center.NewTask("short"), "", "", "", "", "" });
+                Assert.Contains("Port.memo=[mark][mark]", xn);
+                Assert.Contains("SaveRoot.init=[mark][mark]", xn);
+                Assert.Contains("ParaListValues", dialogs.All);
+            }
+
+            // A step's output is read while it runs, however long it is.
+            string script = Path.Combine(Center.Bin, "bin", "talks.sh");
+            Directory.CreateDirectory(Path.GetDirectoryName(script));
+            File.WriteAllText(script, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' x\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            string output = null;
+            System.Threading.Thread run = new System.Threading.Thread(() => output = (string)typeof(zaltaTo.TaskGuide.Form1).GetMethod("ExecProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(guide, new object[] { script, "" }));
+            run.Start();
+            Assert.True(run.Join(20000));
+            Assert.Equal(200000, output.Length);
+
+            // A step that funLibrary does not know stops the wizard with the message.
+            File.WriteAllText(Path.Combine(center.Root, "Config", "unknown"), "<config Id=\"0\" Img=\"test\" Engine=\"unknown\"><fun Id=\"1\" Mod=\"Missing\" ExeDisplay=\"true\" /></config>");
+            string sp = Path.Combine(center.Root, "Data", "User", "Admin", "sPackage", "sPackage");
+            File.WriteAllText(sp, File.ReadAllText(sp).Replace("</config>", "<sp Name=\"unknown\" Img=\"test\">aaa</sp></config>"));
+            zaltaToProPara.ProParaClass para = center.Para();
+            para.RunFlag = "start";
+            para.TaskName = "unknown";
+            guide = new zaltaTo.TaskGuide.Form1(para, true);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                guide.Show();
+                Steps.Find(guide, "txt_name").Text = "unknowntask";
+                typeof(zaltaTo.TaskGuide.Form1).GetMethod("btn_Next_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(guide, new object[] { null, null });
+                Dialogs.Until(() => guide.IsDisposed, 20);
+                Assert.True(guide.IsDisposed);
+                Assert.Contains("信息提示-3", dialogs.All);
+            }
         }
 
         [Fact]
