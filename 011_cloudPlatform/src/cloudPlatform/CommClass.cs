@@ -74,6 +74,9 @@ namespace cloudPlatform
                 string error = "";
 
                     RemoteService remote = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
+                    // A center that cannot be reached gives no remote object; its error goes to
+                    // the message below.
+                    if (remote == null) throw new Exception(error);
                     string info=remote.UserCheck(UserName, UserPwd);
                     
                     // Only the exact reply "[su:]" counts as success. Any other reply is shown in
