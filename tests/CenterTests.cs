@@ -51,6 +51,18 @@ namespace Tests
             Assert.True(center.Remote.DelElementInnerText(para, "/para", new string[] { }, "id", "127.0.0.7", ref e));
             Assert.Equal("", e);
             Assert.DoesNotContain("127.0.0.7", File.ReadAllText(para));
+
+            // The same in the copies that the modules and TaskGuideEvent carry.
+            foreach (Type type in new[] { typeof(zaltaTo.EventLogM.XmlOpClass), typeof(zaltaTo.LicenseM.XmlOpClass), typeof(TaskGuideEvent.XmlOpClass) })
+            {
+                string list = Path.GetTempFileName();
+                File.WriteAllText(list, "<serverlist><id>127.0.0.6</id><id>127.0.0.7</id></serverlist>");
+                object[] args = { list, "/serverlist", new string[] { }, "id", "127.0.0.7", "" };
+                Assert.True((bool)type.GetMethod("DelElementInnerText").Invoke(Activator.CreateInstance(type), args), type.FullName);
+                Assert.Equal("", args[5]);
+                Assert.DoesNotContain("127.0.0.7", File.ReadAllText(list));
+                File.Delete(list);
+            }
         }
 
         [Fact]

@@ -143,6 +143,30 @@ namespace Tests
                 Assert.True(sender.Join(5000));
                 pair[1].Close();
                 Assert.False(File.Exists(outside), type);
+
+                // A sender that stops before the whole file has come ends the receive.
+                string inside = Path.Combine(Center.Bin, Guid.NewGuid().ToString("N"));
+                pair = Pair();
+                sender = new Thread(delegate ()
+                {
+                    NetworkStream s = pair[1].GetStream();
+                    Write(s, inside);
+                    s.ReadByte();
+                    Write(s, "10");
+                    s.ReadByte();
+                    s.WriteByte(120);
+                    pair[1].Close();
+                });
+                sender.Start();
+                Thread receive = new Thread(delegate ()
+                {
+                    try { receiver.GetType().GetMethod("ReceiveFile").Invoke(receiver, new object[] { pair[0], pair[0].GetStream() }); }
+                    catch (TargetInvocationException) { }
+                });
+                receive.Start();
+                Assert.True(receive.Join(5000), type);
+                pair[0].Close();
+                File.Delete(inside);
             }
         }
 
