@@ -40,10 +40,10 @@ namespace QfileOp
         //20131227 ADD
         private string _FileTypeON = "1";
         private string ___FileType = "";
+        //20131227 ADD END
         //已建的监控:再次调用(含以false停止)时先释放
         private ArrayList _watchers = new ArrayList();
         private ArrayList _watchers_2 = new ArrayList();
-        //20131227 ADD END
 
 
 
