@@ -41,7 +41,7 @@ namespace CenterService
 
         /// <summary>
         /// Answers the commands of one connection until the client closes it. Anything that is not
-        /// a titled command (the "ver" and "apppath" that 003 sends after a reply) gets no answer;
+        /// a titled command (the "ver" and "apppath" that zaltaTo.ClientM sends after a reply) gets no answer;
         /// such a word may arrive joined to the next command.
         /// </summary>
         static void Serve(TcpClient client)
