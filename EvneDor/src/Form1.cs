@@ -85,7 +85,7 @@ namespace SendFiles
             //1. 获取目标路径
             string remotepath = txt_remotepath.Text.Trim();
             // Drops one trailing backslash, so "D:\out\" becomes "D:\out". Only one is removed, so
-            // "D:\out\\" keeps one. The check at 543 guarantees a non-empty string, so Length - 1
+            // "D:\out\\" keeps one. The check above guarantees a non-empty string, so Length - 1
             // is never negative.
             if (remotepath.Substring(remotepath.Trim().Length - 1) == "\\")
                 remotepath = remotepath.Substring(0, remotepath.Trim().Length - 1);
@@ -110,7 +110,7 @@ namespace SendFiles
 
             //8. 获取源目录路径
             string sourcepath = textBox1.Text.Trim();
-            // Same single trailing-backslash strip as the target path. The check at 531 guarantees
+            // Same single trailing-backslash strip as the target path. The check above guarantees
             // textBox1 is not empty.
             if (sourcepath.Substring(sourcepath.Trim().Length - 1) == "\\")
                 sourcepath = sourcepath.Substring(0, sourcepath.Trim().Length - 1);
@@ -422,12 +422,12 @@ sourcepath.Trim() }, ref reVal);
         private XmlElement getxml()
         {
             string reVal="";
-            XmlElement xe11 = null;
+            XmlElement funElement = null;
             try
             {
-            ArrayList valuepath = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para",ref reVal);
+            ArrayList funList = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para",ref reVal);
 
-            for (int i = 0; i < valuepath.Count; i++)
+            for (int i = 0; i < funList.Count; i++)
             {
 
 
@@ -435,7 +435,7 @@ sourcepath.Trim() }, ref reVal);
 
                 // Each entry is parsed as its own document. A malformed entry throws, the loop
                 // stops, and null is returned even if a later entry would have matched.
-                doc.LoadXml(valuepath[i].ToString());
+                doc.LoadXml(funList[i].ToString());
 
 
 
@@ -447,7 +447,7 @@ sourcepath.Trim() }, ref reVal);
                 // duplicates are ignored.
                 if (funid.Trim() == Program.propara.FunID.Trim())
                 {
-                    xe11 = xeback;
+                    funElement = xeback;
                
                     break;
                 }
@@ -462,7 +462,7 @@ sourcepath.Trim() }, ref reVal);
             }
         
 
-            return xe11;
+            return funElement;
         }
         #endregion
 
@@ -585,15 +585,15 @@ sourcepath.Trim() }, ref reVal);
 
 
 
-            RemoteDirForm rt = new RemoteDirForm();
-            rt.ip = combox_master.Text.Trim();
-            rt.port = Program.propara.CenterRemoteServicePort.Trim();
-            rt.ShowDialog();
+            RemoteDirForm remoteform = new RemoteDirForm();
+            remoteform.ip = combox_master.Text.Trim();
+            remoteform.port = Program.propara.CenterRemoteServicePort.Trim();
+            remoteform.ShowDialog();
             // Only the first selected path is used. Closing the dialog with nothing selected
             // leaves the text unchanged.
-            if (rt.pathlist.Count > 0)
+            if (remoteform.pathlist.Count > 0)
             {
-                textBox1.Text = rt.pathlist[0].ToString().Trim();
+                textBox1.Text = remoteform.pathlist[0].ToString().Trim();
             }
         }
 
@@ -615,13 +615,13 @@ sourcepath.Trim() }, ref reVal);
             }
 
             MessageBox.Show(combox_remote.Text.Trim());
-            RemoteDirForm rt = new RemoteDirForm();
-            rt.ip = combox_remote.Text.Trim();
-            rt.port = Program.propara.CenterRemoteServicePort.Trim();
-            rt.ShowDialog();
-            if (rt.pathlist.Count > 0)
+            RemoteDirForm remoteform = new RemoteDirForm();
+            remoteform.ip = combox_remote.Text.Trim();
+            remoteform.port = Program.propara.CenterRemoteServicePort.Trim();
+            remoteform.ShowDialog();
+            if (remoteform.pathlist.Count > 0)
             {
-                txt_remotepath.Text = rt.pathlist[0].ToString().Trim();
+                txt_remotepath.Text = remoteform.pathlist[0].ToString().Trim();
           
             }
         }
