@@ -61,7 +61,7 @@ namespace SendFiles
 
             }
 
-            string opendirstr = txt_SavePath.Text.Trim();
+            string savepath = txt_SavePath.Text.Trim();
 
 
             // In edit mode the existing element is updated only when getxml finds one whose Id
@@ -70,7 +70,7 @@ namespace SendFiles
             if (Program.propara.RunFlag == "edit" && getxml() != null)
             {
                 _remoteobj.EditAttrFromAllXmlElement(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "SourceFileNames", "SavePath" },
-                     new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), opendirstr.Trim() }, ref errinfo);
+                     new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), savepath.Trim() }, ref errinfo);
 
                 // The host application reads this console text, so the edit path reports the
                 // RunFlag value and the create path reports "complete"; a failed save reports
@@ -81,7 +81,7 @@ namespace SendFiles
             else
             {
                 _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "",
-                  new string[] { "Id", "MasterIp", "Port", "SourceFileNames", "SavePath" }, new string[] { Program.propara.FunID.Trim(), combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), opendirstr.Trim() }, ref errinfo);
+                  new string[] { "Id", "MasterIp", "Port", "SourceFileNames", "SavePath" }, new string[] { Program.propara.FunID.Trim(), combox_master.Text.Trim(), txt_port.Text.Trim(), txt_SourceFileNames.Text.Trim(), savepath.Trim() }, ref errinfo);
 
                 if (errinfo.Trim() == "") Console.Write("complete");
                 else MessageBox.Show("保存参数错误!" + errinfo, "信息提示");
