@@ -23,7 +23,7 @@ namespace zaltaTo.ClientM
             string error = "";
             brasaRia.RemoteService remoteserv = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
 
-            string[] score = remoteserv.GetClientList(Program.propara.UserId, ref error);
+            string[] clients = remoteserv.GetClientList(Program.propara.UserId, ref error);
 
             if (error.Trim() != "")
             {
@@ -37,15 +37,15 @@ namespace zaltaTo.ClientM
                 ListView listview = (ListView)Application.OpenForms["ClientManageForm"].Controls["panel2"].Controls["listView1"];
                 listview.Items.Clear();
 
-                for (int i = 0; i < score.Length; i++)
+                for (int i = 0; i < clients.Length; i++)
                 {
                     // Names are trimmed before use, so duplicates differing only in spaces appear
                     // once.
-                    if (!listview.Items.ContainsKey(score[i].Trim()))
+                    if (!listview.Items.ContainsKey(clients[i].Trim()))
                     {
                         // Key and text are both the trimmed name, which lets ContainsKey detect
                         // repeats.
-                        listview.Items.Add(score[i].Trim(), score[i].Trim(), 2);
+                        listview.Items.Add(clients[i].Trim(), clients[i].Trim(), 2);
                     }
                 }
             }
@@ -61,14 +61,14 @@ namespace zaltaTo.ClientM
             if (client.Client.Connected == true)
             {
                 string get_msg = TranProtocol.FormatTitleInfo("[ExecFun]", "treqOstype[1*sp*1]system[1*sp*1]system[1*sp*1]system");
-                string score = trc.Get_Info(client, get_msg, ref error);
+                string reply = trc.Get_Info(client, get_msg, ref error);
                 string ostype = trc.Get_Info(client, "ver", ref error);
                 // The reply to "ver" picks the route: linux hosts answer over this socket, windows
                 // hosts through their remote service.
                 if (ostype.Trim() == "linux")
                 {
                     get_msg = TranProtocol.FormatTitleInfo("[ExecFun]", "tGetHostSystemRes[1*sp*1]system[1*sp*1]system[1*sp*1]system");
-                    score = trc.Get_Info(client, get_msg, ref error);
+                    reply = trc.Get_Info(client, get_msg, ref error);
 
                     //获取系统所在的目录
                     string apppath = trc.Get_Info(client, "apppath", ref error);
