@@ -38,14 +38,14 @@ namespace zaltaTo.EventLogM
             try
             {
                 brasaRia.RemoteService rst = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
-                string[] ul = rst.GetUserList(Program.propara.UserId, ref error);
+                string[] users = rst.GetUserList(Program.propara.UserId, ref error);
                 if (error.Trim() != "")
                 {
                     MessageBox.Show(error.Trim(), "信息提示");
                 }
                 else
                 {
-                    ulist = ul;
+                    ulist = users;
                 }
             }
             catch (System.Exception exp)
@@ -177,28 +177,28 @@ namespace zaltaTo.EventLogM
             string askflag = "";
             string json_content = "";
             string errorinfo = "";
-            string[] mes;
+            string[] fields;
             if (type.Trim() == "用户日志")
             {
                 tcl = trc.ConnectNet(exeip, Program.propara.CenterServicePort);
                 if (tcl.Client.Connected)
                 {
-                    String askisconnected = "";
-                    askisconnected = trc.Get_Info(tcl, TranProtocol.tranProContentProcess("[ExecFun]", "f", "GetLog" + zaltaToseparate.zaltaToseparate.system_sp1 + "GetLogId" + zaltaToseparate.zaltaToseparate.system_sp1 + user + zaltaToseparate.zaltaToseparate.system_sp1 + "log" + zaltaToseparate.zaltaToseparate.system_sp1 + "<para InfoType=\"usertask\" Time1=\"" + time1 + "\" Time2=\"" + time2 + "\" />"),ref errorinfo);
-                    if (askisconnected == "true" && errorinfo.Trim() == "")
+                    String reply = "";
+                    reply = trc.Get_Info(tcl, TranProtocol.tranProContentProcess("[ExecFun]", "f", "GetLog" + zaltaToseparate.zaltaToseparate.system_sp1 + "GetLogId" + zaltaToseparate.zaltaToseparate.system_sp1 + user + zaltaToseparate.zaltaToseparate.system_sp1 + "log" + zaltaToseparate.zaltaToseparate.system_sp1 + "<para InfoType=\"usertask\" Time1=\"" + time1 + "\" Time2=\"" + time2 + "\" />"),ref errorinfo);
+                    if (reply == "true" && errorinfo.Trim() == "")
                     { 
                         // A read can end inside a row or inside "*end*": the unfinished part is kept
                         // and goes in front of the next read.
                         string rest = "";
                         while (true)
                         {
-                            askisconnected = trc.Get_Info(tcl,ref errorinfo);
-                            if (askisconnected == "" || errorinfo.Trim() != "") break;
-                            askisconnected = rest + askisconnected;
-                            rest = askisconnected.Substring(askisconnected.LastIndexOf("\n") + 1);
+                            reply = trc.Get_Info(tcl,ref errorinfo);
+                            if (reply == "" || errorinfo.Trim() != "") break;
+                            reply = rest + reply;
+                            rest = reply.Substring(reply.LastIndexOf("\n") + 1);
                             if (rest.IndexOf("*end*") >= 0) rest = "";
-                            else askisconnected = askisconnected.Substring(0, askisconnected.Length - rest.Length);
-                            string[] rows = askisconnected.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                            else reply = reply.Substring(0, reply.Length - rest.Length);
+                            string[] rows = reply.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                             bool isbreak = false;
                             for (int ii = 0; ii < rows.Length; ii++)
                             {
@@ -207,10 +207,10 @@ namespace zaltaTo.EventLogM
                                     isbreak = true;
                                     break;
                                 }
-                                mes = rows[ii].Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
-                                if (mes.Length >= 3)
+                                fields = rows[ii].Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                                if (fields.Length >= 3)
                                 {
-                                    AddListView(lv, exeip.Trim(), mes[1].Trim(), mes[0].Trim(), mes[2].Trim());
+                                    AddListView(lv, exeip.Trim(), fields[1].Trim(), fields[0].Trim(), fields[2].Trim());
                                 }
                             }
                             if (isbreak) break;
@@ -231,8 +231,8 @@ namespace zaltaTo.EventLogM
         #endregion
         public void GetLocalLog(ListView lv, string from, string Userid, string time1, string time2)
         {
-            string etd = Convert.ToDateTime(time1.Trim()).ToString("yyyy-MM-dd");
-            string logpath = Application.StartupPath + "\\log\\" + Userid.Trim() + "-" + etd + "-zaltaTo.log";
+            string day = Convert.ToDateTime(time1.Trim()).ToString("yyyy-MM-dd");
+            string logpath = Application.StartupPath + "\\log\\" + Userid.Trim() + "-" + day + "-zaltaTo.log";
             try
             {
                 if (File.Exists(logpath.Trim()))
@@ -271,12 +271,12 @@ namespace zaltaTo.EventLogM
                 string time1 = DateTime.Now.ToString("yyyy-MM-dd");
                 string savePath = Application.StartupPath + "\\export" + "-" + time1 + "-" + "zaltaTo.log";
                 System.IO.File.Delete(savePath);
-                StreamWriter Fileatext = File.AppendText(savePath);
+                StreamWriter writer = File.AppendText(savePath);
                 for (int i = 0; i < lv.Items.Count; i++)
                 {
-                    Fileatext.WriteLine(lv.Items[i].SubItems[0].Text + "--" + lv.Items[i].SubItems[1].Text + "--" + lv.Items[i].SubItems[2].Text + "--" + lv.Items[i].SubItems[3].Text);
+                    writer.WriteLine(lv.Items[i].SubItems[0].Text + "--" + lv.Items[i].SubItems[1].Text + "--" + lv.Items[i].SubItems[2].Text + "--" + lv.Items[i].SubItems[3].Text);
                 }
-                Fileatext.Close();
+                writer.Close();
             }
             catch (System.Exception exp)
             {

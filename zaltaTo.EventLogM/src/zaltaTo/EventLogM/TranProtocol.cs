@@ -5,15 +5,11 @@ namespace zaltaTo.EventLogM
         #region TranProContentProcess
         public static string tranProContentProcess(string centertitle, string centerflag, string centercontent, string coreservertitle, string coreserverflag, string corecontent)
         {
-            string str_content = "";
-            str_content = FormatTitleInfo(centertitle, (centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent)));
-            return str_content;
+            return FormatTitleInfo(centertitle, centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent));
         }
         public static string tranProContentProcess(string centertitle, string centerflag, string centercontent)
         {
-            string str_content = "";
-            str_content = FormatTitleInfo(centertitle, (centerflag + centercontent));
-            return str_content;
+            return FormatTitleInfo(centertitle, centerflag + centercontent);
         }
         #endregion
 
@@ -24,8 +20,7 @@ namespace zaltaTo.EventLogM
             if (_Title.Length <= 40)
             {
                 str_title = _Title;
-                int titleLen = str_title.Length;
-                for (int i = titleLen; i < 40; i++)
+                for (int i = str_title.Length; i < 40; i++)
                     str_title += " ";
                 str_title += _TitleContent;
             }
