@@ -4,31 +4,19 @@ namespace zaltaTo.HandSwitch
     {
         public static string tranProContentProcess(string centertitle,string centerflag,string centercontent,string coreservertitle,string coreserverflag,string corecontent)
         {
-            string result = "";
-
             // The core message, with its own padded title, follows the "[c*sp*c]" separator inside
             // the central content.
-            result = FormatTitleInfo(centertitle, centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent));
-
-            return result;
+            return FormatTitleInfo(centertitle, centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent));
         }
 
         public static string tranProContentProcess(string centertitle, string centerflag, string centercontent)
         {
-            string result = "";
-
-            result = FormatTitleInfo(centertitle, centerflag + centercontent);
-
-            return result;
+            return FormatTitleInfo(centertitle, centerflag + centercontent);
         }
 
         public static string tranCoreContent(string coreservertitle, string coreserverflag, string corecontent)
         {
-            string result = "";
-
-            result =FormatTitleInfo(coreservertitle, coreserverflag + corecontent);
-
-            return result;
+            return FormatTitleInfo(coreservertitle, coreserverflag + corecontent);
         }
 
         /// <summary>
