@@ -21,16 +21,16 @@ public class Tran_Client
     //连接远程主机	
     public TcpClient ConnectNet(String remoteip, String port)
     {
-        TcpClient T = new TcpClient();
+        TcpClient client = new TcpClient();
         try
         {
-            T.Client.Connect(remoteip, Convert.ToInt32(port));
+            client.Client.Connect(remoteip, Convert.ToInt32(port));
         }
         catch
         {
         }
 
-        return T;
+        return client;
     }
 
     public bool Send_Info(TcpClient tcpc, String content, ref String error)
@@ -43,9 +43,9 @@ public class Tran_Client
             flag = true;
 
         }
-        catch (Exception e5)
+        catch (Exception ex)
         {
-            error = e5.Message+" "+e5.StackTrace;
+            error = ex.Message+" "+ex.StackTrace;
 
         }
         return flag;
@@ -64,9 +64,9 @@ public class Tran_Client
 
 
         }
-        catch (Exception e5)
+        catch (Exception ex)
         {
-            error = e5.Message + " " + e5.StackTrace;
+            error = ex.Message + " " + ex.StackTrace;
             
 
         }
@@ -84,9 +84,9 @@ public class Tran_Client
 
 
         }
-        catch (Exception e5)
+        catch (Exception ex)
         {
-            error = e5.Message + " " + e5.StackTrace;
+            error = ex.Message + " " + ex.StackTrace;
 
 
         }

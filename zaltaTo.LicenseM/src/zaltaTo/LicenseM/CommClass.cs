@@ -29,14 +29,14 @@ namespace zaltaTo.LicenseM
             {
                 TreeView tvc = (TreeView)(Application.OpenForms["MainForm"]).Controls["panel4"].Controls["treeView1"];
 
-                TreeNode maptn = tvc.Nodes[0].Nodes[0];
-                maptn.Nodes.Clear();
+                TreeNode usersNode = tvc.Nodes[0].Nodes[0];
+                usersNode.Nodes.Clear();
 
                 for (int i = 0; i < userlist.Length; i++)
                 {
                     String userid = userlist[i].Trim();
 
-                    maptn.Nodes.Add("user*" + userid, userid, 2, 2);
+                    usersNode.Nodes.Add("user*" + userid, userid, 2, 2);
 
                 }
             }
@@ -117,14 +117,14 @@ namespace zaltaTo.LicenseM
 
             TcpClient tc = trc.ConnectNet(Program.propara.CenterServiceIP, Program.propara.CenterServicePort);
 
-            String sendinfo_t, getInfo;
+            String request, getInfo;
             if (tc.Client.Connected)
             {
 
 
-                sendinfo_t = TranProtocol.tranProContentProcess("[SWCMD]", "f", ip.Trim() + "[1*sp*1]" + port.Trim(), "[ExecFun]", "f", "GetHostSystemRes[1*sp*1]id");
+                request = TranProtocol.tranProContentProcess("[SWCMD]", "f", ip.Trim() + "[1*sp*1]" + port.Trim(), "[ExecFun]", "f", "GetHostSystemRes[1*sp*1]id");
 
-                getInfo = trc.Get_Info(tc, sendinfo_t, ref error);
+                getInfo = trc.Get_Info(tc, request, ref error);
                 if (error.Trim() == "")
                 {
                     result = getInfo;

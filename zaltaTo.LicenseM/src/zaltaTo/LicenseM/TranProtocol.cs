@@ -8,35 +8,26 @@ namespace zaltaTo.LicenseM
       
         public static string tranProContentProcess(string centertitle, string centerflag, string centercontent, string coreservertitle, string coreserverflag, string corecontent)
         {
-            String str = "";
-
-
-            str = FormatTitleInfo(centertitle, centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent));
-
-            return str;
-
+            return FormatTitleInfo(centertitle, centerflag + centercontent + "[c*sp*c]" + FormatTitleInfo(coreservertitle, coreserverflag + corecontent));
         }
 
         public static string tranProContentProcess(string centertitle, string centerflag, string centercontent)
         {
-            String str = "";
-            str = FormatTitleInfo(centertitle, centerflag + centercontent);
-            return str;
-
+            return FormatTitleInfo(centertitle, centerflag + centercontent);
         }
         public static string FormatTitleInfo(string _Title, string _TitleContent)
         {
-            String cfg_Info = "-1";
+            String result = "-1";
             if (_Title.Length <= 40)
             {
-                cfg_Info = _Title;
-                for (int i = cfg_Info.Length; i < 40; i++)
+                result = _Title;
+                for (int i = result.Length; i < 40; i++)
                 {
-                    cfg_Info += " ";
+                    result += " ";
                 }
-                cfg_Info += _TitleContent;
+                result += _TitleContent;
             }
-            return cfg_Info;
+            return result;
         }
     }
 }

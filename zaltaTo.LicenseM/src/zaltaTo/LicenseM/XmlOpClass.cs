@@ -19,9 +19,9 @@ namespace zaltaTo.LicenseM
                 xmlDoc.Load(xr);
                 xr.Close();
             }
-            catch (Exception e4)
+            catch (Exception ex)
             {
-                error = e4.Message + " " + e4.StackTrace;
+                error = ex.Message + " " + ex.StackTrace;
                 return null;
             }
             return xmlDoc;
@@ -48,9 +48,9 @@ namespace zaltaTo.LicenseM
                 result = true;
                 return result;
             }
-            catch (Exception e4)
+            catch (Exception ex)
             {
-                error = e4.Message + " " + e4.StackTrace + " " + error;
+                error = ex.Message + " " + ex.StackTrace + " " + error;
             }
             result = false;
             return result;
