@@ -25,8 +25,8 @@ namespace zaltaTo.TaskGuide
         {
             Program.propara = _TaskPara;
             InitializeComponent();
-            // dsp runs on a worker thread and reads controls on this form. With this check off,
-            // WinForms does not throw for those reads; it changes and closes the form through
+            // RunSteps runs on a worker thread and reads controls on this form. With this check
+            // off, WinForms does not throw for those reads; it changes and closes the form through
             // Invoke, on the UI thread.
             CheckForIllegalCrossThreadCalls = false;
         }
@@ -56,7 +56,7 @@ namespace zaltaTo.TaskGuide
             RemoteService _remoteobj =
                 Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP,
                 Program.propara.CenterRemoteServicePort, ref error);
-            ArrayList aa = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath
+            ArrayList engines = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath
                                                             + "\\Data\\User\\" + Program.propara.UserId+"\\sPackage\\sPackage", "config","sp", ref error);
 
             // If the engine listing fails, the message is shown and the form closes.
@@ -72,10 +72,10 @@ namespace zaltaTo.TaskGuide
                 // The removal list is comma-separated and is always read from the Admin folder,
                 // not the current user's. Engines named in it are left out of the list.
                 string[] remove = fileParaTxt.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0; i < aa.Count; i++)
+                for (int i = 0; i < engines.Count; i++)
                 {
                     XmlDocument xd = new XmlDocument();
-                    xd.LoadXml(aa[i].ToString());
+                    xd.LoadXml(engines[i].ToString());
                     XmlElement xe = xd.DocumentElement;
                     if (checkremove(remove, xe.GetAttribute("Name")))
                     {
@@ -112,16 +112,16 @@ namespace zaltaTo.TaskGuide
         /// </summary>
         bool checkremove(string[] removelist,string sp)
         {
-            bool bo = false;
+            bool found = false;
             for (int i = 0; i < removelist.Length; i++)
             {
                 if (removelist[i].Trim() == sp.Trim())
                 {
-                    bo = true;
+                    found = true;
                     break;
                 }
             }
-            return bo;
+            return found;
         }
 
         private void btn_add_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -154,11 +154,11 @@ namespace zaltaTo.TaskGuide
             }
             // Each step blocks in WaitForExit until its process ends, so the steps run off the UI
             // thread to keep the dialog painting.
-            Thread runtask = new Thread(new ThreadStart(dsp));
+            Thread runtask = new Thread(new ThreadStart(RunSteps));
             runtask.Start();
         }
 
-        private void dsp()
+        private void RunSteps()
         {
             string error = "";
             // The button text serves as the wizard state; it is set to the finish caption once all
@@ -187,9 +187,9 @@ namespace zaltaTo.TaskGuide
              RemoteService _remoteobj =
                 Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP ,
                 Program.propara.CenterRemoteServicePort, ref error);
-            string flistf = Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Task\\" +
+            string paraFile = Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Task\\" +
                     txt_name.Text.Trim() + ".zaltaTo.Task.Para";
-            string ftask = Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Task\\" +
+            string taskFile = Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Task\\" +
                 txt_name.Text.Trim() + ".zaltaTo.Task";
             // Only a new task copies in the templates, overwriting any existing files:
             // telroRo.Para becomes the para file and the chosen engine becomes the task file.
@@ -197,16 +197,16 @@ namespace zaltaTo.TaskGuide
             {
                 _remoteobj.CopyFile(
                     Program.propara.CenterAppRootPath + "\\Config\\telroRo.Para",
-                    flistf,
+                    paraFile,
                     true, ref error);
                 _remoteobj.CopyFile(
                     Program.propara.CenterAppRootPath + "\\Config\\" + com_standard.Text.Trim(),
-                    ftask,
+                    taskFile,
                     true, ref error);
             }
 
             error = "";
-            ArrayList _config = _remoteobj.GetAllXmlElement(ftask, "config", ref error);
+            ArrayList _config = _remoteobj.GetAllXmlElement(taskFile, "config", ref error);
             if (error.Trim() != "")
             {
                 MessageBox.Show(error, "信息提示-2");
@@ -227,18 +227,18 @@ namespace zaltaTo.TaskGuide
             }
             int ii = 0;
             string runtype = Program.propara.RunFlag.Trim();
-            string ggg = "";
+            string reply = "";
             
             while (ii < listtask.Count)
             {
-                XmlElement tt = (XmlElement)listtask[ii];
+                XmlElement step = (XmlElement)listtask[ii];
                 
                 
                 string ExecFile = "";
                 string ExeDisplay = "";
                 string FunId = "";
                 string ModPara = "";
-                string xn = GetUiParaValueOutXml(_remoteobj, tt, flistf, ref ExecFile, ref  ExeDisplay, ref  FunId, ref  ModPara, ref error);
+                string uiPara = GetUiParaValueOutXml(_remoteobj, step, paraFile, ref ExecFile, ref  ExeDisplay, ref  FunId, ref  ModPara, ref error);
                 if (error.Trim() != "")
                 {
                     MessageBox.Show(error, "信息提示");
@@ -246,10 +246,10 @@ namespace zaltaTo.TaskGuide
                 }
                 // Connection info joined by "[2*sp*2]": service IP, remote port, root path,
                 // service port.
-                string paraish = Program.propara.CenterServiceIP + "[2*sp*2]" + Program.propara.CenterRemoteServicePort +
+                string connection = Program.propara.CenterServiceIP + "[2*sp*2]" + Program.propara.CenterRemoteServicePort +
                     "[2*sp*2]" + Program.propara.CenterAppRootPath
                                                             + "[2*sp*2]" + Program.propara.CenterServicePort;
-                string find = GetFindRelevAttributeValues(_remoteobj, flistf, FunId, "Id");
+                string find = GetFindRelevAttributeValues(_remoteobj, paraFile, FunId, "Id");
                 // The mode is chosen per step. If the para file already has a fun entry with this
                 // step's Id, the step opens in "edit" mode; otherwise it opens in "start" mode.
                 if (find.Trim() == FunId.Trim())
@@ -259,22 +259,22 @@ namespace zaltaTo.TaskGuide
                 else runtype = "start";
                 // A hidden step is launched only while the last reply holds no "[1*sp*1]" field
                 // separator.
-                if (ExeDisplay.Trim().ToLower() == "false" && ggg.IndexOf("[1*sp*1]") < 0)
+                if (ExeDisplay.Trim().ToLower() == "false" && reply.IndexOf("[1*sp*1]") < 0)
                 {
-                    ggg = RunNullExe.ExecProcess(runtype + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]"
+                    reply = RunNullExe.ExecProcess(runtype + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]"
                         + this.Text + "[1*sp*1]" 
                         + txt_name.Text.Trim() + "[1*sp*1]" + Program.propara.UserId + "[1*sp*1]" + FunId
-                        + "[1*sp*1]" + paraish+ "[1*sp*1]" + xn + "[1*sp*1]" + ExeDisplay, ModPara);
+                        + "[1*sp*1]" + connection+ "[1*sp*1]" + uiPara + "[1*sp*1]" + ExeDisplay, ModPara);
                 }
 
                 if (ExeDisplay.Trim().ToLower() == "true")
                 {
                     // Spaces become `" "` so a value with spaces stays one token for the child:
                     // "C:\App Root" turns into `C:\App" "Root`.
-                    paraish = paraish.Replace(" ", "\" \"");
-                    ggg = ExecProcess(ExecFile, runtype + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]" + this.Text
+                    connection = connection.Replace(" ", "\" \"");
+                    reply = ExecProcess(ExecFile, runtype + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]" + this.Text
                         + "[1*sp*1]" + txt_name.Text.Trim()
-                        + "[1*sp*1]" + Program.propara.UserId + "[1*sp*1]" + FunId + "[1*sp*1]" + paraish + "[1*sp*1]" + xn + "[1*sp*1]" + ExeDisplay);
+                        + "[1*sp*1]" + Program.propara.UserId + "[1*sp*1]" + FunId + "[1*sp*1]" + connection + "[1*sp*1]" + uiPara + "[1*sp*1]" + ExeDisplay);
                 }
 
                 // A step's standard output is its reply. "complete" or "edit" moves to the next
@@ -283,30 +283,30 @@ namespace zaltaTo.TaskGuide
                 // failed launch or save, or a first step whose ExeDisplay is neither true nor
                 // false) stops the run; any other reply leaves ii unchanged, so the same step runs
                 // again.
-                if (ggg.Trim() == "complete" || ggg.Trim() == "edit")
+                if (reply.Trim() == "complete" || reply.Trim() == "edit")
                 {
                     ii++;
                 }
                 else
-                    if (ggg.Trim()== "cancel")
+                    if (reply.Trim()== "cancel")
                     {
                         if (Program.propara.RunFlag.Trim() == "start")
                         {
-                            _remoteobj.DelFile(ftask, ref error);
-                            _remoteobj.DelFile(flistf, ref error);
+                            _remoteobj.DelFile(taskFile, ref error);
+                            _remoteobj.DelFile(paraFile, ref error);
                         }
                         break;
                     }
-                    else if (ggg.Trim() == "")
+                    else if (reply.Trim() == "")
                         break;
                     else
                     {
-                        string[] ggg2 = ggg.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (ggg2.Length == 3)
+                        string[] replyFields = reply.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (replyFields.Length == 3)
                         {
-                            if (ggg2[0].Trim() == "upstep" && ggg2[2].Trim() == "edit")
+                            if (replyFields[0].Trim() == "upstep" && replyFields[2].Trim() == "edit")
                             {
-                                if (ii > 0) ii--; else ggg = "";
+                                if (ii > 0) ii--; else reply = "";
                             }
                         }
                     }
@@ -320,12 +320,12 @@ namespace zaltaTo.TaskGuide
                 arg_format = Program.propara.CenterServiceIP + "[2*sp*2]" + Program.propara.CenterRemoteServicePort +
                     "[2*sp*2]" + Program.propara.CenterAppRootPath;
                 arg_format = arg_format.Replace(" ", "\" \"");
-                string rrr = Application.StartupPath + "\\bin\\" + "TaskFinish.exe";
-                string ggfg = ExecProcess(rrr, Program.propara.RunFlag.Trim() + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]"
+                string finishExe = Application.StartupPath + "\\bin\\" + "TaskFinish.exe";
+                string finishReply = ExecProcess(finishExe, Program.propara.RunFlag.Trim() + "[1*sp*1]" + com_standard.Text.Trim() + "[1*sp*1]"
                     + this.Text + "[1*sp*1]" + txt_name.Text.Trim() + "[1*sp*1]" + Program.propara.UserId + "[1*sp*1]ttt[1*sp*1]" 
                     + arg_format);
                 // The marker file is written only when the finishing tool replies "complete".
-                if (ggfg.Trim() == "complete")
+                if (finishReply.Trim() == "complete")
                 {
                     if (File.Exists(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task")))
                         File.Delete(Path.Combine(Path.Combine(Application.StartupPath, "log"), "create.task"));
@@ -351,8 +351,7 @@ namespace zaltaTo.TaskGuide
                    _label = xe.GetAttribute("ParaMemo");
             string _id = xe.GetAttribute("Id");
             string _exedisplay = xe.GetAttribute("ExeDisplay");
-           RemoteService _remotele = _remoteobj;
-            string _execfile = _remotele.GetattributeValue(
+            string _execfile = _remoteobj.GetattributeValue(
                 Program.propara.CenterAppRootPath
                                                             + "\\Config\\funLibrary", "/module/mod[@Id=\"{0}\"]", new string[] { _mod },
                 "ExecFile", ref error);
@@ -361,7 +360,7 @@ namespace zaltaTo.TaskGuide
                 error = error + "信息提示-3";
                 return _backpara;
             }
-            string _parastr = _remotele.GetattributeValue(
+            string _parastr = _remoteobj.GetattributeValue(
                 Program.propara.CenterAppRootPath
                                                             + "\\Config\\funLibrary"
                 , "/module/mod[@Id=\"{0}\"]", new string[] { _mod },
