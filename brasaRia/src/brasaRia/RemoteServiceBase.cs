@@ -28,7 +28,7 @@ namespace brasaRia
                 string r = "";
                 string ufull = Application.StartupPath + "\\Data\\User\\User.zaltaTo.Data";
                 string sfull = Application.StartupPath + "\\Data\\User\\" + Userid + ".Para.zaltaTo.Data";
-                ArrayList lll = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] 
+                ArrayList users = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] 
 				{ 
 				}, ref r);
                 if (r.Trim() != "")
@@ -37,9 +37,9 @@ namespace brasaRia
                     return v;
                 }
                 bool findUser = false;
-                for (int i = 0; i < lll.Count; i++)
+                for (int i = 0; i < users.Count; i++)
                 {
-                    XmlElement xc = (XmlElement)lll[i];
+                    XmlElement xc = (XmlElement)users[i];
                     if (xc.InnerText.Trim() == Userid)
                     {
                         findUser = true;
@@ -68,24 +68,24 @@ namespace brasaRia
         #region 备份任务参数操作
         public string[] GetTaskList(string UserId, ref string error)
         {
-            string ttt = "";
+            string tasks = "";
             try
             {
                 string path = Application.StartupPath + "\\Data\\User\\" + UserId + "\\Task";
                 DirectoryInfo di = new DirectoryInfo(path);
-                FileInfo[] fff = di.GetFiles("*.zaltaTo.Task");
-                Array.Sort(fff, new FileSort(FileOrder.CreationTime));
-                foreach (FileInfo ff in fff)
+                FileInfo[] taskFiles = di.GetFiles("*.zaltaTo.Task");
+                Array.Sort(taskFiles, new FileSort(FileOrder.CreationTime));
+                foreach (FileInfo taskFile in taskFiles)
                 {
-                    string img = xmlop.GetattributeValue(ff.FullName, "/config", new string[] { }, "Img", ref error);
-                    ttt += ff.Name.Replace(".zaltaTo.Task", "") + "[2*sp*2]" + img + "[1*sp*1]";
+                    string img = xmlop.GetattributeValue(taskFile.FullName, "/config", new string[] { }, "Img", ref error);
+                    tasks += taskFile.Name.Replace(".zaltaTo.Task", "") + "[2*sp*2]" + img + "[1*sp*1]";
                 }
             }
             catch (Exception ee)
             {
                 error = ee.Message;
             }
-            return ttt.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
+            return tasks.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public string DelTaskData(string UserId, string TaskName, ref string error)
@@ -230,15 +230,15 @@ namespace brasaRia
                 string ufull = Application.StartupPath + "\\Data\\User\\User.zaltaTo.Data";
                 string sfull = Application.StartupPath + "\\Data\\User\\" + UserId + ".Para.zaltaTo.Data";
                 bool findUser = false;
-                ArrayList ranlistUser = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
+                ArrayList userlist = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
                 if (error.Trim() != "")
                 {
                     t = error;
                     return t;
                 }
-                for (int i = 0; i < ranlistUser.Count; i++)
+                for (int i = 0; i < userlist.Count; i++)
                 {
-                    XmlElement xe = (XmlElement)ranlistUser[i];
+                    XmlElement xe = (XmlElement)userlist[i];
                     if (xe.InnerText.Trim() == UserId)
                     {
                         findUser = true;
@@ -274,24 +274,24 @@ namespace brasaRia
                 string sfull = Application.StartupPath + "\\Data\\User\\" + Userid + ".Para.zaltaTo.Data";
                 string dfull = Application.StartupPath + "\\Data\\User\\" + NewUserid + ".Para.zaltaTo.Data";
                 bool findUser = false;
-                ArrayList ranlistUser = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
+                ArrayList userlist = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
                 if (error.Trim() != "")
                 {
                     t = error;
                     return t;
                 }
-                for (int i = 0; i < ranlistUser.Count; i++)
+                for (int i = 0; i < userlist.Count; i++)
                 {
-                    XmlElement xe = (XmlElement)ranlistUser[i];
+                    XmlElement xe = (XmlElement)userlist[i];
                     if (xe.InnerText.Trim() == NewUserid)
                     {
                         t = "此用户已经存在!";
                         return t;
                     }
                 }
-                for (int i = 0; i < ranlistUser.Count; i++)
+                for (int i = 0; i < userlist.Count; i++)
                 {
-                    XmlElement xe = (XmlElement)ranlistUser[i];
+                    XmlElement xe = (XmlElement)userlist[i];
                     if (xe.InnerText.Trim() == Userid)
                     {
                         findUser = true;
@@ -329,15 +329,15 @@ namespace brasaRia
                 string ufull = Application.StartupPath + "\\Data\\User\\User.zaltaTo.Data";
                 string sfull = Application.StartupPath + "\\Data\\User\\" + UserId + ".Para.zaltaTo.Data";
                 bool findUser = false;
-                ArrayList ranlistUser = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
+                ArrayList userlist = xmlop.GetAllKeyInnerText(ufull, "/userlist", new string[] { }, ref error);
                 if (error.Trim() != "")
                 {
                     t = error;
                     return t;
                 }
-                for (int i = 0; i < ranlistUser.Count; i++)
+                for (int i = 0; i < userlist.Count; i++)
                 {
-                    XmlElement xe = (XmlElement)ranlistUser[i];
+                    XmlElement xe = (XmlElement)userlist[i];
                     if (xe.InnerText.Trim() == UserId)
                     {
                         findUser = true;
@@ -722,15 +722,15 @@ namespace brasaRia
                 if (File.Exists(DbnameIndex))
                 {
                     IniFile inif = new IniFile(DbnameIndex);
-                    string aa = inif.IniReadValue("info", "filesize");
-                    string bb = inif.IniReadValue("info", "numcount");
-                    string cc = inif.IniReadValue("info", "dbname");
+                    string filesize = inif.IniReadValue("info", "filesize");
+                    string numcount = inif.IniReadValue("info", "numcount");
+                    string dbname = inif.IniReadValue("info", "dbname");
                     string path = System.IO.Path.GetDirectoryName(DbnameIndex);
                     DataStore.DataStore DataStorectl = new DataStore.DataStore(
-                        Convert.ToInt32(bb.Trim()),
+                        Convert.ToInt32(numcount.Trim()),
                         System.IO.Path.GetDirectoryName(DbnameIndex),
-                        cc,
-                        Convert.ToInt32(aa),
+                        dbname,
+                        Convert.ToInt32(filesize),
                         false, "mssql", new string[] { }, ref error);
 
                     string offsetctlFileName = "";
@@ -780,11 +780,11 @@ namespace brasaRia
                                     int lengh1 = lengh;
                                     if (lengh1 > 400)
                                         lengh1 = 400;
-                                    string cv = ReadDataStoreFile(stlog, offset, lengh1);
+                                    string logtext = ReadDataStoreFile(stlog, offset, lengh1);
                                     #endregion
-                                    if (cv.ToLower().IndexOf("redo01.loglength") > 0 ||
-                                        cv.ToLower().IndexOf("redo02.loglength") > 0 ||
-                                        cv.ToLower().IndexOf("redo03.loglength") > 0)
+                                    if (logtext.ToLower().IndexOf("redo01.loglength") > 0 ||
+                                        logtext.ToLower().IndexOf("redo02.loglength") > 0 ||
+                                        logtext.ToLower().IndexOf("redo03.loglength") > 0)
                                     {
                                         re = gettime + "[1]" + Convert.ToString(block / 47 + offsetctl / 47 + i) + "[111]";
                                         reCount++;
@@ -854,11 +854,11 @@ namespace brasaRia
                                         int lengh1 = lengh;
                                         if (lengh1 > 400)
                                             lengh1 = 400;
-                                        string cv = ReadDataStoreFile(stlog, offset, lengh1);
+                                        string logtext = ReadDataStoreFile(stlog, offset, lengh1);
                                         #endregion
-                                        if (cv.ToLower().IndexOf("redo01.loglength") > 0 ||
-                                            cv.ToLower().IndexOf("redo02.loglength") > 0 ||
-                                            cv.ToLower().IndexOf("redo03.loglength") > 0)
+                                        if (logtext.ToLower().IndexOf("redo01.loglength") > 0 ||
+                                            logtext.ToLower().IndexOf("redo02.loglength") > 0 ||
+                                            logtext.ToLower().IndexOf("redo03.loglength") > 0)
                                         {
                                             re = gettime + "[1]" + Convert.ToString(block / 47 + offsetctl / 47 + i) + "[111]";
                                             reCount++;
@@ -911,31 +911,30 @@ namespace brasaRia
                 if (File.Exists(DbnameIndex))
                 {
                     IniFile inif = new IniFile(DbnameIndex);
-                    string aa = inif.IniReadValue("info", "filesize");
-                    string bb = inif.IniReadValue("info", "numcount");
-                    string cc = inif.IniReadValue("info", "dbname");
+                    string filesize = inif.IniReadValue("info", "filesize");
+                    string numcount = inif.IniReadValue("info", "numcount");
+                    string dbname = inif.IniReadValue("info", "dbname");
                     DataStore.DataStore DataStorectl = new DataStore.DataStore(
-                        Convert.ToInt32(bb.Trim()),
+                        Convert.ToInt32(numcount.Trim()),
                         System.IO.Path.GetDirectoryName(DbnameIndex),
-                        cc,
-                        Convert.ToInt32(aa),
+                        dbname,
+                        Convert.ToInt32(filesize),
                         false, "mssql", new string[] { }, ref error);
                     ArrayList ls = DataStorectl.GetctlFiles(ref error);
                     for (int i = 0; i < ls.Count; i++)
                     {
-                        string ff = ls[i].ToString().Trim();
-                        FileInfo fffff = new FileInfo(ff);
-                        fileslen += fffff.Length;
+                        string ctlPath = ls[i].ToString().Trim();
+                        FileInfo ctlFile = new FileInfo(ctlPath);
+                        fileslen += ctlFile.Length;
                     }
                     if (ls.Count >= 0)
                     {
                         FileStream fsCopy = new FileStream(ls[0].ToString(), FileMode.Open, System.IO.FileAccess.Read);
                         BinaryReader br = new BinaryReader(fsCopy);
                         byte[] fh = br.ReadBytes(20);
-                        string c11 = Encoding.Default.GetString(fh);
-                        FileInfo dd = new FileInfo(ls[0].ToString());
-                        FileInfo ee = new FileInfo(ls[ls.Count - 1].ToString());
-                        r1 = c11.Trim() + "[2]" + ee.LastWriteTime.ToString();
+                        string firstTime = Encoding.Default.GetString(fh);
+                        FileInfo lastCtl = new FileInfo(ls[ls.Count - 1].ToString());
+                        r1 = firstTime.Trim() + "[2]" + lastCtl.LastWriteTime.ToString();
                         br.Close();
                         fsCopy.Close();
                         v = (fileslen / 47).ToString() + "[1]" + r1;
@@ -972,9 +971,9 @@ namespace brasaRia
                 fsCopy.Seek(offset, System.IO.SeekOrigin.Begin);
                 byte[] buf = new byte[lengh];
                 fsCopy.Read(buf, 0, lengh);
-                string cv = Encoding.Default.GetString(buf);
+                string logtext = Encoding.Default.GetString(buf);
                 fsCopy.Close();
-                contentret = cv.Trim();
+                contentret = logtext.Trim();
             }
             catch (Exception ee)
             {
@@ -998,15 +997,15 @@ namespace brasaRia
                 if (File.Exists(DbnameIndex))
                 {
                     IniFile inif = new IniFile(DbnameIndex);
-                    string aa = inif.IniReadValue("info", "filesize");
-                    string bb = inif.IniReadValue("info", "numcount");
-                    string cc = inif.IniReadValue("info", "dbname");
+                    string filesize = inif.IniReadValue("info", "filesize");
+                    string numcount = inif.IniReadValue("info", "numcount");
+                    string dbname = inif.IniReadValue("info", "dbname");
                     string path = System.IO.Path.GetDirectoryName(DbnameIndex);
                     DataStore.DataStore DataStorectl = new DataStore.DataStore(
-                        Convert.ToInt32(bb.Trim()),
+                        Convert.ToInt32(numcount.Trim()),
                         System.IO.Path.GetDirectoryName(DbnameIndex),
-                        cc,
-                        Convert.ToInt32(aa),
+                        dbname,
+                        Convert.ToInt32(filesize),
                         false, "mssql", new string[] { }, ref error);
 
                     string offsetctlFileName = "";
@@ -1054,9 +1053,9 @@ namespace brasaRia
                                     int lengh1 = lengh;
                                     if (lengh1 > 400)
                                         lengh1 = 400;
-                                    string cv = ReadDataStoreFile(stlog, offset, lengh1);
+                                    string logtext = ReadDataStoreFile(stlog, offset, lengh1);
                                     #endregion
-                                    if (cv.ToLower().IndexOf(DirOrFile) > 0)
+                                    if (logtext.ToLower().IndexOf(DirOrFile) > 0)
                                     {
                                         re = gettime + "[1]" + Convert.ToString(block / 47 + offsetctl / 47 + i) + "[111]";
                                         reCount++;
@@ -1125,9 +1124,9 @@ namespace brasaRia
                                         int lengh1 = lengh;
                                         if (lengh1 > 400)
                                             lengh1 = 400;
-                                        string cv = ReadDataStoreFile(stlog, offset, lengh1);
+                                        string logtext = ReadDataStoreFile(stlog, offset, lengh1);
                                         #endregion
-                                        if (cv.ToLower().IndexOf(DirOrFile) > 0)
+                                        if (logtext.ToLower().IndexOf(DirOrFile) > 0)
                                         {
                                             re = gettime + "[1]" + Convert.ToString(block / 47 + offsetctl / 47 + i) + "[111]";
                                             reCount++;

@@ -101,13 +101,13 @@ namespace brasaRia
 
             try
             {
-                XmlNodeList HistoryDay = xn.ChildNodes;
+                XmlNodeList children = xn.ChildNodes;
                 //进行查找
-                XmlElement myc = (XmlElement)xn;
+                XmlElement xe = (XmlElement)xn;
                 bool flag = false;
                 for (int i = 0; i < FieldName.Length; i++)
                 {
-                    string att = myc.GetAttribute(FieldName[i].Trim());
+                    string att = xe.GetAttribute(FieldName[i].Trim());
                     if (att.Trim() != FieldValue[i].Trim())
                     {
                         flag = true;
@@ -116,7 +116,7 @@ namespace brasaRia
 
                 if (flag == false)
                 {
-                    getXmlElement = myc;
+                    getXmlElement = xe;
                 }
 
                 if (error.Trim() != "")
@@ -127,11 +127,11 @@ namespace brasaRia
                 {
                     return;
                 }
-                for (int i = 0; i < HistoryDay.Count && getXmlElement == null; i++)
+                for (int i = 0; i < children.Count && getXmlElement == null; i++)
                 {
                     // 文本等非元素节点没有属性,跳过
-                    if (HistoryDay[i] is XmlElement)
-                        FieldNameFindElement(HistoryDay[i], FieldName,FieldValue, ref getXmlElement, ref error);
+                    if (children[i] is XmlElement)
+                        FieldNameFindElement(children[i], FieldName,FieldValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception ee)
@@ -147,14 +147,14 @@ namespace brasaRia
 
             try
             {
-                XmlNodeList hs = xn.ChildNodes;
+                XmlNodeList children = xn.ChildNodes;
                 //进行查找
-                XmlElement myc = (XmlElement)xn;
-                if (myc.Name == key)
+                XmlElement xe = (XmlElement)xn;
+                if (xe.Name == key)
                 {
-                    if (myc.InnerText == InnerTextValue)
+                    if (xe.InnerText == InnerTextValue)
                     {
-                        getXmlElement = myc;
+                        getXmlElement = xe;
                     }
                 }
 
@@ -166,10 +166,10 @@ namespace brasaRia
                 {
                     return;
                 }
-                for (int i = 0; i < hs.Count && getXmlElement == null; i++)
+                for (int i = 0; i < children.Count && getXmlElement == null; i++)
                 {
-                    if (hs[i] is XmlElement)
-                        FindElementInnerText(hs[i], key, InnerTextValue, ref getXmlElement, ref error);
+                    if (children[i] is XmlElement)
+                        FindElementInnerText(children[i], key, InnerTextValue, ref getXmlElement, ref error);
                 }
             }
             catch (System.Exception ee)
@@ -476,12 +476,12 @@ namespace brasaRia
             }
             try
             {
-                XmlElement myc = (XmlElement)xn;
-                if (myc.GetAttribute(FindFiledName).Trim() == FindFiledValue)
+                XmlElement xe = (XmlElement)xn;
+                if (xe.GetAttribute(FindFiledName).Trim() == FindFiledValue)
                 {
                     for (int i = 0; i < ModifyFieldName.Length; i++)
                     {
-                        myc.SetAttribute(ModifyFieldName[i], ModifyFieldNewValue[i]);
+                        xe.SetAttribute(ModifyFieldName[i], ModifyFieldNewValue[i]);
                     }
                     return;
                 }
@@ -491,12 +491,12 @@ namespace brasaRia
                 for (int i = 0; i < nodes.Count; i++)
                 {
                     if (!(nodes[i] is XmlElement)) continue;
-                    myc = (XmlElement)nodes[i];
-                    if (myc.GetAttribute(FindFiledName).Trim() == FindFiledValue)
+                    xe = (XmlElement)nodes[i];
+                    if (xe.GetAttribute(FindFiledName).Trim() == FindFiledValue)
                     {
                         for (int j = 0; j < ModifyFieldName.Length; j++)
                         {
-                            myc.SetAttribute(ModifyFieldName[j], ModifyFieldNewValue[j]);
+                            xe.SetAttribute(ModifyFieldName[j], ModifyFieldNewValue[j]);
                         }
                         break;
                     }
@@ -548,8 +548,8 @@ namespace brasaRia
                 for (int i = 0; i < nodes.Count; i++)
                 {
                     if (!(nodes[i] is XmlElement)) continue;
-                    XmlElement myc = (XmlElement)nodes[i];
-                    XmlElementList.Add(myc.OuterXml);
+                    XmlElement xe = (XmlElement)nodes[i];
+                    XmlElementList.Add(xe.OuterXml);
                     SearchAllXmlElement(nodes[i], XmlElementList, ref error);
                 }
             }
