@@ -44,7 +44,6 @@ namespace cloudPlatform
         /// <returns></returns>
         public string[] GetTaskList(string UserId, ref string error)
         {
-            string password = "";
             RemoteService remote;
             try
             {
@@ -59,9 +58,7 @@ namespace cloudPlatform
                 // zero times.
                 error = ep.Message;
             }
-            string[] list = new string[0];
-
-            return list;
+            return new string[0];
         }
 
 
@@ -234,8 +231,8 @@ namespace cloudPlatform
                     // without any message.
                     if (treenode != null)
                     {
-                        TreeNode egnode=  treenode.Nodes[type_engine];
-                        if(egnode  != null)
+                        TreeNode engineNode=  treenode.Nodes[type_engine];
+                        if(engineNode  != null)
                         {
 
                         rootnode = new TreeNode();
@@ -248,8 +245,8 @@ namespace cloudPlatform
  
                         // Key checks at every level let this method run again over an existing
                         // tree without adding duplicates.
-                        if (egnode.Nodes.IndexOfKey("task*" + task_name) < 0)
-                           egnode.Nodes.Add(rootnode);
+                        if (engineNode.Nodes.IndexOfKey("task*" + task_name) < 0)
+                           engineNode.Nodes.Add(rootnode);
                         }
                     }
                 }

@@ -15,16 +15,16 @@ namespace cloudPlatform
         [STAThread]
         static void Main()
         {
-            int YCounter = 0;
+            int runCount = 0;
             Process[] AllProcess = Process.GetProcesses();
             for (int i = 0; i < AllProcess.Length; i++)
             {
                 Process pi = AllProcess[i];
 
                 if (pi.ProcessName.ToLower().Equals(Process.GetCurrentProcess().ProcessName.ToLower()))
-                    YCounter++;
+                    runCount++;
             }
-            if (YCounter <= 1)
+            if (runCount <= 1)
             {
                 //读取system配置文件内容
                 IniFile f_inif = new IniFile(Application.StartupPath + "\\config\\system.ini");
