@@ -146,7 +146,7 @@ namespace DorviZo
                     int s = System.Text.Encoding.Default.GetBytes(writerfilename).Length - writerfilename.Length;
                     string _length = read_c.Substring(read_c.IndexOf("length:") + 7, read_c.IndexOf("offset:") - read_c.IndexOf("length:") - 7);
                     string offset = read_c.Substring(read_c.IndexOf("offset:") + 7, read_c.IndexOf("content:") - read_c.IndexOf("offset:") - 7);
-                    int wz = read_c.IndexOf("content:") + 8;
+                    int contentStart = read_c.IndexOf("content:") + 8;
                     if (_SaveIncrCount == 0)
                     {
                         if (SourceDir.ToLower().IndexOf(writerfilename.ToLower() + zaltaToseparate.zaltaToseparate.userapp_sp1) >= 0)
@@ -167,7 +167,7 @@ namespace DorviZo
                     }
                     if (!IsInSaveFolder(writerfilename, _SaveIncrCount > 0 ? Path.GetDirectoryName(SavePath) : SavePath))
                         throw new IOException("目标文件不在保存目录中:" + writerfilename);
-                    IsSucc = w(qlcontent, wz + s, Convert.ToInt32(_length), writerfilename, Convert.ToInt64(offset), TaskID, Userid);
+                    IsSucc = w(qlcontent, contentStart + s, Convert.ToInt32(_length), writerfilename, Convert.ToInt64(offset), TaskID, Userid);
                 }
             }
             catch (Exception e)
@@ -178,13 +178,13 @@ namespace DorviZo
         }
         #endregion
         #region w
-        private bool w(byte[] qlcontent, int wz, int _length, string writerfilename, long offset, string TaskID, string Userid)
+        private bool w(byte[] qlcontent, int contentStart, int _length, string writerfilename, long offset, string TaskID, string Userid)
         {
             bool isSucc = false;
             try
             {
                 byte[] writecontent = new byte[_length];
-                Array.Copy(qlcontent, wz, writecontent, 0, _length);
+                Array.Copy(qlcontent, contentStart, writecontent, 0, _length);
                 #region 1480504_new
                 FileStream outfileStream = null;
                 string TaskIDFileHanhleKey = TaskID.Trim() + "_FileHadle";
@@ -267,13 +267,13 @@ namespace DorviZo
                     if (!IsInSaveFolder(writerfilename, _SaveIncrCount > 0 ? Path.GetDirectoryName(SavePath) : SavePath))
                         throw new IOException("目标文件不在保存目录中:" + writerfilename);
                     FileInfo fi = new FileInfo(writerfilename);
-                    long fil = fi.Length;
-                    if (_length > fil)
+                    long fileLength = fi.Length;
+                    if (_length > fileLength)
                     {
-                        long kb = _length - fil;
-                        int mfor = (int)(kb / (int)100000000);
-                        int mforadd = (int)(kb - mfor * 100000000);
-                        byte[] asm100 = new byte[100000000];
+                        long missing = _length - fileLength;
+                        int blocks = (int)(missing / 100000000);
+                        int rest = (int)(missing - blocks * 100000000);
+                        byte[] zeros = new byte[100000000];
 
                         FileStream outfileStream = null;
                         string TaskIDFileHanhleKey = TaskID.Trim() + "_FileHadle";
@@ -305,23 +305,23 @@ namespace DorviZo
                             outfileStream = new FileStream(IpFile, FileAccess.Write);
                         }
 
-                        outfileStream.Seek(fil, SeekOrigin.Begin);
-                        if (mfor > 0)
+                        outfileStream.Seek(fileLength, SeekOrigin.Begin);
+                        if (blocks > 0)
                         {
-                            for (long j = 0; j < mfor; j++)
+                            for (long j = 0; j < blocks; j++)
                             {
-                                outfileStream.Write(asm100, 0, asm100.Length);
+                                outfileStream.Write(zeros, 0, zeros.Length);
                                 outfileStream.Flush();
                             }
-                            if (mforadd > 0)
+                            if (rest > 0)
                             {
-                                outfileStream.Write(asm100, 0, mforadd);
+                                outfileStream.Write(zeros, 0, rest);
                                 outfileStream.Flush();
                             }
                         }
                         else
                         {
-                            outfileStream.Write(asm100, 0, (int)kb);
+                            outfileStream.Write(zeros, 0, (int)missing);
                             outfileStream.Flush();
                         }
 
