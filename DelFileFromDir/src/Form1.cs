@@ -334,12 +334,12 @@ namespace DelFileFromDir
             XmlElement returnvalue = null;
             try
             {
-                ArrayList hostlistconn = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref outOperatorInfo);
-                for (int i = 0; i < hostlistconn.Count; i++)
+                ArrayList funList = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref outOperatorInfo);
+                for (int i = 0; i < funList.Count; i++)
                 {
-                    XmlDocument hostpara = new XmlDocument();
-                    hostpara.LoadXml(hostlistconn[i].ToString());
-                    XmlElement ele = hostpara.DocumentElement;
+                    XmlDocument funDoc = new XmlDocument();
+                    funDoc.LoadXml(funList[i].ToString());
+                    XmlElement ele = funDoc.DocumentElement;
                     string id = ele.GetAttribute("Id");
                     if (id.Trim() == Program.propara.FunID.Trim())
                     {
