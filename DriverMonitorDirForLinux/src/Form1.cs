@@ -213,8 +213,8 @@ namespace DriverMonitorDir
             }
             try
             {
-                    string inputstr13;
-                    inputstr13 = TranClient.Get_Info(client,NetTran.FormatTitleInfo("[ExecFun]","treqGetAppPath" + zaltaToseparate.zaltaToseparate.system_sp1+"system"+
+                    string reply;
+                    reply = TranClient.Get_Info(client,NetTran.FormatTitleInfo("[ExecFun]","treqGetAppPath" + zaltaToseparate.zaltaToseparate.system_sp1+"system"+
                         zaltaToseparate.zaltaToseparate.system_sp1+"system"+zaltaToseparate.zaltaToseparate.system_sp1+"system"), ref TranInfo);
                     // The app path is the second read on this connection, after the reply to
                     // treqGetAppPath.
@@ -249,11 +249,11 @@ namespace DriverMonitorDir
             XmlElement curxml = null;
             try
             {
-                ArrayList tempalxml = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref NoneInfo);
-                for (int i = 0; i < tempalxml.Count; i++)
+                ArrayList funList = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref NoneInfo);
+                for (int i = 0; i < funList.Count; i++)
                 {
                     XmlDocument xmldoc = new XmlDocument();
-                    xmldoc.LoadXml(tempalxml[i].ToString());
+                    xmldoc.LoadXml(funList[i].ToString());
                     XmlElement xmlnode = xmldoc.DocumentElement;
 
                     string tempid = xmlnode.GetAttribute("Id");
