@@ -25,23 +25,21 @@ namespace QLinuxBkOp
             try
             {
                 
-                    string SourceFileNamesSource = SourceFileNames;
-
-                    string[] Files = SourceFileNamesSource.Split
+                    string[] Files = SourceFileNames.Split
                     (new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < Files.Length; i++)
                     {
                         string QfilesAndSize = Files[i];
                         string[] Qfiles = QfilesAndSize.Split
                             (new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
-                        string ss = "";
+                        string sizeList = "";
                         for (int j = 1; j < Qfiles.Length; j++)
                         {
                             string file = Qfiles[j].Trim();
                             FileInfo fi = new FileInfo(file);
-                            ss = ss + file.Trim() + "#" + fi.Length.ToString().Trim() + "*";//文件1#文件1大小*文件2#文件2大小*文件3#文件3大小*
+                            sizeList = sizeList + file.Trim() + "#" + fi.Length.ToString().Trim() + "*";//文件1#文件1大小*文件2#文件2大小*文件3#文件3大小*
                         }
-                        File.WriteAllText(Path.Combine(SavePath, Guid.NewGuid().ToString() + ".qs"), ss);
+                        File.WriteAllText(Path.Combine(SavePath, Guid.NewGuid().ToString() + ".qs"), sizeList);
                     }
             }
             catch (Exception Except)
@@ -56,7 +54,6 @@ namespace QLinuxBkOp
         #region 备份
         public void LinuxDataBackUp(string exepath, string fksh, string TaskId, string UserId, ref string error)
         {
-            Exception exception;
             try
             {
                 LogProcessCenter.LogProcessCenter.LogProcessWork("数据主目录备份中...", TaskId, UserId);
@@ -65,8 +62,7 @@ namespace QLinuxBkOp
             }
             catch (Exception ex)
             {
-                exception = ex;
-                error = exception.Message;
+                error = ex.Message;
             }
             DateTime date = DateTime.Now;
             int i = 1;
@@ -96,8 +92,7 @@ namespace QLinuxBkOp
                     }
                     catch (Exception ex)
                     {
-                        exception = ex;
-                        error = exception.Message;
+                        error = ex.Message;
                     }
                     //下一个24小时从这次备份算起
                     date = DateTime.Now;
