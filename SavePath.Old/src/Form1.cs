@@ -328,7 +328,7 @@ namespace SavePath
 
         private void btn_Next_Click(object sender, EventArgs e)
         {
-            string remoteobj_rights_tip = "";
+            string error = "";
             // 2判断
             if (this.combox_master.Text.Trim() == "")
             {
@@ -370,18 +370,18 @@ namespace SavePath
             {
                 _remoteobj.EditAttrFromAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"),
                 "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "RemoteDir", "SaveRoot" },
-                new string[] { this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref remoteobj_rights_tip);
+                new string[] { this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref error);
                 // The step reports its outcome on standard output: the run flag when editing,
                 // "complete" when it creates a node; a failed save reports nothing.
-                if (remoteobj_rights_tip.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
-                else MessageBox.Show("保存参数错误!" + remoteobj_rights_tip, "信息提示");
+                if (error.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                else MessageBox.Show("保存参数错误!" + error, "信息提示");
             }
             else
             {
                 _remoteobj.CreateNodeValue(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"),
-                    "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "RemoteDir", "SaveRoot" }, new string[] { Program.propara.FunID.Trim(), this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref remoteobj_rights_tip);
-                if (remoteobj_rights_tip.Trim() == "") Console.Write("complete");
-                else MessageBox.Show("保存参数错误!" + remoteobj_rights_tip, "信息提示");
+                    "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "RemoteDir", "SaveRoot" }, new string[] { Program.propara.FunID.Trim(), this.combox_master.Text.Trim(), this.txt_port.Text.Trim(), tosavedirpath, tosaveroot }, ref error);
+                if (error.Trim() == "") Console.Write("complete");
+                else MessageBox.Show("保存参数错误!" + error, "信息提示");
             }
            
             // 4关闭
@@ -471,15 +471,15 @@ namespace SavePath
         private XmlElement getxml()
         {
             XmlElement fun_el = null;
-            string rightstip = "";
+            string error = "";
             try
             {
-                System.Collections.ArrayList taskxmlAl = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para",
-                     ref rightstip);
-                for(int funindex=0; funindex<taskxmlAl.Count;++funindex)
+                System.Collections.ArrayList funList = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para",
+                     ref error);
+                for(int funindex=0; funindex<funList.Count;++funindex)
                 {
                     XmlDocument itemxml = new XmlDocument();
-                    itemxml.LoadXml(taskxmlAl[funindex].ToString());
+                    itemxml.LoadXml(funList[funindex].ToString());
                     XmlElement itemnode = itemxml.DocumentElement;
                     string Id = itemnode.GetAttribute("Id");
                     if(Id.Trim()==Program.propara.FunID.Trim())
@@ -563,12 +563,12 @@ namespace SavePath
             // both in place. The exit picture, exit label and cancel picture also route here.
             if (Program.propara.RunFlag != "edit" && _remoteobj != null)
             {
-                string reremotertrightip = "";
+                string error = "";
                 string Pathxml = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task");
                 string ParaPathxml = Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para");
 
-                _remoteobj.DelFile(Pathxml, ref reremotertrightip);
-                _remoteobj.DelFile(ParaPathxml, ref reremotertrightip);
+                _remoteobj.DelFile(Pathxml, ref error);
+                _remoteobj.DelFile(ParaPathxml, ref error);
             }
             Console.Write("cancel");
             Close();
