@@ -25,8 +25,7 @@ namespace WinOsServiceOp
         private void btn_Next_Click(object sender, EventArgs e)
         {
             DialogResult dr;
-            string RelevParaOuterXml = "";
-            string RelevDoOuterXml = "0";
+            string error = "";
             // With no services chosen, OK continues and saves an empty ServiceList. Cancel leaves
             // the form open.
             if (listBox3.Items.Count >0){
@@ -84,13 +83,13 @@ namespace WinOsServiceOp
                 {
                     //判断填写的参数提交类型 若为编辑则修改参数文件 否则写入数据到参数文件
 
-                    _remoteobj.EditAttrFromAllXmlElement(taskparapath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref RelevParaOuterXml);
-                    if (RelevParaOuterXml.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
-                    else MessageBox.Show("保存参数错误!" + RelevParaOuterXml, "信息提示");
+                    _remoteobj.EditAttrFromAllXmlElement(taskparapath, "para", "Id", Program.propara.FunID, new string[] { "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref error);
+                    if (error.Trim() == "") Console.Write(Program.propara.RunFlag.Trim());
+                    else MessageBox.Show("保存参数错误!" + error, "信息提示");
                 }
-                else { _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref RelevParaOuterXml);
-                    if (RelevParaOuterXml.Trim() == "") Console.Write("complete");
-                    else MessageBox.Show("保存参数错误!" + RelevParaOuterXml, "信息提示"); }
+                else { _remoteobj.CreateNodeValue(System.IO.Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "/para", new string[] { }, "fun", "", new string[] { "Id", "MasterIp", "Port", "ServiceList", "Optype", "Do" }, new string[] { Program.propara.FunID, combox_master.Text.Trim(), txt_port.Text.Trim(), service, txt_Optype.Text.Trim(), txt_Do.Text.Trim() }, ref error);
+                    if (error.Trim() == "") Console.Write("complete");
+                    else MessageBox.Show("保存参数错误!" + error, "信息提示"); }
                 Close();
             }
 
@@ -172,11 +171,11 @@ namespace WinOsServiceOp
                 {
                     combox_master.Text = myxml.GetAttribute("MasterIp").Trim();
                     txt_port.Text = myxml.GetAttribute("Port").Trim();
-                    string[] SsAarry = myxml.GetAttribute("ServiceList").Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] services = myxml.GetAttribute("ServiceList").Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     listBox3.Items.Clear();
-                    for (int i = 0; i < SsAarry.Length; i++)
+                    for (int i = 0; i < services.Length; i++)
                     {
-                        listBox3.Items.Add(SsAarry[i].Trim());
+                        listBox3.Items.Add(services[i].Trim());
                     }
 
                     txt_Optype.Text = myxml.GetAttribute("Optype").Trim();
@@ -346,15 +345,15 @@ namespace WinOsServiceOp
                 string Out = "";
                 // Connects to the chosen host on CenterRemoteServicePort, not on the port typed in
                 // txt_port.
-                brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref Out);
+                brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref Out);
                 string[] servicelist = new string[] { };
                 try
                 {
-                    servicelist = _remoteobj1.GetServiceList(ref Out).Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                    servicelist = hostService.GetServiceList(ref Out).Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                 }
-                catch (Exception say)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("错误:" + say.ToString() + Out + "port:" + Program.propara.CenterRemoteServicePort);
+                    MessageBox.Show("错误:" + ex.ToString() + Out + "port:" + Program.propara.CenterRemoteServicePort);
                     return;
                 }
 
