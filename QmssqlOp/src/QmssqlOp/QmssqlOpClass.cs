@@ -29,7 +29,7 @@ namespace QmssqlOp
             funInterfSubPara sPara = objPara.Para;
             string taskid = sPara.TaskID.ToString();
             string funid = sPara.FunID.ToString();
-            string ip = sPara.Userid.ToString();
+            string userid = sPara.Userid.ToString();
             TcpClient curTcClient = (TcpClient)sPara.TcClient;
             Hashtable sPd = (Hashtable)sPara.Para;
             string localkey = "MssqlOp" + funid;
@@ -65,7 +65,7 @@ namespace QmssqlOp
                 System.Xml.XmlElement xmlfunParaXmlStr = xmlop.StrToXmlElement(funParaXmlStr, ref errinfo);
                 // A parse error is only logged and execution carries on. If StrToXmlElement
                 // returns null, the GetAttribute calls below would throw.
-                if (errinfo.Trim() != "") LogProcessCenter.LogProcessCenter.LogProcessWork(errinfo, taskid, ip);//记录错误信息，并继续后续运行
+                if (errinfo.Trim() != "") LogProcessCenter.LogProcessCenter.LogProcessWork(errinfo, taskid, userid);//记录错误信息，并继续后续运行
                 conname_MasterIp = xmlfunParaXmlStr.GetAttribute(conname_MasterIp);
                 conname_Port = xmlfunParaXmlStr.GetAttribute(conname_Port);
                 conname_Instance = xmlfunParaXmlStr.GetAttribute(conname_Instance);
@@ -80,13 +80,13 @@ namespace QmssqlOp
             }
             else//传递XML文件的方式
             {
-                string xmlfile = Application.StartupPath + "\\Data\\User\\" + ip + "\\Task\\" + taskid + ".zaltaTo.Task.Para";
-                // The task file path is built from the caller-supplied ip and taskid, so it is
+                string xmlfile = Application.StartupPath + "\\Data\\User\\" + userid + "\\Task\\" + taskid + ".zaltaTo.Task.Para";
+                // The task file path is built from the caller-supplied userid and taskid, so it is
                 // resolved first and rejected unless it stays under Data\User\. A value such as
                 // "..\..\x" would otherwise reach files outside that folder.
                 if (!IsPathUnder(xmlfile, Application.StartupPath + "\\Data\\User\\"))
                 {
-                    LogProcessCenter.LogProcessCenter.LogProcessWork("任务参数文件路径无效：" + xmlfile, taskid, ip);
+                    LogProcessCenter.LogProcessCenter.LogProcessWork("任务参数文件路径无效：" + xmlfile, taskid, userid);
                     return objPara;
                 }
                 conname_MasterIp = xmlop.GetattributeValue(xmlfile, "/para/fun[@Id=\"{0}\"]", new string[] { funid }, conname_MasterIp, ref errinfo);
@@ -107,7 +107,7 @@ namespace QmssqlOp
             // keeps the master from forwarding to itself.
             if (buff_process.GetRemoteIP(curTcClient).Trim() == conname_MasterIp.Trim() && buff_process.GetLocalIP(curTcClient).Trim() != conname_MasterIp.Trim())
             {
-                buff_process.Get_Info(curTcClient, PublicTcpcTransfer.FormatTitleInfo("[ExecFun]", "tMssqlOp" + zaltaToseparate.zaltaToseparate.system_sp1 + taskid + zaltaToseparate.zaltaToseparate.system_sp1 + ip + zaltaToseparate.zaltaToseparate.system_sp1 + funid), ref errinfo);
+                buff_process.Get_Info(curTcClient, PublicTcpcTransfer.FormatTitleInfo("[ExecFun]", "tMssqlOp" + zaltaToseparate.zaltaToseparate.system_sp1 + taskid + zaltaToseparate.zaltaToseparate.system_sp1 + userid + zaltaToseparate.zaltaToseparate.system_sp1 + funid), ref errinfo);
             }
             else
             {
@@ -136,11 +136,11 @@ namespace QmssqlOp
                         // stop the rest.
                         if (ret == true)
                         {
-                            LogProcessCenter.LogProcessCenter.LogProcessWork("附加数据库:" + temp[0].Trim() + "成功！", taskid, ip);
+                            LogProcessCenter.LogProcessCenter.LogProcessWork("附加数据库:" + temp[0].Trim() + "成功！", taskid, userid);
                         }
                         else
                         {
-                            LogProcessCenter.LogProcessCenter.LogProcessWork("附加数据库:" + temp[0].Trim() + "失败！" + errinfo.Trim(), taskid, ip);
+                            LogProcessCenter.LogProcessCenter.LogProcessWork("附加数据库:" + temp[0].Trim() + "失败！" + errinfo.Trim(), taskid, userid);
                         }
                     }
                 }
@@ -148,10 +148,10 @@ namespace QmssqlOp
                 // are not logged in this method.
                 if (conname_Optype.Trim() == "2")
                 {
-                    bool ret = qmssqlbaseop.MssqlDelRequest(conname_MasterIp, conname_Port, conname_Instance, conname_User, conname_Pwd, conname_Dblist, ref errinfo,taskid,ip);
+                    bool ret = qmssqlbaseop.MssqlDelRequest(conname_MasterIp, conname_Port, conname_Instance, conname_User, conname_Pwd, conname_Dblist, ref errinfo,taskid,userid);
                     if (ret == true)
                     {
-                        LogProcessCenter.LogProcessCenter.LogProcessWork("删除数据库成功！" + conname_Dblist, taskid, ip);
+                        LogProcessCenter.LogProcessCenter.LogProcessWork("删除数据库成功！" + conname_Dblist, taskid, userid);
                     }
                 }
                 // Op 3 checkpoints Dblist, but only when the checkpoint flag was passed. Its
@@ -166,10 +166,10 @@ namespace QmssqlOp
                 // Op 4 detaches the databases in Dblist. Only success is logged.
                 if (conname_Optype.Trim() == "4")
                 {
-                    bool ret = qmssqlbaseop.MssqlSp_detach_dbRequest(conname_MasterIp, conname_Port, conname_Instance, conname_User, conname_Pwd, conname_Dblist, ref errinfo, taskid, ip);
+                    bool ret = qmssqlbaseop.MssqlSp_detach_dbRequest(conname_MasterIp, conname_Port, conname_Instance, conname_User, conname_Pwd, conname_Dblist, ref errinfo, taskid, userid);
                     if (ret == true)
                     {
-                        LogProcessCenter.LogProcessCenter.LogProcessWork("分离数据库成功！" + conname_Dblist, taskid, ip);
+                        LogProcessCenter.LogProcessCenter.LogProcessWork("分离数据库成功！" + conname_Dblist, taskid, userid);
                     }
                 }
                 // Op 5 makes the databases in Dblist writable again. Only success is logged.
@@ -178,7 +178,7 @@ namespace QmssqlOp
                     bool ret = qmssqlbaseop.ModifyMssqlState(conname_MasterIp, conname_Port, conname_Instance, conname_User, conname_Pwd, conname_Dblist, ref errinfo);
                     if (ret == true)
                     {
-                        LogProcessCenter.LogProcessCenter.LogProcessWork("将数据库修改为非只读成功！" + conname_Dblist, taskid, ip);
+                        LogProcessCenter.LogProcessCenter.LogProcessWork("将数据库修改为非只读成功！" + conname_Dblist, taskid, userid);
                     }
                 }
             }
@@ -196,7 +196,7 @@ namespace QmssqlOp
             funInterfSubPara sPara = objPara.Para;
             string taskid = sPara.TaskID.ToString();
             string funid = sPara.FunID.ToString();
-            string ip = sPara.Userid.ToString();
+            string userid = sPara.Userid.ToString();
             TcpClient curTcClient = (TcpClient)sPara.TcClient;
             Hashtable sPd = (Hashtable)sPara.Para;
             string localkey = "MssqlPara" + funid;
@@ -216,7 +216,7 @@ namespace QmssqlOp
             if ((null != funParaXmlStr) && (funParaXmlStr != ""))//传递字符串形式的xml优先
             {
                 System.Xml.XmlElement xmlfunParaXmlStr = xmlop.StrToXmlElement(funParaXmlStr, ref errinfo);
-                if (errinfo.Trim() != "") LogProcessCenter.LogProcessCenter.LogProcessWork(errinfo, taskid, ip);//记录错误信息，并继续后续运行
+                if (errinfo.Trim() != "") LogProcessCenter.LogProcessCenter.LogProcessWork(errinfo, taskid, userid);//记录错误信息，并继续后续运行
                 conname_MasterIp = xmlfunParaXmlStr.GetAttribute(conname_MasterIp);
                 conname_Port = xmlfunParaXmlStr.GetAttribute(conname_Port);
                 conname_Instance = xmlfunParaXmlStr.GetAttribute(conname_Instance);
@@ -225,10 +225,10 @@ namespace QmssqlOp
             }
             else//传递XML文件的方式
             {
-                string xmlfile = Application.StartupPath + "\\Data\\User\\" + ip + "\\Task\\" + taskid + ".zaltaTo.Task.Para";
+                string xmlfile = Application.StartupPath + "\\Data\\User\\" + userid + "\\Task\\" + taskid + ".zaltaTo.Task.Para";
                 if (!IsPathUnder(xmlfile, Application.StartupPath + "\\Data\\User\\"))
                 {
-                    LogProcessCenter.LogProcessCenter.LogProcessWork("任务参数文件路径无效：" + xmlfile, taskid, ip);
+                    LogProcessCenter.LogProcessCenter.LogProcessWork("任务参数文件路径无效：" + xmlfile, taskid, userid);
                     return objPara;
                 }
                 conname_MasterIp = xmlop.GetattributeValue(xmlfile, "/para/fun[@Id=\"{0}\"]", new string[] { funid }, conname_MasterIp, ref errinfo);
