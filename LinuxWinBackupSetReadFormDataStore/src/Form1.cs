@@ -256,18 +256,18 @@ namespace WinBackupSetRead
              * 初始化远程账户下拉菜单
             */
             combox_master.Items.Clear();
-            string errid = "";
+            string error = "";
 
 
             // This connection is kept in _remoteobj for getxml, btn_Next_Click and
             // btn_Cancel_Click.
-            _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref errid);
-            ArrayList pc_list = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath+"\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref errid);
+            _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref error);
+            ArrayList pc_list = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath+"\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref error);
             // Any error loading the host list closes the form.
-            if (errid.Trim() != "")
+            if (error.Trim() != "")
             {
 
-                MessageBox.Show("加载客户端数据错误!"+errid, "信息提示");
+                MessageBox.Show("加载客户端数据错误!"+error, "信息提示");
                 this.Close();
                 return;
             }
@@ -504,12 +504,12 @@ namespace WinBackupSetRead
 
             // Values are split on userapp_sp1 with empty entries dropped, and appended without
             // clearing existing items.
-            String[] rebuf = buff.Split(new String[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+            String[] items = buff.Split(new String[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
 
-            for (int i = 0; i < rebuf.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
 
-                listctl.Items.Add(rebuf[i].Trim()); 
+                listctl.Items.Add(items[i].Trim()); 
 
             }
 
@@ -539,12 +539,12 @@ namespace WinBackupSetRead
 
 
             // Same split as SetListCtlValue, but every item is added checked.
-            String[] rebuf = buff.Split(new String[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+            String[] items = buff.Split(new String[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
 
-            for (int i = 0; i < rebuf.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
 
-                listctl.Items.Add(rebuf[i].Trim(), true);
+                listctl.Items.Add(items[i].Trim(), true);
 
             }
 
@@ -987,19 +987,19 @@ namespace WinBackupSetRead
                     // Records are separated by "[111]" and fields by "[1]" as "time[1]step".
                     // Records with fewer than two fields are skipped. For example, "T[1]S" becomes
                     // a row with S under steps and T under time point.
-                    string[] timebuff = findfiles.Split(new String[] { "[111]" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] points = findfiles.Split(new String[] { "[111]" }, StringSplitOptions.RemoveEmptyEntries);
                     
                     
                     listView1.Items.Clear();
-                    for (int i = 0; i < timebuff.Length; i++)
+                    for (int i = 0; i < points.Length; i++)
                     {
-                        string[] bf = timebuff[i].Trim().Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] point = points[i].Trim().Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
 
-                        if (bf.Length >= 2)
+                        if (point.Length >= 2)
                         {
 
-                            ListViewItem lvi = new ListViewItem(bf[1].Trim());
-                            lvi.SubItems.Add(bf[0].Trim());
+                            ListViewItem lvi = new ListViewItem(point[1].Trim());
+                            lvi.SubItems.Add(point[0].Trim());
                         
                             listView1.Items.Add(lvi);
                         }
@@ -1009,7 +1009,7 @@ namespace WinBackupSetRead
                     }
                     // The message appears only when the reply has no records at all, not when
                     // every record was skipped.
-                    if (timebuff.Length <= 0)
+                    if (points.Length <= 0)
                     {
 
                         MessageBox.Show("选择的参数上没有备份集！", "提示");
@@ -1091,15 +1091,15 @@ namespace WinBackupSetRead
 
 
                     string findfiles = TranClient.Get_Info(server_client, ref err);
-                    string[] stepandime = findfiles.Split(new String[] { "[1]" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] stepAndTime = findfiles.Split(new String[] { "[1]" }, System.StringSplitOptions.RemoveEmptyEntries);
                     // The reply is "steps[1]start[2]end". For example, "5[1]t1[2]t2" shows 5 steps
                     // and the range "t1到t2". btn_xs_Click splits that label on "到" for its range
                     // check.
-                    if (stepandime.Length == 2)
+                    if (stepAndTime.Length == 2)
                     {
                         
-                        lab_step.Text = stepandime[0].Trim();
-                        lab_timepoint.Text = stepandime[1].Replace("[2]", "到");
+                        lab_step.Text = stepAndTime[0].Trim();
+                        lab_timepoint.Text = stepAndTime[1].Replace("[2]", "到");
 
                         string[] times = lab_timepoint.Text.Trim().Split(new string[] { "到" }, StringSplitOptions.RemoveEmptyEntries);
                        if (times.Length == 2)
