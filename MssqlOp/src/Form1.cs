@@ -547,8 +547,8 @@ namespace MssqlOp
             {
                 XmlDocument docxml = new XmlDocument();
                 docxml.LoadXml(alltable[i].ToString());
-                XmlElement xmltable1 = docxml.DocumentElement;
-                combox_master.Items.Add(xmltable1.InnerText.Trim());
+                XmlElement host = docxml.DocumentElement;
+                combox_master.Items.Add(host.InnerText.Trim());
             }
 			string MasterIp_init=Program.UiParaOuterXml.GetAttribute("MasterIp.init");
 			string MasterIp_relev=Program.UiParaOuterXml.GetAttribute("MasterIp.relev");
@@ -699,7 +699,7 @@ namespace MssqlOp
 		private XmlElement getxml()
 		{
 			string ret="";
-			XmlElement xmltable1=null;
+			XmlElement funElement=null;
 			try
 			{
 				ArrayList alltable=_remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath,"Data\\User\\"+Program.propara.UserId+"\\Task\\"+Program.propara.TaskName+".zaltaTo.Task.Para"),"para",ref ret);
@@ -711,7 +711,7 @@ namespace MssqlOp
 					string funid=xmltable.GetAttribute("Id");
 					if(funid.Trim()==Program.propara.FunID.Trim())
 					{
-						xmltable1=xmltable;
+						funElement=xmltable;
 						break;
 					}
 				}
@@ -720,7 +720,7 @@ namespace MssqlOp
 			{
                 LogProcessCenter.LogProcessCenter.LogProcessWork(ex.ToString(), Program.propara.UserId);
 			}
-			return xmltable1;
+			return funElement;
 		}
         /// <summary>
         /// A non-empty relev value is forced and locks the control. Otherwise the init value is
@@ -868,26 +868,26 @@ namespace MssqlOp
 				MessageBox.Show("请填写数据库密码!","信息提示");
 				return;
 			}
-			string ipstr;
-            ipstr = "";
-            brasaRia.RemoteService _rs = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref ipstr);
+			string error;
+            error = "";
+            brasaRia.RemoteService _rs = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref error);
 
             ArrayList alltable = new ArrayList();
             try
             {
                 // dbid above 4 leaves out the four system databases.
-                alltable = _rs.GetMssqlDbFieldValueList(ret, "master", txt_user.Text.Trim(), txt_pwd.Text.Trim(), "SELECT name FROM sysdatabases where dbid>4 ORDER BY name", "name", ref ipstr);
+                alltable = _rs.GetMssqlDbFieldValueList(ret, "master", txt_user.Text.Trim(), txt_pwd.Text.Trim(), "SELECT name FROM sysdatabases where dbid>4 ORDER BY name", "name", ref error);
             }
             catch (Exception ex)
             {
-                MessageBox.Show("错误:" + ex.ToString() + ipstr + "port:" + Program.propara.CenterRemoteServicePort);
+                MessageBox.Show("错误:" + ex.ToString() + error + "port:" + Program.propara.CenterRemoteServicePort);
                 return;
                 
             }
 			// A connection counts as failed if no rows come back or the error string is non-empty.
-			if(alltable.Count<=0||ipstr.Trim()!="")
+			if(alltable.Count<=0||error.Trim()!="")
 			{
-				MessageBox.Show("连接失败!"+ipstr,"信息提示");
+				MessageBox.Show("连接失败!"+error,"信息提示");
 				return;
 			}
             string dblist = "";
@@ -895,10 +895,10 @@ namespace MssqlOp
 			{
                 // A failure on any single database aborts the whole listing. Because the list is
                 // cleared only after the loop, the previous list stays intact.
-                ArrayList filetable = _rs.GetMssqlDbFieldValueList(ret, alltable[i].ToString(), txt_user.Text.Trim(), txt_pwd.Text.Trim(), "select   filename   from   sysfiles", "filename", ref ipstr);
-                if (filetable.Count <= 0 || ipstr.Trim() != "")
+                ArrayList filetable = _rs.GetMssqlDbFieldValueList(ret, alltable[i].ToString(), txt_user.Text.Trim(), txt_pwd.Text.Trim(), "select   filename   from   sysfiles", "filename", ref error);
+                if (filetable.Count <= 0 || error.Trim() != "")
                 {
-                    MessageBox.Show("获取数据文件错误!" + ipstr, "信息提示");
+                    MessageBox.Show("获取数据文件错误!" + error, "信息提示");
                     return;
                 }
                 
