@@ -23,17 +23,17 @@ namespace PeriodLogicApp
         [STAThread]
         static void Main(string[] args)
         {
-            string failedReason = "";
+            string argLine = "";
             foreach (string arg in args)
             {
                 // A field with spaces comes split into several arguments; they are joined again
                 // with one space. Fields are told apart only by the "[1*sp*1]" marker.
-                failedReason += (failedReason == "" ? "" : " ") + arg;
+                argLine += (argLine == "" ? "" : " ") + arg;
             }
-            if (failedReason.Trim() == "") return;
+            if (argLine.Trim() == "") return;
             // Empty pieces are removed, so an empty field shifts every field after it one place
             // left.
-            string[] argParaValStr = failedReason.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] argParaValStr = argLine.Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
             if (argParaValStr.Length >= 4)
             {
                 string StartType = argParaValStr[0];
