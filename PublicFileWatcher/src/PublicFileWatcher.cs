@@ -44,11 +44,11 @@ namespace PublicFileWatcher
         {
             try 
             {
-                String WatcherFileTypes_Path = File.ReadAllText(Application.StartupPath + @"\WatcherFileTypes");
+                String fileTypes = File.ReadAllText(Application.StartupPath + @"\WatcherFileTypes");
                 // File types are separated by "[*1sp1*]", for example "*.txt[*1sp1*]*.doc". If
                 // reading fails, the previous list stays in place; the first time it is empty, so
                 // no Changed records are written.
-                WatcherFileTypes = WatcherFileTypes_Path.Trim().Split(new String[] { "[*1sp1*]" }, StringSplitOptions.RemoveEmptyEntries);
+                WatcherFileTypes = fileTypes.Trim().Split(new String[] { "[*1sp1*]" }, StringSplitOptions.RemoveEmptyEntries);
             }
             catch (Exception ex_wft) 
             {
