@@ -60,11 +60,11 @@ namespace QfileOp
                         break;
                 }
             }
-            catch (Exception et2)
+            catch (Exception ex)
             {
                 // Any failure of the delete job is logged under the task id and the call still
                 // returns normally.
-                LogProcessCenter.LogProcessCenter.LogProcessWork(et2.Message, TaskID);
+                LogProcessCenter.LogProcessCenter.LogProcessWork(ex.Message, TaskID);
             }
             return objPara;
         }

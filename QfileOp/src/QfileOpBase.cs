@@ -474,18 +474,18 @@ namespace QfileOp
             //检查筛选条件
             if (FileTypes.Length > 0)
             {
-                Boolean _lefal = false;
+                Boolean _matched = false;
                 for (int i = 0; i < FileTypes.Length; i++)
                 {
                     if (evt_s.ToLower().IndexOf(FileTypes[i].Trim().Replace("*", "").ToLower()) >= 0)
                     {
-                        _lefal = true;
+                        _matched = true;
                         break;
 
                     }
                 }
 
-                if (!_lefal)
+                if (!_matched)
                 {
                     return;
                 }
@@ -648,19 +648,19 @@ namespace QfileOp
 
                 if (EvtListLast_2 != evt_s && (EvtListLast_2.Replace("[*create*]", "") != evt_s.Replace("[*change*]", "")))
                 {
-                    string poducerWatch = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
-                    File.WriteAllText(poducerWatch, evt_s);
+                    string qfFile = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
+                    File.WriteAllText(qfFile, evt_s);
                     EvtListLast_2 = evt_s;
-                    LastQf = poducerWatch;
+                    LastQf = qfFile;
                 }
                 else
                 {
                     if (!File.Exists(LastQf))
                     {
-                        string poducerWatch = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
-                        File.WriteAllText(poducerWatch, evt_s);
+                        string qfFile = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
+                        File.WriteAllText(qfFile, evt_s);
                         EvtListLast_2 = evt_s;
-                        LastQf = poducerWatch;
+                        LastQf = qfFile;
                     }
                 }
 
@@ -861,19 +861,19 @@ namespace QfileOp
                 if (EvtListLast_2 != evt_s && (EvtListLast_2.Replace("[*create*]", "") != evt_s.Replace("[*change*]", "")))
                 {
 
-                    string poducerWatch = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
-                    File.WriteAllText(poducerWatch, evt_s);
+                    string qfFile = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
+                    File.WriteAllText(qfFile, evt_s);
                     EvtListLast_2 = evt_s;
-                    LastQf = poducerWatch;
+                    LastQf = qfFile;
                 }
                 else
                 {
                     if (!File.Exists(LastQf))
                     {
-                        string poducerWatch = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
-                        File.WriteAllText(poducerWatch, evt_s);
+                        string qfFile = Path.Combine(Application.StartupPath, "Data\\User\\" + UserId_2.Trim() + "\\Task\\" + TaskId_2.Trim() + "\\" + Convert.ToString(qfnum++) + ".qf");
+                        File.WriteAllText(qfFile, evt_s);
                         EvtListLast_2 = evt_s;
-                        LastQf = poducerWatch;
+                        LastQf = qfFile;
                     }
                 }
 
