@@ -253,7 +253,7 @@ namespace TelroRen
                     int count_1 = System.Text.Encoding.Default.GetBytes(writerfilename).Length - writerfilename.Length;
                     string length = read_c.Substring(read_c.IndexOf("length:") + 7, read_c.IndexOf("offset:") - read_c.IndexOf("length:") - 7);
                     string offset = read_c.Substring(read_c.IndexOf("offset:") + 7, read_c.IndexOf("content:") - read_c.IndexOf("offset:") - 7);
-                    int _p = read_c.IndexOf("content:") + 8;
+                    int contentStart = read_c.IndexOf("content:") + 8;
 
                     if (SourceFileNames.ToLower().Trim() == "all")
                     {
@@ -291,25 +291,25 @@ namespace TelroRen
                         LogProcessCenter.LogProcessCenter.LogProcessWork("不包含:" + writerfilename.Trim() + " 文件.....", TaskID, Userid, true);
                         return true;
                     }
-                    isWriteFileSuccess = w(qlcontent, _p + count_1, Convert.ToInt32(length), writerfilename, Convert.ToInt64(offset), TaskID, Userid, ref WriteError);
+                    isWriteFileSuccess = w(qlcontent, contentStart + count_1, Convert.ToInt32(length), writerfilename, Convert.ToInt64(offset), TaskID, Userid, ref WriteError);
                 }
                 else LogProcessCenter.LogProcessCenter.LogProcessWork("不包含:fileName:等相关信息.....", TaskID, Userid, true);
             }
-            catch (Exception gmEx)
+            catch (Exception ex)
             {
-                WriteError = gmEx.Message;
-                LogProcessCenter.LogProcessCenter.LogProcessWork("w_ql..." + gmEx.Message, Userid);
+                WriteError = ex.Message;
+                LogProcessCenter.LogProcessCenter.LogProcessWork("w_ql..." + ex.Message, Userid);
             }
             return isWriteFileSuccess;
         }
 
-        private bool w(byte[] qlcontent, int wz, int _length, string writerfilename, long offset, string TaskID, string Userid,ref string WriteError)
+        private bool w(byte[] qlcontent, int contentStart, int _length, string writerfilename, long offset, string TaskID, string Userid,ref string WriteError)
         {
             bool isWriteFileSuccess = false;
             try
             {
                 byte[] content = new byte[_length];
-                System.Array.Copy(qlcontent, wz, content, 0, _length);
+                System.Array.Copy(qlcontent, contentStart, content, 0, _length);
                 FileStream filestream = new FileStream(writerfilename.Replace("\r\n", ""), FileMode.OpenOrCreate, FileAccess.Write);
                 filestream.Seek(offset, SeekOrigin.Begin);
                 filestream.Write(content, 0, _length);
@@ -369,29 +369,29 @@ namespace TelroRen
                     long mtflen = fileinfo.Length;
                     if (fullen > mtflen)
                     {
-                        long tn = fullen - mtflen;
-                        int ilen1 = Convert.ToInt32(tn / 100000000);
-                        int ilen2 = Convert.ToInt32(tn - ilen1 * 100000000L);
+                        long missing = fullen - mtflen;
+                        int blocks = Convert.ToInt32(missing / 100000000);
+                        int rest = Convert.ToInt32(missing - blocks * 100000000L);
                         byte[] bytes = new byte[100000000];
 
                         FileStream filestream = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Write);
                         filestream.Seek(mtflen, SeekOrigin.Begin);
-                        if (ilen1 > 0)
+                        if (blocks > 0)
                         {
-                            for (long j = 0; j < ilen1; j++)
+                            for (long j = 0; j < blocks; j++)
                             {
                                 filestream.Write(bytes, 0, bytes.Length);
                                 filestream.Flush();
                             }
-                            if (ilen2 > 0)
+                            if (rest > 0)
                             {
-                                filestream.Write(bytes, 0, ilen2);
+                                filestream.Write(bytes, 0, rest);
                                 filestream.Flush();
                             }
                         }
                         else
                         {
-                            filestream.Write(bytes, 0, Convert.ToInt32(tn));
+                            filestream.Write(bytes, 0, Convert.ToInt32(missing));
                             filestream.Flush();
                         }
                         filestream.Close();
