@@ -243,13 +243,13 @@ namespace TaskGuideEvent
             try
             {
                 funInterfSubPara subpara = objpara.Para;//通用输入参数定义
-                string[] ctlibdlist = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] ctlnames = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 Hashtable ht = (Hashtable)subpara.HtObject;
-                for (int i = 0; i < ctlibdlist.Length; i++)
+                for (int i = 0; i < ctlnames.Length; i++)
                 {
                     // Each entry has the form "textbox#listbox"; entries without exactly two parts
                     // are skipped.
-                    string[] textandlistname = ctlibdlist[i].Trim().Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] textandlistname = ctlnames[i].Trim().Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
                     if (textandlistname.Length == 2)
                     {
                         TextBox textbox = (TextBox)ht[textandlistname[0].Trim()];
@@ -274,11 +274,11 @@ namespace TaskGuideEvent
             try
             {
                 funInterfSubPara subpara = objpara.Para;//通用输入参数定义
-                string[] ctlibdlist = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] ctlnames = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 Hashtable ht = (Hashtable)subpara.HtObject;
-                for (int i = 0; i < ctlibdlist.Length; i++)
+                for (int i = 0; i < ctlnames.Length; i++)
                 {
-                    ListBox listbox = (ListBox)ht[ctlibdlist[i].Trim()];
+                    ListBox listbox = (ListBox)ht[ctlnames[i].Trim()];
                     // Only the single selected item is removed; with no selection the list is left
                     // unchanged.
                     if (listbox.SelectedIndex >= 0)
@@ -305,11 +305,11 @@ namespace TaskGuideEvent
             try
             {
                 funInterfSubPara subpara = objpara.Para;//通用输入参数定义
-                string[] ctlibdlist = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] ctlnames = subpara.Para.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 Hashtable ht = (Hashtable)subpara.HtObject;
-                for (int i = 0; i < ctlibdlist.Length; i++)
+                for (int i = 0; i < ctlnames.Length; i++)
                 {
-                    TextBox textbox = (TextBox)ht[ctlibdlist[i].Trim()];
+                    TextBox textbox = (TextBox)ht[ctlnames[i].Trim()];
 
                     // A folder dialog opens once for each listed text box; on cancel that text box
                     // keeps its old text.
@@ -339,9 +339,9 @@ namespace TaskGuideEvent
                 // Para has two parts split by "[1*sp*1]": the first holds the "from" and "to"
                 // settings split by "[2*sp*2]", the second the target control names, comma
                 // separated.
-                string[] destorysource = subpara.Para.ToString().Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
-                string[] parasource = destorysource[0].Trim().Split(new string[] { "[2*sp*2]" }, StringSplitOptions.RemoveEmptyEntries);
-                string srctxt = destorysource[1].Trim();
+                string[] paraparts = subpara.Para.ToString().Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parasource = paraparts[0].Trim().Split(new string[] { "[2*sp*2]" }, StringSplitOptions.RemoveEmptyEntries);
+                string srctxt = paraparts[1].Trim();
                 string[] srclist = srctxt.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries); ;
 
                 string fromstr = parasource[0].Trim();
@@ -390,9 +390,9 @@ namespace TaskGuideEvent
             try
             {
                 funInterfSubPara subpara = objpara.Para;//通用输入参数定义
-                string[] destorysource = subpara.Para.ToString().Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
-                string[] parasource = destorysource[0].Trim().Split(new string[] { "[2*sp*2]" }, StringSplitOptions.RemoveEmptyEntries);
-                string srctxt = destorysource[1].Trim();
+                string[] paraparts = subpara.Para.ToString().Split(new string[] { "[1*sp*1]" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parasource = paraparts[0].Trim().Split(new string[] { "[2*sp*2]" }, StringSplitOptions.RemoveEmptyEntries);
+                string srctxt = paraparts[1].Trim();
                 string[] srclist = srctxt.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries); ;
 
                 string fromstr = parasource[0].Trim();
