@@ -51,24 +51,24 @@ namespace TolerantOp
             }
             else
             {
-                string tmp1;
+                string taskPara;
                 if(LogProcessCenter.LogProcessCenter.TaskParaFileCacheHt.ContainsKey(TaskID.Trim()))
                 {
-                    tmp1 = LogProcessCenter.LogProcessCenter.TaskParaFileCacheHt[TaskID.Trim()].ToString();
-                    MasterIp = xmlop.CacheGetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, MasterIp, ref reason);
-                    RemoteIp = xmlop.CacheGetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, RemoteIp, ref reason);
-                    OpKey = xmlop.CacheGetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpKey, ref reason);
-                    OpType = xmlop.CacheGetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpType, ref reason);
-                    Do = xmlop.CacheGetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, Do, ref reason);
+                    taskPara = LogProcessCenter.LogProcessCenter.TaskParaFileCacheHt[TaskID.Trim()].ToString();
+                    MasterIp = xmlop.CacheGetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, MasterIp, ref reason);
+                    RemoteIp = xmlop.CacheGetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, RemoteIp, ref reason);
+                    OpKey = xmlop.CacheGetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpKey, ref reason);
+                    OpType = xmlop.CacheGetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpType, ref reason);
+                    Do = xmlop.CacheGetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, Do, ref reason);
                 }
                 else
                 {
-                    tmp1 = Application.StartupPath + "\\Data\\User\\" + UserID + "\\Task\\" + TaskID + ".zaltaTo.Task.Para";
-                    MasterIp = xmlop.GetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, MasterIp, ref reason);
-                    RemoteIp = xmlop.GetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, RemoteIp, ref reason);
-                    OpKey = xmlop.GetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpKey, ref reason);
-                    OpType = xmlop.GetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpType, ref reason);
-                    Do = xmlop.GetattributeValue(tmp1, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, Do, ref reason);
+                    taskPara = Application.StartupPath + "\\Data\\User\\" + UserID + "\\Task\\" + TaskID + ".zaltaTo.Task.Para";
+                    MasterIp = xmlop.GetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, MasterIp, ref reason);
+                    RemoteIp = xmlop.GetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, RemoteIp, ref reason);
+                    OpKey = xmlop.GetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpKey, ref reason);
+                    OpType = xmlop.GetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, OpType, ref reason);
+                    Do = xmlop.GetattributeValue(taskPara, "/para/fun[@Id=\"{0}\"]", new string[] { FunID }, Do, ref reason);
                 }
             }
             /*
