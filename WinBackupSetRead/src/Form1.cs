@@ -157,7 +157,7 @@ namespace WinBackupSetRead
 
             string ErrString = "";
             _remoteobj = Program.remotenet.GetRemoteService(Program.propara.CenterServiceIP, Program.propara.CenterRemoteServicePort, ref ErrString);
-            ArrayList strall = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrString);
+            ArrayList hostList = _remoteobj == null ? new ArrayList() : _remoteobj.ErgodicToString(Program.propara.CenterAppRootPath + "\\Data\\User\\" + Program.propara.UserId + "\\Server\\Server.zaltaTo.Data", "serverlist", "id", ref ErrString);
 
 
             if (ErrString.Trim() != "")
@@ -166,12 +166,12 @@ namespace WinBackupSetRead
                 this.Close();
                 return;
             }
-            for (int mk = 0; mk < strall.Count; mk++)
+            for (int mk = 0; mk < hostList.Count; mk++)
             {
                 XmlDocument xd = new XmlDocument();
                 // Each server entry is an XML fragment whose root text is shown as a selectable
                 // address.
-                xd.LoadXml(strall[mk].ToString());
+                xd.LoadXml(hostList[mk].ToString());
                 XmlElement root = xd.DocumentElement;
 
                 combox_master.Items.Add(root.InnerText.Trim());
@@ -481,9 +481,9 @@ namespace WinBackupSetRead
 
             try
             {
-                string Ilistconfirres = remoteobj.ReadFileTxt(Path.Combine(filepath, "BakIndexFile"), ref ErrString);
+                string indexText = remoteobj.ReadFileTxt(Path.Combine(filepath, "BakIndexFile"), ref ErrString);
 
-                string[] index_list = Ilistconfirres.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                string[] index_list = indexText.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
 
                 // BakIndexFile needs at least three fields: source directory, file names ("all" or
                 // a list) and backup type. With fewer, nothing is listed and Dbhtload receives
@@ -662,8 +662,8 @@ namespace WinBackupSetRead
             string _bakname = checkedListBox1.Items[checkedListBox1.SelectedIndex].ToString();
             try
             {
-                string Ilistconfirres = _remoteobj.GetFileList(Path.Combine(_path, _bakname + ".index"), ref ErrString);
-                string[] index_list = Ilistconfirres.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                string indexText = _remoteobj.GetFileList(Path.Combine(_path, _bakname + ".index"), ref ErrString);
+                string[] index_list = indexText.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                 comboBox1.Items.Clear();
                 // Offers one rollback step per entry in the source's index listing. Example: 3
                 // entries give the choices "1", "2", "3". If the listing fails, the exception is
