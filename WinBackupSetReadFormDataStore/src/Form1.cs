@@ -147,7 +147,7 @@ namespace WinBackupSetRead
                }
                txt_file = txt_fileOrDir.Text.Trim();
            }
-           brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
+           brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
            brasaRia.RemoteService _localremoteobj = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
            // Only the first checked source's .info is read, and its numcount governs every source
            // below.
@@ -158,12 +158,12 @@ namespace WinBackupSetRead
                // earlier copy, so that IniFile can read it from disk.
                string path = Application.StartupPath + "\\data.info";
                File.WriteAllText(path, dataresult);
-               IniFile iniini = new IniFile(path);
+               IniFile ini = new IniFile(path);
                // This is the number of control/log file pairs per source. It is 3 when the .info
                // has no numcount, and a non-numeric value makes Convert.ToInt32 throw. It is read
                // from the first checked source's .info and applied to every checked source.
                int ctlcc = 3;
-               string ctlcount = iniini.IniReadValue("info", "numcount");
+               string ctlcount = ini.IniReadValue("info", "numcount");
                if (ctlcount.Trim() != "") ctlcc = Convert.ToInt32(ctlcount.Trim());
                txt_DataIncrFiles.Text = "";
                for( int i=0;i<checkedListBox1.CheckedItems.Count;i++ )
@@ -360,13 +360,13 @@ namespace WinBackupSetRead
                     txt_fileOrDir.Text = node.GetAttribute("restoreFileOrDirName").Trim();
                     checkBox2.Checked = txt_fileOrDir.Text != "";
                     string ii = node.GetAttribute("SourceFileNames").Trim();
-                    string[] aa = txt_DataIncrFiles.Text.Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] incrFiles = txt_DataIncrFiles.Text.Trim().Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     // The set folder is taken from the first entry of the saved incremental list,
                     // which btn_Next_Click writes as the first source's .info path. For example,
-                    // "D:\sets\db.info" gives "D:\sets". An empty saved list leaves aa empty, and
-                    // aa[0] throws. txt_path must be set here, before load_dbtype and Dbhtload
-                    // read it.
-                    txt_path.Text = Path.GetDirectoryName(aa[0].Trim());
+                    // "D:\sets\db.info" gives "D:\sets". An empty saved list leaves incrFiles empty,
+                    // and incrFiles[0] throws. txt_path must be set here, before load_dbtype and
+                    // Dbhtload read it.
+                    txt_path.Text = Path.GetDirectoryName(incrFiles[0].Trim());
                     load_dbtype();
                     // The saved SourceFileNames attribute holds the name/path list built in
                     // btn_Next_Click, which Dbhtload parses, and the items come back checked. In
@@ -391,12 +391,12 @@ namespace WinBackupSetRead
             XmlElement nodeget = null;
             try
             {
-                ArrayList cskey = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref remoteresult);
-                for (int i = 0; i < cskey.Count; i++)
+                ArrayList funList = _remoteobj.GetAllXmlElement(Path.Combine(Program.propara.CenterAppRootPath, "Data\\User\\" + Program.propara.UserId + "\\Task\\" + Program.propara.TaskName + ".zaltaTo.Task.Para"), "para", ref remoteresult);
+                for (int i = 0; i < funList.Count; i++)
                 {
-                    XmlDocument cskeydoc = new XmlDocument();
-                    cskeydoc.LoadXml(cskey[i].ToString());
-                    XmlElement node = cskeydoc.DocumentElement;
+                    XmlDocument funDoc = new XmlDocument();
+                    funDoc.LoadXml(funList[i].ToString());
+                    XmlElement node = funDoc.DocumentElement;
                     string serverip = node.GetAttribute("Id");
                     if (serverip.Trim() == Program.propara.FunID.Trim())
                     {
@@ -455,10 +455,10 @@ namespace WinBackupSetRead
                listctl.Enabled = false;
            }
            else str = InitValue.Trim();
-           string[] aa = str.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
-           for (int i = 0; i < aa.Length; i++)
+           string[] items = str.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+           for (int i = 0; i < items.Length; i++)
            {
-               listctl.Items.Add(aa[i].Trim());
+               listctl.Items.Add(items[i].Trim());
            }
 
        }
@@ -474,10 +474,10 @@ namespace WinBackupSetRead
                listctl.Enabled = false;
            }
            else str = InitValue.Trim();
-           string[] aa = str.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
-           for (int i = 0; i < aa.Length; i++)
+           string[] items = str.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
+           for (int i = 0; i < items.Length; i++)
            {
-               listctl.Items.Add(aa[i].Trim(),true);
+               listctl.Items.Add(items[i].Trim(),true);
            }
 
        }
@@ -530,13 +530,13 @@ namespace WinBackupSetRead
             txt_path.Text = path;
             
             string remoteresult = "";
-            brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
+            brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
             string SourceFileNames = "";
             string SourceDir = "";
             string isfile = "";
             try
             {
-                string indexcontent = _remoteobj1.ReadFileTxt(Path.Combine(path, "BakIndexFile"), ref remoteresult);
+                string indexcontent = hostService.ReadFileTxt(Path.Combine(path, "BakIndexFile"), ref remoteresult);
                 string[] indexfile = indexcontent.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                 // The index is split on system_sp1 and needs at least three fields: source dir,
                 // source names (or "all"), and a third field. With fewer, nothing is listed and
@@ -580,8 +580,8 @@ namespace WinBackupSetRead
                         string[] SourceFileNames1 = SourceFileNames.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < SourceFileNames1.Length; i++)
                         {
-                            string[] ff = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
-                            if (ff.Length > 0) checkedListBox1.Items.Add(ff[0].Trim()); 
+                            string[] fields = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
+                            if (fields.Length > 0) checkedListBox1.Items.Add(fields[0].Trim()); 
                         }
                         DbType = "mssql";
                     }
@@ -630,9 +630,9 @@ namespace WinBackupSetRead
                 string filestr1 = "";
                 for (int ii = 1; ii < file1.Length; ii++)
                 {
-                    string dd = Path.GetDirectoryName(file1[1].Trim());
-                    txt_SourceDir.Text = dd;
-                    filestr1 = filestr1 + (Path.Combine(dd, Path.GetFileName(file1[ii].Trim()))) + zaltaToseparate.zaltaToseparate.userapp_sp2;
+                    string dir = Path.GetDirectoryName(file1[1].Trim());
+                    txt_SourceDir.Text = dir;
+                    filestr1 = filestr1 + (Path.Combine(dir, Path.GetFileName(file1[ii].Trim()))) + zaltaToseparate.zaltaToseparate.userapp_sp2;
                 }
                 if (DbHt.ContainsKey(file1[0].Trim()) == false) DbHt.Add(file1[0].Trim(), filestr1);
                 else DbHt[file1[0].Trim()] = filestr1;
@@ -664,9 +664,9 @@ namespace WinBackupSetRead
                 string filestr1 = "";
                 for (int ii = 1; ii < file1.Length; ii++)
                 {
-                    string dd = Path.GetDirectoryName(file1[1].Trim());
-                    txt_SourceDir.Text = dd;
-                    filestr1 = filestr1 + (Path.Combine(dd, Path.GetFileName(file1[ii].Trim()))) + zaltaToseparate.zaltaToseparate.userapp_sp2;
+                    string dir = Path.GetDirectoryName(file1[1].Trim());
+                    txt_SourceDir.Text = dir;
+                    filestr1 = filestr1 + (Path.Combine(dir, Path.GetFileName(file1[ii].Trim()))) + zaltaToseparate.zaltaToseparate.userapp_sp2;
                 }
 
                 if (DbHt.ContainsKey(file1[0].Trim()) == false) DbHt.Add(file1[0].Trim(), filestr1);
@@ -764,29 +764,29 @@ namespace WinBackupSetRead
                         }
                     }
 
-                    brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
+                    brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
 
                     // The search text is lower-cased before it is sent.
                     string txt_fileordir = txt_fileOrDir.Text.Trim().ToLower();
-                    string ret = _remoteobj1.FindFileOrDirFromDataBlock(type,Path.Combine(txt_path.Text.Trim(),dhtkey+ ".info"), stpv, txt_fileordir, ref remoteresult);
+                    string ret = hostService.FindFileOrDirFromDataBlock(type,Path.Combine(txt_path.Text.Trim(),dhtkey+ ".info"), stpv, txt_fileordir, ref remoteresult);
                     // Records are split on "[111]" and fields on "[1]". Field 1 is the step and
                     // field 0 the time, and records with fewer than two fields are skipped.
-                    string[] retary = ret.Split(new string[] { "[111]" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] points = ret.Split(new string[] { "[111]" }, StringSplitOptions.RemoveEmptyEntries);
                     listView1.Items.Clear();
-                    for (int i = 0; i < retary.Length; i++)
+                    for (int i = 0; i < points.Length; i++)
                     {
-                        string[] retary1 = retary[i].Trim().Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (retary1.Length >= 2)
+                        string[] point = points[i].Trim().Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (point.Length >= 2)
                         {
-                            ListViewItem viewitem = new ListViewItem(retary1[1].Trim());
-                            viewitem.SubItems.Add(retary1[0].Trim());
+                            ListViewItem viewitem = new ListViewItem(point[1].Trim());
+                            viewitem.SubItems.Add(point[0].Trim());
                              viewitem.SubItems.Add(txt_fileOrDir.Text.Trim());
                             listView1.Items.Add(viewitem);
                         }
                     }
                     // Only an empty reply shows this message. A reply whose records are all
                     // skipped leaves the list empty without one.
-                    if( retary.Length<=0 )
+                    if( points.Length<=0 )
                     {
                         MessageBox.Show("选择的参数上没有备份集！","提示");
                     }
@@ -820,16 +820,16 @@ namespace WinBackupSetRead
                 {
                     string sname = Path.GetFileName(fname.Trim());
                     string remoteresult = "";
-                    brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
-                    string ret = _remoteobj1.FindstctlStepOrTimePoint(Path.Combine(txt_path.Text.Trim(), sname + ".info"), ref remoteresult);
+                    brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
+                    string ret = hostService.FindstctlStepOrTimePoint(Path.Combine(txt_path.Text.Trim(), sname + ".info"), ref remoteresult);
                     // A reply "steps[1]start[2]end" sets lab_step to steps, lab_timepoint to
                     // "start到end" and the time box to start. Other shapes and any exception leave
                     // the labels unchanged.
-                    string[] retary = ret.Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (retary.Length == 2)
+                    string[] stepAndTime = ret.Split(new string[] { "[1]" }, StringSplitOptions.RemoveEmptyEntries);
+                    if (stepAndTime.Length == 2)
                     {
-                        lab_step.Text = retary[0].Trim();
-                        lab_timepoint.Text = retary[1].Replace("[2]", "到");
+                        lab_step.Text = stepAndTime[0].Trim();
+                        lab_timepoint.Text = stepAndTime[1].Replace("[2]", "到");
                         string[] TimepointDate = lab_timepoint.Text.Trim().Split(new string[] { "到" }, StringSplitOptions.RemoveEmptyEntries);
                         if (TimepointDate.Length == 2)
                         {
@@ -884,13 +884,13 @@ namespace WinBackupSetRead
             }
             checkedListBox1.Items.Clear();
             string result = "";
-            brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref result);
+            brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref result);
             string SourceFileNames = "";
             string SourceDir = "";
             string isfile = "";
             try
             {
-                string indexcontent = _remoteobj1.ReadFileTxt(Path.Combine(txt_path.Text.Trim(), "BakIndexFile"), ref result);
+                string indexcontent = hostService.ReadFileTxt(Path.Combine(txt_path.Text.Trim(), "BakIndexFile"), ref result);
                 string[] indexfile = indexcontent.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                 if (indexfile.Length > 2)
                 {
@@ -907,8 +907,8 @@ namespace WinBackupSetRead
                         string[] SourceFileNames1 = SourceFileNames.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < SourceFileNames1.Length; i++)
                         {
-                            string[] ff = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
-                            if (ff.Length > 0) checkedListBox1.Items.Add(ff[0].Trim());
+                            string[] fields = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
+                            if (fields.Length > 0) checkedListBox1.Items.Add(fields[0].Trim());
                         }
                         DbType = isfile;
                     }
@@ -1037,13 +1037,13 @@ namespace WinBackupSetRead
              string path = txt_path.Text.Trim();
            
             
-                brasaRia.RemoteService _remoteobj1 = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
+                brasaRia.RemoteService hostService = Program.remotenet.GetRemoteService(combox_master.Text.Trim(), Program.propara.CenterRemoteServicePort, ref remoteresult);
                 string SourceFileNames = "";
                 string SourceDir = "";
                 string isfile = "";
                 try
                 {
-                    string indexcontent =  _remoteobj1.ReadFileTxt(Path.Combine(path, "BakIndexFile"), ref remoteresult);
+                    string indexcontent =  hostService.ReadFileTxt(Path.Combine(path, "BakIndexFile"), ref remoteresult);
                     string[] indexfile = indexcontent.Split(new string[] { zaltaToseparate.zaltaToseparate.system_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                     if (indexfile.Length > 2)
                     {
@@ -1059,7 +1059,7 @@ namespace WinBackupSetRead
                             string[] SourceFileNames1 = SourceFileNames.Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp1 }, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < SourceFileNames1.Length; i++)
                             {
-                                string[] ff = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] fields = SourceFileNames1[i].Split(new string[] { zaltaToseparate.zaltaToseparate.userapp_sp2 }, StringSplitOptions.RemoveEmptyEntries);
                             }
                             DbType = isfile;
                         }
