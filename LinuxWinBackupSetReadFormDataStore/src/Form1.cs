@@ -1134,7 +1134,7 @@ namespace WinBackupSetRead
 
         private void txt_step_KeyPress(object sender, KeyPressEventArgs e)
         {
-            int keyCode = (int)e.KeyChar;
+            int keyCode = e.KeyChar;
             // 48 to 57 are the digits 0 to 9, and 8 is backspace. Only those keys are accepted by
             // typing.
             if ((keyCode >= 48 && keyCode <= 57) || keyCode == 8)
