@@ -846,7 +846,7 @@ namespace WinBackupSetRead
 
         private void txt_step_KeyPress(object sender, KeyPressEventArgs e)
         {
-            int keyChar = (int)e.KeyChar;
+            int keyChar = e.KeyChar;
             // Accepts digits 0–9 (codes 48–57) and backspace (8).
             if ((keyChar >= 48 && keyChar <= 57) || keyChar == 8)
             {
